@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+namespace Utility.ServoDataStructure
+{
+    public class AllXmlParameter
+    {
+        public string Name { get; set; }
+        public string FileVersion { get; set; }
+
+        public void ReadAllParaXml(string fileName)
+        {
+            // The delegate in Comm must be set before this is called, and the cast result is used
+            // without a null check.
+            object temp = Comm.GetAllXmlParameter.Invoke(fileName);
+            Name = (temp as AllXmlParameter).Name;
+            FileVersion = (temp as AllXmlParameter).FileVersion;
+            Paras = (temp as AllXmlParameter).Paras;
+        }
+
+        [XmlArrayItem(typeof(XMLParaItem))]
+        public List<XMLParaItem> Paras = new List<XMLParaItem>();
+    }
+}

@@ -1,0 +1,7 @@
+namespace MelteTor.Data
+{
+    internal class FileProtocol
+    {
+
+    }
+}

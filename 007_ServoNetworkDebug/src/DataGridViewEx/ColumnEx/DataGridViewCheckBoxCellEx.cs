@@ -1,0 +1,54 @@
+using System;
+using System.Windows.Forms;
+using System.Drawing;
+using System.Drawing.Imaging;
+
+namespace ServoNetworkDebug.DataGridViewEx.ColumnEx
+{
+    public class DataGridViewCheckBoxCellEx : DataGridViewCheckBoxCell
+    {
+        // Properties
+        public bool Checked
+        {
+            // Convert.ToBoolean turns a null Value into false, so a new row reads unchecked.
+            get { return Convert.ToBoolean(this.Value); }
+            set { this.Value = value; }
+        }
+
+        internal DataGridViewCheckBoxColumnEx OwningColumnEx
+        {
+            get { return this.OwningColumn as DataGridViewCheckBoxColumnEx; }
+        }
+
+        internal DataGridViewEx DataGridViewEx
+        {
+            get { return this.DataGridView as DataGridViewEx; }
+        }
+
+        // Methods
+        protected override void OnMouseClick(DataGridViewCellMouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Left)
+            {
+                return;
+            }
+            // Hit area is fixed in cell-relative pixels, so clicks outside this box, even inside
+            // the cell, do not toggle.
+            Rectangle rectangle2 = new Rectangle(5, 3, 15, 14);
+            if (!rectangle2.Contains(e.Location))
+            {
+                return;
+            }
+            // A gray back colour marks a cell as disabled; it is checked on the cell's own style,
+            // not the inherited one.
+            if (this.DataGridViewEx[e.ColumnIndex, e.RowIndex].Style.BackColor == Color.Gray)
+            {
+                return;
+            }
+            this.Checked = !this.Checked;
+            // Notifies the grid after the toggle so the header checkbox tracks the rows.
+            this.DataGridViewEx.OnCheckBoxCellCheckedChange(e.ColumnIndex, e.RowIndex, this.Checked);
+            base.OnMouseClick(e);
+        }
+    }
+}

@@ -1,0 +1,77 @@
+namespace ServoNetworkDebug.DataGridViewEx
+{
+    using System;
+    using System.ComponentModel;
+    using System.Windows.Forms;
+    using ServoNetworkDebug.DataGridViewEx.ColumnEx;
+
+    public class DataGridViewEx : DataGridView
+    {
+        public DataGridViewEx()
+        {
+        }
+
+        /// <summary>
+        /// Sets every editable row's box to the header's new state, so read-only rows keep their
+        /// value and the header can end up Indeterminate.
+        /// </summary>
+        internal void OnCheckAllCheckedChange(int columnIndex, bool isCheckedAll)
+        {
+            foreach (DataGridViewRow dataGridViewRow in Rows)
+            {
+                // Commits any pending edit first so EditedFormattedValue reflects the committed
+                // value rather than a half-finished toggle.
+                EndEdit();
+                DataGridViewCheckBoxCellEx dataGridViewCheckBoxCellEx =
+                    dataGridViewRow.Cells[columnIndex] as DataGridViewCheckBoxCellEx;
+                if (Convert.ToBoolean(dataGridViewCheckBoxCellEx.EditedFormattedValue) != isCheckedAll &&
+                    !dataGridViewCheckBoxCellEx.ReadOnly)
+                {
+                    dataGridViewCheckBoxCellEx.Value = (object) isCheckedAll;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Recomputes the header state from all rows; any row lacking the extended cell in this
+        /// column stops the update.
+        /// </summary>
+        internal void OnCheckBoxCellCheckedChange(int columnIndex, int rowIndex, bool value)
+        {
+            bool flag = false;
+            bool flag1 = false;
+            foreach (DataGridViewRow row in base.Rows)
+            {
+                DataGridViewCheckBoxCellEx item = row.Cells[columnIndex] as DataGridViewCheckBoxCellEx;
+                if (item == null)
+                {
+                    return;
+                }
+                // flag records that some row is ticked, flag1 that some row is not; both true
+                // gives Indeterminate.
+                flag = flag | item.Checked;
+                flag1 = flag1 | !item.Checked;
+            }
+            DataGridViewCheckBoxColumnHeaderCellEx headerCell =
+                this.Columns[columnIndex].HeaderCell as DataGridViewCheckBoxColumnHeaderCellEx;
+            if (headerCell == null)
+            {
+                return;
+            }
+            CheckState checkedAllState = headerCell.CheckedAllState;
+            if (flag)
+            {
+                headerCell.CheckedAllState = (!flag1 ? CheckState.Checked :CheckState.Indeterminate);
+            }
+            else
+            {
+                headerCell.CheckedAllState = CheckState.Unchecked;
+            }
+            // Repaints the column only when the header state actually changed.
+            if (checkedAllState != headerCell.CheckedAllState)
+            {
+                base.InvalidateColumn(columnIndex);
+            }
+        }
+    }
+}
