@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace Utility
 {
     using Utility.ServoDataStructure;
-    using Utility.ServoDataStructure.DeviceInfo;
+    using static Utility.ServoDataStructure.DeviceInfo;
 
     public class ReadwriteOperation
     {

@@ -43,7 +43,7 @@ namespace Utility.ServoDataStructure
         /// <param name="o"></param>
         /// <param name="filePath"></param>
         /// <returns></returns>
-        private static bool Read(ref object o, string filePath)
+        internal static bool Read(ref object o, string filePath)
         {
             if (!File.Exists(filePath))
                 return false;
@@ -58,7 +58,7 @@ namespace Utility.ServoDataStructure
         /// <param name="o"></param>
         /// <param name="myReader"></param>
         /// <returns></returns>
-        private static bool Read(ref object o, System.IO.StreamReader myReader)
+        internal static bool Read(ref object o, System.IO.StreamReader myReader)
         {
             try
             {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Ionic.Utils.Zip;
+using Ionic.Zip;
 using System.Xml.Serialization;
 
 namespace Utility.ServoDataStructure

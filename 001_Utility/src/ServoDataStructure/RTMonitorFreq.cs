@@ -21,7 +21,7 @@ namespace Utility.ServoDataStructure
         {
             // The result is cast straight to RTMonitorFreq, so a null or other-typed result throws
             // instead of leaving BaudRates unchanged.
-            object o = Utility.Event.Comm.GetRtMonitorFreq("RTSampFreq.xml");
+            object o = Comm.GetRtMonitorFreq("RTSampFreq.xml");
             // BaudRates is replaced, not merged; each BaundRate carries its own Infos list of
             // channel counts and frequency limits.
             BaudRates = ((RTMonitorFreq)o).BaudRates;

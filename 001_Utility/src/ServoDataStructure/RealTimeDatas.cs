@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;
-using Utility.Event;
 
 namespace Utility.ServoDataStructure
 {

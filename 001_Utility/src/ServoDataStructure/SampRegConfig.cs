@@ -21,7 +21,7 @@ namespace Utility.ServoDataStructure
         public void ReadRegVal()
         {
             // A null or other-typed result throws on the cast below.
-            object result = Utility.Event.Comm.GetSampRegConfig("SampRegVal.xml");
+            object result = Comm.GetSampRegConfig("SampRegVal.xml");
             Serials = ((SampRegConfig)result).Serials;
         }
 
