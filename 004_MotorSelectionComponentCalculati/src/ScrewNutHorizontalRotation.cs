@@ -46,9 +46,9 @@ namespace MotorSelection.ComponentCalculation
             double EfficiencyRate = p.GetVal("传输效率");
 
             //丝杆质量
-            double m_Screw = Math.PI * Math.Pow(screwDiameter, 2) * screwLength * nutDensity * Math.Pow(10, -3) / 4;
+            double m_Screw = Math.PI * Math.Pow(screwDiameter, 2) * screwLength * screwDensity * Math.Pow(10, -3) / 4;
             //螺母惯性矩
-            double I_Screw = Math.PI * (Math.Pow(nutOuterDiameter, 2)/4 - Math.Pow(screwDiameter, 2)/4) * nutLength * screwDensity 
+            double I_Screw = Math.PI * (Math.Pow(nutOuterDiameter, 2)/4 - Math.Pow(screwDiameter, 2)/4) * nutLength * nutDensity 
                 * ((Math.Pow(nutOuterDiameter, 2) + Math.Pow(screwDiameter, 2)) / 8)*Math.Pow(10, -3);
             //螺母部分的计算
 

@@ -45,26 +45,26 @@ namespace MotorSelection.ComponentCalculation
             //传输效率
             double EfficiencyRate = p.GetVal("传输效率");
 
-            //螺母质量
-            double m_Nut = Math.PI * Math.Pow(screwPitch, 2) * nutLength * nutDensity * Math.Pow(10, -3) / 4;
+            //丝杆质量
+            double m_Nut = Math.PI * Math.Pow(screwDiameter, 2) * screwLength * screwDensity * Math.Pow(10, -3) / 4;
             //螺母惯性矩
-            double I_Nut = Math.PI*(Math.Pow(screwLength,2)/4-Math.Pow(screwPitch,2)/4)
-                *screwDiameter*screwDensity*((Math.Pow(screwLength,2)+Math.Pow(screwPitch,2))/8)*Math.Pow(10,-3);
+            double I_Nut = Math.PI*(Math.Pow(nutOuterDiameter,2)/4-Math.Pow(screwDiameter,2)/4)
+                *nutLength*nutDensity*((Math.Pow(nutOuterDiameter,2)+Math.Pow(screwDiameter,2))/8)*Math.Pow(10,-3);
 
             //以获取参数计算螺母参数
-            output.JL = (input.WA+m_Nut+tableMass+input.WJ)*Math.Pow(nutOuterDiameter,2)/(4*Math.Pow(Math.PI,2))+I_Nut;
+            output.JL = (input.WA+m_Nut+tableMass+input.WJ)*Math.Pow(screwPitch,2)/(4*Math.Pow(Math.PI,2))+I_Nut;
             // Friction comes from Mu times the moving masses plus the accumulated F. It is not
             // wrapped in Math.Abs here.
             output.TF = (input.F+Mu*(input.WA+tableMass+m_Nut))
-                *DataInteraction.G*nutOuterDiameter*Math.Pow(10,-2)/(2*Math.PI*EfficiencyRate);
+                *DataInteraction.G*screwPitch*Math.Pow(10,-2)/(2*Math.PI*EfficiencyRate);
             // Drive torque divides by efficiency and holding torque multiplies by it. Efficiency
             // must be non-zero.
             output.TU = (input.U+input.WA+tableMass+m_Nut)
-                * DataInteraction.G*nutOuterDiameter*Math.Pow(10,-2) / (2 * Math.PI * EfficiencyRate);
+                * DataInteraction.G*screwPitch*Math.Pow(10,-2) / (2 * Math.PI * EfficiencyRate);
             output.TH = (input.H + input.WA + tableMass + m_Nut)
-                * DataInteraction.G * nutOuterDiameter * Math.Pow(10, -2)*EfficiencyRate / (2 * Math.PI);
-            // The speed conversion divides by the outer diameter, so it must be non-zero.
-            output.V = input.V*60 / (nutOuterDiameter * 10);
+                * DataInteraction.G * screwPitch * Math.Pow(10, -2)*EfficiencyRate / (2 * Math.PI);
+            // The speed conversion divides by the pitch, so it must be non-zero.
+            output.V = input.V*60 / (screwPitch * 10);
             // Backlash carried in A becomes B on the rotating side.
             output.B = input.A;
 
