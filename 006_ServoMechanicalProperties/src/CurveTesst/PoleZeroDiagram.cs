@@ -19,7 +19,7 @@ namespace CurveTesst
 
         public static double pi2 = 6.283185307179586;
 
-        byte _slaveAdd;
+        internal byte _slaveAdd;
         double _poleZeroW0 = 100;
         double _poleZeroW1 = 400;
         double _poleZeroW2 = 1000;
@@ -145,7 +145,6 @@ namespace CurveTesst
             myPane.XAxis.MinorGrid.DashOff = myPane.XAxis.MajorGrid.DashOff;
             myPane.XAxis.MinorGrid.IsVisible = true;
 
-            z.GraphPane.IsShowCursorArrow = true; //设置鼠标左键切换为箭头
             ChangeZedGraphAttr(z, false);
 
             txtPoleOne.Text = _poleZeroW0.ToString();

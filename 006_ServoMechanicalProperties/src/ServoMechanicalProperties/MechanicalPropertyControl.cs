@@ -94,14 +94,12 @@ namespace ServoMechanicalProperties
             myPane.YAxis.Scale.FontSpec.Size = 13;
             z.ContextMenuBuilder += zed_ContextMenuBuilder;
             z.MouseUpEvent += z_MouseUpEvent;//graph mouse click info
-            z.ResetScale += z_ResetScale;
         }
         /// <summary>
         /// Plot resets the width ratio
         /// </summary>
         private void z_ResetScale(object sender, EventArgs e)
         {
-            // Acts on _zed, the graph that last raised a mouse-up, which z_MouseUpEvent stores.
             GraphPane myPane = _zed.GraphPane;
             // Starting Min and Max at 1 means Max ends as the largest final X of any curve, but
             // never below 1. Every curve must hold at least one point, sorted by ascending X.
@@ -191,6 +189,7 @@ namespace ServoMechanicalProperties
                         break;
                     case "set_default":
                         item.Text = Lang.Tr("还原至原始缩放比例");
+                        item.Click += (s, e) => { _zed = sender; z_ResetScale(s, e); };
                         break;
                     case "show_val":
                         item.Text = Lang.Tr("显示节点数值");
@@ -934,6 +933,8 @@ namespace ServoMechanicalProperties
                 Util.ShowInfoMsg(Lang.Tr("离线状态无法进行此操作。"));
                 return;
             }
+            if (PoleZeroForm.SlaveAdd != _slaveAdd) PoleZeroForm.Instance.Dispose();
+            PoleZeroForm.SlaveAdd = _slaveAdd;
             PoleZeroForm.Instance.Show();
             // Setting TopMost on and then off brings the form to the front without keeping it
             // always on top.

@@ -56,6 +56,7 @@ namespace ServoMechanicalProperties
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "PoleZeroForm";
             this.Text = "滤波器配置";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.PoleZeroForm_FormClosing);
             this.tabPanel.ResumeLayout(false);
             this.ResumeLayout(false);
         }

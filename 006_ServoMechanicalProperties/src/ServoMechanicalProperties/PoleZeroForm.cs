@@ -16,6 +16,7 @@ namespace ServoMechanicalProperties
         private readonly List<string> _resonanceBandwidth = new List<string> { "P2-72", "P2-75", "P2-78", "P2-81", "P2-84" };
         private readonly List<string> _resonanceDepth = new List<string> { "P2-73", "P2-76", "P2-79", "P2-82", "P2-85" };
         private List<ResonanceSuppressionFilter> _listRes = new List<ResonanceSuppressionFilter>();
+        internal static byte SlaveAdd;
         public PoleZeroForm()
         {
             InitializeComponent();
@@ -27,11 +28,12 @@ namespace ServoMechanicalProperties
         {
            
             // The diagram starts from the static value shared with MechanicalPropertyControl.
+            pol._slaveAdd = SlaveAdd;
             pol.InitForm(MechanicalPropertyControl._poleZero);
             for (int i = 0; i < 5; i++)
             {
                 ResonanceSuppressionFilter res = new ResonanceSuppressionFilter();
-                res.InitForm(0, _resonanceFilter[i], _resonanceFilterFre[i],
+                res.InitForm(SlaveAdd, _resonanceFilter[i], _resonanceFilterFre[i],
                     _resonanceBandwidth[i], _resonanceDepth[i], Lang.Tr("共振抑制滤波器") + (i + 1));
                 res.Parent = tabPanel;
                 res.Dock = DockStyle.Fill;
@@ -58,7 +60,7 @@ namespace ServoMechanicalProperties
 
         private void PoleZeroForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            double[] tmp = poleZeroDiagram1.GetPoleZero();
+            double[] tmp = pol.GetPoleZero();
             if (null != tmp)
             {
                 MechanicalPropertyControl._poleZero = tmp;
