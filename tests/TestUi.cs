@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace Tests
+{
+    /// <summary>
+    /// Drives the modal windows (dialogs, message boxes) that the code under test opens.
+    /// </summary>
+    internal static class TestUi
+    {
+        /// <summary>
+        /// Runs action; while it runs, handle gets each window that opens until it returns true for it.
+        /// </summary>
+        internal static void Run(Action action, Func<Form, bool> handle)
+        {
+            HashSet<Form> done = new HashSet<Form>();
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        if (form.Visible && !done.Contains(form) && handle(form)) done.Add(form);
+                    }
+                };
+                timer.Start();
+                action();
+            }
+        }
+
+        /// <summary>
+        /// Runs action, answers each message box it shows and returns their texts.
+        /// </summary>
+        internal static List<string> Messages(Action action, DialogResult answer = DialogResult.OK)
+        {
+            List<string> texts = new List<string>();
+            Run(action, form => IsMessage(form) && Answer(form, answer, texts));
+            return texts;
+        }
+
+        internal static bool IsMessage(Form form)
+        {
+            return form.GetType().Name == "MessageBoxForm";
+        }
+
+        internal static bool Answer(Form form, DialogResult answer, List<string> texts)
+        {
+            texts.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
+            form.DialogResult = answer;
+            return true;
+        }
+    }
+}
