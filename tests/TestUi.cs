@@ -16,19 +16,26 @@ namespace Tests
         /// </summary>
         internal static void Run(Action action, Func<Form, bool> handle)
         {
-            HashSet<Form> done = new HashSet<Form>();
-            using (Timer timer = new Timer { Interval = 50 })
+            using (Watch(handle, new HashSet<Form>())) action();
+        }
+
+        // A timer does not tick again while its own handler runs, so each handled window gets its own watcher.
+        private static Timer Watch(Func<Form, bool> handle, HashSet<Form> done)
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
             {
-                timer.Tick += (s, e) =>
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                    if (!form.Visible || !done.Add(form)) continue;
+                    using (Watch(handle, done))
                     {
-                        if (form.Visible && !done.Contains(form) && handle(form)) done.Add(form);
+                        if (!handle(form)) done.Remove(form);
                     }
-                };
-                timer.Start();
-                action();
-            }
+                }
+            };
+            timer.Start();
+            return timer;
         }
 
         /// <summary>
@@ -41,6 +48,30 @@ namespace Tests
             return texts;
         }
 
+        /// <summary>
+        /// Enters path in a file dialog and confirms it.
+        /// </summary>
+        internal static bool ChooseFile(Form form, string path)
+        {
+            if (form.GetType().Name != "DialogForm") return false;
+            object dialog = Field(form, "owner");
+            ((ComboBox)Field(dialog, "fileNameComboBox")).Text = path;
+            ((Button)Field(dialog, "openSaveButton")).PerformClick();
+            return true;
+        }
+
+        /// <summary>
+        /// Value of a field of o, declared on its type or a base type.
+        /// </summary>
+        internal static object Field(object o, string name)
+        {
+            for (Type t = o.GetType(); ; t = t.BaseType)
+            {
+                FieldInfo field = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static);
+                if (field != null) return field.GetValue(o);
+            }
+        }
+
         internal static bool IsMessage(Form form)
         {
             return form.GetType().Name == "MessageBoxForm";
@@ -48,7 +79,7 @@ namespace Tests
 
         internal static bool Answer(Form form, DialogResult answer, List<string> texts)
         {
-            texts.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
+            texts.Add((string)Field(form, "msgbox_text"));
             form.DialogResult = answer;
             return true;
         }

@@ -58,7 +58,7 @@ namespace ServoMechanicalProperties
         public short StartFreq;
         public short StopFreq;
         public short Amplitude;
-        public short TotalTime;
+        public int TotalTime;
         #endregion
 
 

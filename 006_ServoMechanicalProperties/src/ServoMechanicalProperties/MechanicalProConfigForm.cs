@@ -15,15 +15,14 @@ namespace ServoMechanicalProperties
         private readonly List<MechanicalProConfig> _configList;
 
         /// <summary>
-        /// Returns the stored settings for the selected axis and creates them on first use. A new
-        /// entry is appended, so it matches the axis index only when entries were added in axis
-        /// order. With nothing selected, it selects the first axis as a side effect.
+        /// Returns the stored settings for the selected axis and creates them on first use. With
+        /// nothing selected, it selects the first axis as a side effect.
         /// </summary>
         private MechanicalProConfig Config
         {
             get
             {
-                int index = Util.GetCombBoxItemValue(cbxAxis);
+                int index = cbxAxis.SelectedIndex;
                 if (index == -1)
                 {
                     cbxAxis.SelectedIndex = 0;
@@ -599,8 +598,7 @@ namespace ServoMechanicalProperties
             }
             else
             {
-                // 4096 divided by samples per millisecond. The same example gives 512. UiToData
-                // reads this text with short.Parse, so the result must stay within 32767.
+                // 4096 divided by samples per millisecond. The same example gives 512.
                 totalTime = (int)Math.Floor(4096.0 / (info.NaturalFrequency / 1000.0 / interval));
             }
 
@@ -644,7 +642,7 @@ namespace ServoMechanicalProperties
             Config.SignalUnit = (short)Util.GetCombBoxItemValue(cbxSingnalUnit, cbxSingnalUnit.Text);
             Config.StartFreq = short.Parse(txtStartFreq.Text);
             Config.StopFreq = (short)nudStopFreq.Value;
-            Config.TotalTime = short.Parse(txtTotalTime.Text);
+            Config.TotalTime = int.Parse(txtTotalTime.Text);
 
             GetVal(Config);
         }
@@ -685,6 +683,7 @@ namespace ServoMechanicalProperties
             // writes back.
             var readValue = InteractiveInterface.ReadMultParam(SlaveAdd, _historyConfig);
             _historyConfig = readValue;
+            _beforeSampPercent = InteractiveInterface.ReadSingleParam(SlaveAdd, _p).Value;
         }
         #endregion
     }

@@ -260,7 +260,7 @@ namespace ServoMechanicalProperties
             {
                 MechSampData tmpData =new MechSampData();
                 tmpData.ReadFile(filepath);
-                if (tmpData.MechDatas.TrueForAll(o => o.IsDataZone()))
+                if (tmpData.MechDatas == null || tmpData.MechDatas.TrueForAll(o => o.IsDataZone()))
                 {
                     Util.ShowErrMsg(Lang.Tr("该图表数据格式不正确，请重新选择文件！"));
                     return false;
