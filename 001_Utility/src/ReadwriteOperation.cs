@@ -40,7 +40,7 @@ namespace Utility
             }
 
             // Clears the field in the original word and ORs in the new value, e.g. stavalue
-            // 0x00FF, tarvalue 2, bitStart 4, bitLength 3 gives 0x002F.
+            // 0x00FF, tarvalue 2, bitStart 4, bitLength 3 gives 0x00AF.
             value = (Int16)((value << bitStart) | (stavalue & (~val)));
             return value;
         }
@@ -198,9 +198,8 @@ namespace Utility
             }
             else
             {
-                // Binary split: high word 1, low word 2 give 0x00010002 = 65538; data must be
-                // non-negative or its sign bits cover the high word.
-                return data | value << 16;
+                // Binary split: high word 1, low word 2 give 0x00010002 = 65538.
+                return (data & 0xFFFF) | value << 16;
             }
         }
 

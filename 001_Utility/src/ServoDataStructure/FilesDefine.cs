@@ -515,7 +515,7 @@ namespace Utility.ServoDataStructure
             // Digits 3-5 are read as the parameter number when the sixth character is neither '.'
             // nor '～', otherwise digits 3-4. The decimal text is converted to hex so it adds as a
             // byte: "P0-12" gives 0x000C. A number over 255 makes Convert.ToByte throw.
-            string tempNumber = SerialNumber.Length > 5 && (SerialNumber.Substring(5, 1) != ".") && (SerialNumber.Substring(5, 1) != "～") ? Convert.ToString((long)Convert.ToUInt32(SerialNumber.Substring(3, 3)), 16) : Convert.ToString((long)Convert.ToUInt32(SerialNumber.Substring(3, 2)), 16);
+            string tempNumber = item.SerialNumber.Length > 5 && (item.SerialNumber.Substring(5, 1) != ".") && (item.SerialNumber.Substring(5, 1) != "～") ? Convert.ToString((long)Convert.ToUInt32(SerialNumber.Substring(3, 3)), 16) : Convert.ToString((long)Convert.ToUInt32(SerialNumber.Substring(3, 2)), 16);
             IntReturn += Convert.ToByte(tempNumber, 16);
             item.ModbusAddress = IntReturn;
         }
