@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Windows;
 using Utility;
+using ServoDataStructure = Utility.ServoDataStructure;
 using FormApplication = System.Windows.Forms.Application;
 using Point = System.Drawing.Point;
 using Rectangle = System.Drawing.Rectangle;

@@ -1,5 +1,6 @@
 using System;
 using Utility;
+using ServoDataStructure = Utility.ServoDataStructure;
 
 namespace ServoNetworkDebug
 {

@@ -11,6 +11,17 @@ namespace ServoNetworkDebug.DataGridViewEx
         {
         }
 
+        // Mono hands a header click only to this method, never to the header cell's OnMouseClick.
+        protected override void OnColumnHeaderMouseClick(DataGridViewCellMouseEventArgs e)
+        {
+            DataGridViewCheckBoxColumnHeaderCellEx headerCell = Columns[e.ColumnIndex].HeaderCell as DataGridViewCheckBoxColumnHeaderCellEx;
+            if (headerCell != null)
+            {
+                headerCell.OnCheckBoxMouseClick(e);
+            }
+            base.OnColumnHeaderMouseClick(e);
+        }
+
         /// <summary>
         /// Sets every editable row's box to the header's new state, so read-only rows keep their
         /// value and the header can end up Indeterminate.

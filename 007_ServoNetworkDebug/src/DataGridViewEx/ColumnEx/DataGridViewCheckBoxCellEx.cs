@@ -45,10 +45,18 @@ namespace ServoNetworkDebug.DataGridViewEx.ColumnEx
             {
                 return;
             }
+            // A click on the current cell starts an edit holding the old value; commit it first so
+            // it cannot overwrite the toggle later.
+            this.DataGridView.EndEdit();
             this.Checked = !this.Checked;
             // Notifies the grid after the toggle so the header checkbox tracks the rows.
             this.DataGridViewEx.OnCheckBoxCellCheckedChange(e.ColumnIndex, e.RowIndex, this.Checked);
             base.OnMouseClick(e);
+        }
+
+        // OnMouseClick already toggles; the stock toggle here would undo it on commit.
+        protected override void OnContentClick(DataGridViewCellEventArgs e)
+        {
         }
     }
 }
