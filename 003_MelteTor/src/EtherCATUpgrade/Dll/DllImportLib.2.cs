@@ -7,7 +7,7 @@ namespace MelteTor.EtherCATUpgrade.Dll
     /// Both calls return -1 on transfer failure and 0 on no response; any other value is treated as
     /// success.
     /// </summary>
-    class DllImportLib
+    partial class DllImportLib
     {
         [DllImport("CiA402Comm.dll")]
         internal static extern int SdoWrite(ushort slaveNo, ushort index, byte subIndex, bool completeAccess, int bufSize, IntPtr buffer, int timeout);

@@ -41,7 +41,7 @@ namespace MelteTor.EtherCATUpgrade.Dll
 
     }
 
-    public class DllImportLib
+    public partial class DllImportLib
     {
         private const string _deviceID = @"\Device\NPF_";
 

@@ -1,0 +1,8 @@
+namespace MelteTor.UpdateProgress
+{
+    public enum UpdateErr
+    {
+        NoErr,
+        UnSupportExpertMode
+    }
+}
