@@ -94,7 +94,7 @@ namespace Stubs
             switch (address)
             {
                 case 0x1000: //U0-00 电机转速 rpm
-                    return (ushort)(short)Math.Round(1000 * Math.Sin(w * (t - 0.01)));
+                    return (ushort)(short)Math.Round(axis.Clock.IsRunning ? 1000 * Math.Sin(w * (t - 0.01)) : 0);
                 case 0x1001: //U0-01 速度指令 rpm
                     return (ushort)(short)Math.Round(1000 * Math.Sin(w * t));
                 case 0x1002: //U0-02 转矩指令 %

@@ -51,10 +51,11 @@ namespace ServoMonitor.FreeMonitor
         {
             if (dgvMonitor.CurrentCell == null)
                 return;
+            int columnIndex = dgvMonitor.CurrentCell.ColumnIndex;
             int rowIndex = FreeMonitorManager.FreeMonitor.MoveMonitorObject(dgvMonitor.CurrentCell.RowIndex, mode);
             // The manager returns the item's new index, or the old one when the move is refused,
             // so the selection follows the item and keeps its column.
-            dgvMonitor.CurrentCell = dgvMonitor[dgvMonitor.CurrentCell.ColumnIndex, rowIndex];
+            dgvMonitor.CurrentCell = dgvMonitor[columnIndex, rowIndex];
         }
         #endregion
 

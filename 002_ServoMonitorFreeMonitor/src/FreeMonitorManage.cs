@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using Utility;
+using ServoDataStructure = Utility.ServoDataStructure;
 
 namespace ServoMonitor.FreeMonitor
 {

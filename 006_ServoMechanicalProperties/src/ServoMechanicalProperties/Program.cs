@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
+using ServoMonitor.FreeMonitor;
 using Stubs;
 using Utility;
 using Utility.ServoDataStructure;
@@ -23,6 +24,7 @@ namespace ServoMechanicalProperties
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Start(new ServoDrive(2));
+            FreeMonitorManager.FreeMonitor.Instance.Show();
             Application.Run(MechanicalPropertyForm.Instance);
         }
 
@@ -34,6 +36,7 @@ namespace ServoMechanicalProperties
             Drive = drive;
             Lang.Init();
             Comm.GetAllXmlParameter = Load<AllXmlParameter>;
+            Comm.GetAllMonitorType = Load<AllMonitorType>;
             Parameters.ReadAllParaXml("AllXmlParameter.xml");
 
             InteractiveInterface.ReadHoldingRegisters = drive.Read;
