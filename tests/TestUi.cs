@@ -46,6 +46,24 @@ namespace Tests
             return form.GetType().Name == "MessageBoxForm";
         }
 
+        /// <summary>
+        /// Answers a common dialog: a file dialog gets path in its file-name box, then OK (Save/Open) is pressed.
+        /// </summary>
+        internal static bool AnswerDialog(Form form, string path = null)
+        {
+            if (form.GetType().Name != "DialogForm") return false;
+            List<Control> controls = Descendants(form).ToList();
+            ComboBox name = controls.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+            if (name != null) name.Text = path;
+            controls.OfType<Button>().First(b => b == form.AcceptButton || b.Text == "OK").PerformClick();
+            return true;
+        }
+
+        private static IEnumerable<Control> Descendants(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+        }
+
         internal static bool Answer(Form form, DialogResult answer, List<string> texts)
         {
             texts.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));

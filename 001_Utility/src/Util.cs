@@ -65,9 +65,9 @@ namespace Utility
             return "";
         }
 
-        public static string GetUIControl(this ComboBox a)
+        public static string GetUIControl(this Control a)
         {
-            return a.GetCombBoxItemValue(a.Text).ToString();
+            return ((ComboBox)a).GetCombBoxItemValue(a.Text).ToString();
         }
 
         public static void SetUIControl(this ComboBox a, int value)

@@ -46,6 +46,45 @@ namespace Utility.ServoDataStructure
             return InteractiveInterface.IsDS5C2OfTheSameKind() ? 65536 : 32768;
         }
 
+        /// <summary>
+        /// 该站P8-00～P8-15中设置的采样通道数
+        /// </summary>
+        public static int GetSampleChannel(byte slaveAdd)
+        {
+            return InteractiveInterface.ReadHoldingRegisters(slaveAdd, 0x0800, 16).Count(value => value != 0);
+        }
+
+        /// <summary>
+        /// 触发阈值按触发通道的数据类型转成字节，低字、高字分别写P8-20、P8-21
+        /// </summary>
+        public static short[] GetTriggerThreshold(short triggerChannel, string val)
+        {
+            double value = double.Parse(val);
+            byte[] data;
+            switch (GetDataTypeByChannelType(triggerChannel))
+            {
+                case SampleDataType.FLOAT:
+                    data = BitConverter.GetBytes((float)value);
+                    break;
+                case SampleDataType.IQ16:
+                    data = BitConverter.GetBytes((int)(value * 65536.0));
+                    break;
+                case SampleDataType.IQ24:
+                    data = BitConverter.GetBytes((int)(value * 16777216.0));
+                    break;
+                case SampleDataType.IQ31:
+                    data = BitConverter.GetBytes((int)(value * 2147483648.0));
+                    break;
+                case SampleDataType.DOUBLE:
+                    data = BitConverter.GetBytes(value);
+                    break;
+                default:
+                    data = BitConverter.GetBytes((long)value);
+                    break;
+            }
+            return new[] { BitConverter.ToInt16(data, 0), BitConverter.ToInt16(data, 2) };
+        }
+
         public static SampleDataType GetDataTypeByChannelType(short channel)
         {
             return SampleDataType.FLOAT;

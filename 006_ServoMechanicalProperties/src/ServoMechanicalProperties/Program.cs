@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
+using ServoWaveformCurve;
+using ServoWaveformCurve.RealtimeMonitor;
 using Stubs;
 using Utility;
 using Utility.ServoDataStructure;
@@ -23,6 +25,7 @@ namespace ServoMechanicalProperties
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Start(new ServoDrive(2));
+            RealTimeMonitor.Instance.Show();
             Application.Run(MechanicalPropertyForm.Instance);
         }
 
@@ -34,6 +37,8 @@ namespace ServoMechanicalProperties
             Drive = drive;
             Lang.Init();
             Comm.GetAllXmlParameter = Load<AllXmlParameter>;
+            Comm.GetRtMonitorFreq = Load<RTMonitorFreq>;
+            Comm.GetSampRegConfig = Load<SampRegConfig>;
             Parameters.ReadAllParaXml("AllXmlParameter.xml");
 
             InteractiveInterface.ReadHoldingRegisters = drive.Read;
@@ -71,6 +76,12 @@ namespace ServoMechanicalProperties
             MachPaopertiesComm.SetRealTimeMoiState = state => { };
             MachPaopertiesComm.SetSampData = (slave, data) => SampDatas[slave] = data;
             MachPaopertiesComm.GetMechSampData = () => new MechSampData { MechDatas = new List<SampData>(SampDatas.Values) };
+
+            WaveformCurveComm.AddChangeRTControlsState = () => { };
+            WaveformCurveComm.SetRealData = data => { };
+            WaveformCurveComm.GetSaveFileName = () => DateTime.Now.ToString("yyyyMMddHHmmss");
+            WaveformCurveComm.IsTestEnable = slave => false;
+            WaveformCurveComm.GetDeviceInfo = () => drive.Identity;
         }
 
         private static T Load<T>(string file) where T : new()

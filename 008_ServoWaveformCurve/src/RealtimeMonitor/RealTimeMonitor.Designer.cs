@@ -117,8 +117,6 @@ namespace ServoWaveformCurve.RealtimeMonitor
             this.zedGraphControl1.ScrollMinX = 0;
             this.zedGraphControl1.ScrollMinY = 0;
             this.zedGraphControl1.ScrollMinY2 = 0;
-            this.zedGraphControl1.ExportData += new System.EventHandler(this.zedGraphControl1_ExportData);
-            this.zedGraphControl1.ResetScale += new System.EventHandler(this.zedGraphControl1_ResetScale);
             this.zedGraphControl1.MouseUpEvent += new ZedGraph.ZedGraphControl.ZedMouseEventHandler(this.zedGraphControl1_MouseUpEvent);
             // 
             // groupBox1
@@ -530,7 +528,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
             // 
             // imageList1
             // 
-            this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+            this.imageList1.Images.AddRange(new System.Drawing.Image[] { new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16) });
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "PLayer_back.ico");
             this.imageList1.Images.SetKeyName(1, "player_pause.ico");

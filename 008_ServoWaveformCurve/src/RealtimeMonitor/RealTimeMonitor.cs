@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using Utility;
 using Utility.ServoDataStructure;
 using ZedGraph;
+using Label = System.Windows.Forms.Label;
 
 namespace ServoWaveformCurve.RealtimeMonitor
 {
@@ -104,6 +105,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
             InitializeComponent();
             InitEnableSetting();
             InitAllControls();
+            StartBtn.Text = Lang.Tr("开始");
 
             if (!InteractiveInterface.IsSerialPortOpen.Invoke())
             {
@@ -406,7 +408,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
             for (int i = 0; i < _channelSet.Count; i++)
             {
                 //此处改为将实际的对象值传入RtSampleChannel
-                RtMonitorConfig.RtSampleChannel.Add(_channelSet[i].GetChannelConfigVal());
+                RtMonitorConfig.RtSampleChannel.Add(CurveUtility.GetChannelConfigVal(_channelSet[i]));
                 RtMonitorConfig.ChannelColor.Add(_channelColorBtn[i].BackColor);
                 RtMonitorConfig.ChannelVisible.Add(_channelShow[i].Checked);
                 RtMonitorConfig.ChannelDisplayAxis.Add(_channelDisplayAxis[i].GetCombBoxItemValue(_channelDisplayAxis[i].Text));
@@ -500,6 +502,10 @@ namespace ServoWaveformCurve.RealtimeMonitor
 
         private void z_ContextMenuBuilder(ZedGraphControl sender, ContextMenuStrip menuStrip, Point mousePt, ZedGraphControl.ContextMenuObjectState objState)
         {
+            ToolStripMenuItem export = new ToolStripMenuItem { Name = "export" };
+            export.Click += zedGraphControl1_ExportData;
+            menuStrip.Items.Add(export);
+            menuStrip.Items.Find("set_default", false)[0].Click += zedGraphControl1_ResetScale;
             ZedGraphEvent.ZedGraphMenuStyle(menuStrip);
         }
 
@@ -758,7 +764,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
                 }
                 //采样频率 / 采样通道个数，
                 //比如录制的时候，采样通道为3，频率，100HZ /3 = 33.3 算不尽，锁步误差存在
-                timeDraw.Interval = 1000 / ((int)_saveRealTimeData.sampFreq / _saveRealTimeData.ChannelSet.FindAll(c => c != "0").Count);
+                timeDraw.Interval = Math.Max(1, 1000 / Math.Max(1, (int)_saveRealTimeData.sampFreq / _saveRealTimeData.ChannelSet.FindAll(c => c != "0").Count));
                 timeDraw.Start();
                 tmrRecord.Start();
                 toolStop.Text = Lang.Tr("暂停");
@@ -786,6 +792,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
                 _tmpDisplayTime.Sec = int.Parse(System.DateTime.Now.Second.ToString("D2"));
 
                 //录时间初始化为0,重新开始记时
+                _tickStart = 0;
                 _recordingTiming.Today = "0";
                 _recordingTiming.Hour = 0;
                 _recordingTiming.Min = 0;
@@ -1374,7 +1381,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
         private void WriteCsv(string path, CurveList data)
         {
             // Rows follow the first curve's point count, and points of longer curves beyond that
-            // count are dropped. Count is 1-based, and the time column uses the plotted x value.
+            // count are dropped. Count is 1-based, and the time column is the plotted x (s) in ms.
             // Encoding.Default writes in the system ANSI code page.
             FileStream fileStream = new FileStream(path, FileMode.Create, FileAccess.Write);//创建写入文件
             StreamWriter sw = new StreamWriter(fileStream, Encoding.Default);//创建写入流
@@ -1405,10 +1412,10 @@ namespace ServoWaveformCurve.RealtimeMonitor
 
                     //第二列时间戳
                     if (item == data[0])
-                        list[i].Add(item.Points[i].X.ToString(i == 0 ? "0" : "0.0"));
+                        list[i].Add((item.Points[i].X * 1000).ToString(i == 0 ? "0" : "0.0"));
 
                     //y轴
-                    list[i].Add(Math.Round(item.Points[i].Y, FormatInfo.DefaultFormatInfo.Digits(((YAxis)item.YAxis).Scale.Format), MidpointRounding.AwayFromZero).ToString());
+                    list[i].Add(Math.Round(item.Points[i].Y, Digits(item.GetYAxis(zedGraphControl1.GraphPane).Scale.Format), MidpointRounding.AwayFromZero).ToString());
                 }
             });
 
@@ -1419,6 +1426,16 @@ namespace ServoWaveformCurve.RealtimeMonitor
                 sw.WriteLine(values);
             });
             sw.Close();//关闭流
+        }
+
+        /// <summary>
+        /// 数值格式的小数位数：“0.00”取小数点后的位数，“f2”取其数字，其余（如默认的“g”）取15
+        /// </summary>
+        private static int Digits(string format)
+        {
+            int dot = format.IndexOf('.'), digits;
+            if (dot >= 0) return Math.Min(15, format.Length - dot - 1);
+            return format.Length > 1 && int.TryParse(format.Substring(1), out digits) ? Math.Min(15, digits) : 15;
         }
 
         /// <summary>
