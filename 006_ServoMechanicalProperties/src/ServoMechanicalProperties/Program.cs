@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using ServoMonitor.FreeMonitor;
+using ServoWaveformCurve;
+using ServoWaveformCurve.RealtimeMonitor;
 using Stubs;
 using Utility;
 using Utility.ServoDataStructure;
@@ -25,6 +27,7 @@ namespace ServoMechanicalProperties
             Application.SetCompatibleTextRenderingDefault(false);
             Start(new ServoDrive(2));
             FreeMonitorManager.FreeMonitor.Instance.Show();
+            RealTimeMonitor.Instance.Show();
             Application.Run(MechanicalPropertyForm.Instance);
         }
 
@@ -37,6 +40,8 @@ namespace ServoMechanicalProperties
             Lang.Init();
             Comm.GetAllXmlParameter = Load<AllXmlParameter>;
             Comm.GetAllMonitorType = Load<AllMonitorType>;
+            Comm.GetRtMonitorFreq = Load<RTMonitorFreq>;
+            Comm.GetSampRegConfig = Load<SampRegConfig>;
             Parameters.ReadAllParaXml("AllXmlParameter.xml");
 
             InteractiveInterface.ReadHoldingRegisters = drive.Read;
@@ -74,6 +79,12 @@ namespace ServoMechanicalProperties
             MachPaopertiesComm.SetRealTimeMoiState = state => { };
             MachPaopertiesComm.SetSampData = (slave, data) => SampDatas[slave] = data;
             MachPaopertiesComm.GetMechSampData = () => new MechSampData { MechDatas = new List<SampData>(SampDatas.Values) };
+
+            WaveformCurveComm.AddChangeRTControlsState = () => { };
+            WaveformCurveComm.SetRealData = data => { };
+            WaveformCurveComm.GetSaveFileName = () => DateTime.Now.ToString("yyyyMMddHHmmss");
+            WaveformCurveComm.IsTestEnable = slave => false;
+            WaveformCurveComm.GetDeviceInfo = () => drive.Identity;
         }
 
         private static T Load<T>(string file) where T : new()
