@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Utility;
+using ServoDataStructure = Utility.ServoDataStructure;
 
 namespace ServoGainAdjustment
 {
