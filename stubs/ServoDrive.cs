@@ -109,8 +109,8 @@ namespace Stubs
             if (address == 0x2E03) return Sample(axis);
             double t = axis.Clock.Elapsed.TotalSeconds;
             if (address >= 0x1000 && address <= 0x1002) return (ushort)(short)Monitor(address, t);
-            if (address >= 0x1039 && address <= 0x103C) return Word(Pulses(t, 0.01), address - 0x1039); //U0-57～U0-60 反馈脉冲
-            if (address >= 0x105E && address <= 0x1061) return Word(Pulses(t, 0), address - 0x105E); //U0-94～U0-97 指令脉冲
+            if (address >= 0x1039 && address <= 0x103C) return Word((long)Monitor(0x1039, t), address - 0x1039);
+            if (address >= 0x105E && address <= 0x1061) return Word((long)Monitor(0x105E, t), address - 0x105E);
             ushort value;
             return axis.Regs.TryGetValue(address, out value) ? value : (ushort)0;
         }
