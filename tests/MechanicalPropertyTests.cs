@@ -127,7 +127,7 @@ namespace Tests
                 Measure();
                 List<PointPair> measured = Curve(Find<ZedGraphControl>(_form, "gain")).ToList();
                 string multi = Path.Combine(dir, "multi.svp");
-                TestUi.Run(() => Tool("tsbtnSave").PerformClick(), f => TestUi.ChooseFile(f, multi));
+                TestUi.Run(() => Tool("tsbtnSave").PerformClick(), f => TestUi.AnswerDialog(f, multi));
 
                 object saved = new MechSampData();
                 Assert.True(XMLFile.Read(ref saved, multi));
@@ -139,7 +139,7 @@ namespace Tests
                     MechanicalPropertyForm.Instance.Dispose();
                     MechanicalPropertyForm.Instance.Show();
                     Assert.Empty(Find<ZedGraphControl>(MechanicalPropertyForm.Instance, "gain").GraphPane.CurveList);
-                    TestUi.Run(() => Find<ToolStrip>(MechanicalPropertyForm.Instance, "toolStrip1").Items["tsbtnOpen"].PerformClick(), f => TestUi.ChooseFile(f, file));
+                    TestUi.Run(() => Find<ToolStrip>(MechanicalPropertyForm.Instance, "toolStrip1").Items["tsbtnOpen"].PerformClick(), f => TestUi.AnswerDialog(f, file));
                     Assert.Equal(file, MechanicalPropertyForm.Instance.Text);
                     Assert.Equal(measured.Select(p => Math.Round(p.Y, 6)), Curve(Find<ZedGraphControl>(MechanicalPropertyForm.Instance, "gain")).Select(p => Math.Round(p.Y, 6)));
                 }
@@ -148,7 +148,7 @@ namespace Tests
                 XMLFile.Write(new ItemStruct(), other);
                 List<string> messages = new List<string>();
                 TestUi.Run(() => Find<ToolStrip>(MechanicalPropertyForm.Instance, "toolStrip1").Items["tsbtnOpen"].PerformClick(),
-                    f => TestUi.ChooseFile(f, other) || TestUi.IsMessage(f) && TestUi.Answer(f, DialogResult.OK, messages));
+                    f => TestUi.AnswerDialog(f, other) || TestUi.IsMessage(f) && TestUi.Answer(f, DialogResult.OK, messages));
                 Assert.Equal(new[] { "该图表数据格式不正确，请重新选择文件！" }, messages);
             }
             finally

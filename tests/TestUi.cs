@@ -49,18 +49,6 @@ namespace Tests
         }
 
         /// <summary>
-        /// Enters path in a file dialog and confirms it.
-        /// </summary>
-        internal static bool ChooseFile(Form form, string path)
-        {
-            if (form.GetType().Name != "DialogForm") return false;
-            object dialog = Field(form, "owner");
-            ((ComboBox)Field(dialog, "fileNameComboBox")).Text = path;
-            ((Button)Field(dialog, "openSaveButton")).PerformClick();
-            return true;
-        }
-
-        /// <summary>
         /// Value of a field of o, declared on its type or a base type.
         /// </summary>
         internal static object Field(object o, string name)
