@@ -1,7 +1,8 @@
 // Stand-in for the Bus_UdpScan library (this machine's network adapters and the UDP device scan),
 // with ScanDevice, a stand-in device that answers the scan. The scan goes only to the address in the
 // app setting "UdpScanAddress" (127.0.0.1 when unset) and only from the adapter holding that
-// address, so it never reaches another host and is never a broadcast.
+// address, so it never reaches another host and is never a broadcast. When the app setting
+// "UdpScanDevice" names a device, the first scan starts one ScanDevice of that name on that address.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -35,6 +36,8 @@ namespace Bus_UdpScan
         public const int Port = 28500;
         internal static readonly byte[] Request = Encoding.ASCII.GetBytes("UDPSCAN");
         public static string Address = ConfigurationManager.AppSettings["UdpScanAddress"] ?? "127.0.0.1";
+        private static readonly string DeviceName = ConfigurationManager.AppSettings["UdpScanDevice"];
+        private static ScanDevice _device;
 
         /// <summary>
         /// One entry per adapter that is not down and has an IPv4 address, keyed by adapter name.
@@ -63,6 +66,17 @@ namespace Bus_UdpScan
             Dictionary<string, DeviceInfo> devs = new Dictionary<string, DeviceInfo>();
             if (localIp != Address)
                 return devs;
+            if (DeviceName != null && _device == null)
+            {
+                try
+                {
+                    _device = new ScanDevice(Address, new byte[] { 0x00, 0x01 }, DeviceName);
+                }
+                catch (SocketException)
+                {
+                    // another program's stand-in device already answers on this address
+                }
+            }
             using (UdpClient udp = new UdpClient(new IPEndPoint(IPAddress.Parse(localIp), 0)))
             {
                 udp.Client.ReceiveTimeout = 300;
