@@ -113,5 +113,21 @@ namespace Tests
             // vertical lifts the moving mass: TU = (10 + m)·9.8·0.01/2π
             Assert.Equal(0.175327, vertical.TU, 6);
         }
+
+        [Fact]
+        public void ExternalForceAndIncomingMassAtBeltAndRollers()
+        {
+            var load = Run(new LinearMotionData { V = 100 }, new SingleLinearMotionLoad(), P("工件总质量", 10));
+            load = Run(load, new LinearMotionExternalForceComponent(), P("外力", 5));
+            var belt = (RotatingData)Run(load, new ConveyorBeltVertical(),
+                P("驱动滑轮直径", 10, "从动滑轮直径", 10, "摩擦系数", 0.1, "传输效率", 1));
+            // the external force adds to the lift, not to the friction: TF = 0.1·10·9.8·0.1/2, TU = 15·9.8·0.1/2
+            Assert.Equal(0.49, belt.TF, 9);
+            Assert.Equal(7.35, belt.TU, 9);
+            var rollers = (RotatingData)Run(load, new RollerFeed(),
+                P("驱动滚轮直径", 10, "从动滚轮直径", 10, "进给工件质量", 2, "传输效率", 1));
+            // massless rollers: JL = (10 + 2)·10²/4
+            Assert.Equal(300, rollers.JL, 9);
+        }
     }
 }

@@ -38,7 +38,7 @@ namespace MotorSelection.ComponentCalculation
             //获取计算结果
             datadeli.JL = (dataacc.WA + CM + WT + dataacc.WJ) * Math.Pow(ddSpD, 2) / 4 + JG + JF * Math.Pow(ddSpD / dcSpD, 2);
             // Abs keeps the friction torque positive when F is negative.
-            datadeli.TF = Math.Abs((dataacc.F + u * (dataacc.U + dataacc.WA + WT + CM)) * DataInteraction.G * ddSpD * Math.Pow(10, -2) / (2 * Rm));
+            datadeli.TF = Math.Abs((dataacc.F + u * (dataacc.WA + WT + CM)) * DataInteraction.G * ddSpD * Math.Pow(10, -2) / (2 * Rm));
             datadeli.TU = (dataacc.U+dataacc.WA+WT) * DataInteraction.G * ddSpD * Math.Pow(10, -2) / (2 * Rm);
             datadeli.TH = (dataacc.H+dataacc.WA+WT)* DataInteraction.G * ddSpD * Math.Pow(10, -2) * Rm / 2;
             // Belt speed to rev/min via pulley circumference π·D.

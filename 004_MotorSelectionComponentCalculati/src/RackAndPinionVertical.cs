@@ -45,7 +45,7 @@ namespace MotorSelection.ComponentCalculation
             output.JL = (input.WA + workTotalMass + TableMass + input.WJ) * Math.Pow(gearDiameter, 2) / 4 + I_G;
             // Math.Abs keeps the friction torque non-negative even when the summed loads are
             // negative.
-            output.TF = Math.Abs((input.F + Mu * (input.U+input.WA+TableMass+workTotalMass)) 
+            output.TF = Math.Abs((input.F + Mu * (input.WA+TableMass+workTotalMass)) 
                 * DataInteraction.G * gearDiameter * Math.Pow(10, -2) / (2 * EfficiencyRate));
             // Driving divides by efficiency, while holding (the next line) multiplies by it.
             // Efficiency must not be zero.

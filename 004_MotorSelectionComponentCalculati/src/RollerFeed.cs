@@ -46,9 +46,9 @@ namespace MotorSelection.ComponentCalculation
             //从动滚轮惯量
             double I_G_Driven = m_G_Driven * Math.Pow(drivenDiameter, 2) / 8;
 
-            // The workpiece mass is reflected through the drive radius. The driven roller's
+            // The incoming and workpiece masses are reflected through the drive radius. The driven roller's
             // inertia is scaled by (Dd/Dn)^2 because the two rollers share the surface speed.
-            output.JL = workMass * Math.Pow(driveDiameter, 2) / 4 + 
+            output.JL = (input.WA + workMass + input.WJ) * Math.Pow(driveDiameter, 2) / 4 + 
                 I_G_Drive + I_G_Driven*Math.Pow(driveDiameter/drivenDiameter,2);
             // Tension is added to the drive and holding loads but not to friction.
             output.TF = input.F * DataInteraction.G * driveDiameter * Math.Pow(10, -2) / (2 * EfficiencyRate);
