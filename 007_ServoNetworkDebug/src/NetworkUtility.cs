@@ -136,6 +136,12 @@ namespace ServoNetworkDebug
             }
             var borderPen = new Pen(Color.Gray) { DashStyle = System.Drawing.Drawing2D.DashStyle.Solid };
             e.Graphics.DrawRectangles(borderPen, tabRects.ToArray());
+            selectedBrush.Dispose();
+            unselectedBrush.Dispose();
+            textBrush.Dispose();
+            textFormat.Dispose();
+            textFont.Dispose();
+            borderPen.Dispose();
         }
 
         /// <summary>
