@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using System.Xml.Serialization;
 using Utility;
 using Utility.ServoDataStructure;
@@ -54,6 +55,19 @@ namespace Tests
             Assert.Equal(value, joined);
         }
 
+        [Fact]
+        public void SixtyFourBitParameterSplitsIntoFourWordsAndJoinsBack()
+        {
+            RealParaItem item = Item("U0-57～U0-60");
+            short[] words = ReadwriteOperation.WriteBit(item, -2, null);
+            Assert.Equal(new short[] { -2, -1, -1, -1 }, words);
+            Assert.Equal(-2, ReadwriteOperation.ShortsToInt(item, words[0], words[1], words[2], words[3]));
+
+            var param = new List<ServoParaVal> { new ServoParaVal(item.SerialNumber, 70000), new ServoParaVal("P0-01.1", 2) };
+            ReadwriteOperation.TarValue(new List<RealParaItem> { item, Item("P0-01.1") }, ref param);
+            Assert.Equal(new[] { 4464, 1, 0, 0, 0x20 }, param.Select(p => p.Value));
+        }
+
         private static RealParaItem Item(string serial, string combo = null, bool hex = false, bool unsigned = false)
         {
             var xml = new XMLParaItem
@@ -76,10 +90,12 @@ namespace Tests
         [InlineData("P0-34～P0-35", 0x0022, 0, 32)]
         [InlineData("P0-34~P0-35", 0x0022, 0, 32)]
         [InlineData("U0-57～U0-60", 0x1039, 0, 64)]
+        [InlineData("U0-57", 0x1039, 0, 0)]
         [InlineData("U1-00", 0x1100, 0, 12)]
         public void ParameterItemGetsAddressAndBitRange(string serial, int address, int startBit, int bitLength)
         {
-            RealParaItem item = Item(serial);
+            RealParaItem item = null;
+            Assert.Empty(TestUi.Messages(() => item = Item(serial)));
             Assert.Equal(address, item.ModbusAddress);
             Assert.Equal(startBit, item.StartBit);
             Assert.Equal(bitLength, item.BitLength);
@@ -108,15 +124,50 @@ namespace Tests
             Assert.Equal("65535", u.GetValue(ReadwriteOperation.TypeConversion(-1, u.IsUnsigned)));
         }
 
+        private static string CellError(RealParaItem item, string committed, string typed)
+        {
+            using (Form form = new Form())
+            {
+                DataGridView grid = new DataGridView();
+                grid.Columns.Add("v", "v");
+                grid.Rows.Add(committed);
+                form.Controls.Add(grid);
+                form.Show();
+                grid.CurrentCell = grid.Rows[0].Cells[0];
+                grid.BeginEdit(false);
+                grid.EditingControl.Text = typed;
+                string errMsg;
+                return item.IsValueInvalid(grid.CurrentCell, out errMsg) ? null : errMsg;
+            }
+        }
+
+        [Fact]
+        public void CellCheckReadsTheTypedText()
+        {
+            RealParaItem pulses = new RealParaItem { SerialNumber = "P0-92～P0-93", Min = 0, Max = 99999999 };
+            Assert.Equal("设置值不能够设置为10000的倍数", CellError(pulses, "12345", "20000"));
+            Assert.Equal("设置值设置错误！！！", CellError(Item("P0-06", hex: true), "001f", "xyz"));
+        }
+
+        [Fact]
+        public void SampleChannelValueIsReadAsHex()
+        {
+            var config = new SampRegConfig();
+            config.Serials.Add(new EverySerial { Regs = { new SingleVal { Name = "甲", Val = "302" }, new SingleVal { Name = "乙", Val = "30A" } } });
+            Assert.Equal(new[] { "770", "778" }, config.ConvertItem().Serials[0].CombReg.Select(r => r.StrValue));
+        }
+
         [Fact]
         public void TrTranslatesWholeTextOrLineByLineOutsideChinese()
         {
             try
             {
                 Lang.Add(new List<string> { "测试甲", "Test A", "测试乙", "Test B" });
+                Lang.Add(new[] { "测试甲", "Other", "测试丙", "Test C" });
                 Assert.Equal("测试甲", Lang.Tr("测试甲"));
                 Lang.Nation = Lang.N_EN;
                 Assert.Equal("Test A", Lang.Tr("测试甲"));
+                Assert.Equal("Test C", Lang.Tr("测试丙"));
                 Assert.Equal("Test A\nTest B", Lang.Tr("测试甲\n\n测试乙"));
                 Assert.Equal("Test A\n未译", Lang.Tr("测试甲\n未译"));
 
@@ -182,6 +233,17 @@ namespace Tests
             var empty = (ListHolder)serializer.Deserialize(new StringReader("<ListHolder><List /><After>x</After></ListHolder>"));
             Assert.Equal(0, empty.List.Count);
             Assert.Equal("x", empty.After);
+        }
+
+        [Fact]
+        public void ThreadSafeListConvertAllIsOneSnapshot()
+        {
+            var list = new ThreadSafeList<int>(new[] { 1, 2, 3 });
+            var remover = new System.Threading.Thread(() => list.RemoveAt(0));
+            List<int> seen = list.ConvertAll(i => { if (i == 1) { remover.Start(); remover.Join(200); } return i; });
+            remover.Join();
+            Assert.Equal(new[] { 1, 2, 3 }, seen);
+            Assert.Equal(new[] { 2, 3 }, list.ToArray());
         }
 
         [Fact]

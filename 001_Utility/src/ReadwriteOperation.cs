@@ -133,7 +133,7 @@ namespace Utility
 
             while (count1 < realparam.Count)
             {
-                if (realparam[count1].BitLength != 0 && realparam[count1].BitLength != 32)
+                if (realparam[count1].BitLength != 0 && realparam[count1].BitLength != 32 && realparam[count1].BitLength != 64)
                 {
                     // A fresh read happens when the address changes, or on the first pass while
                     // both temp and modbus are still zero.
@@ -177,6 +177,15 @@ namespace Utility
                     param[count2].Value = ints[0];
                     count2++;
                 }
+                if (realparam[count1].BitLength == 64)
+                {
+                    // A 64-bit parameter becomes four entries, lowest word first, so count2
+                    // advances three extra steps.
+                    short[] words = WriteBit(realparam[count1], param[count2].Value, action);
+                    param[count2].Value = words[0];
+                    for (int k = 1; k < 4; k++) param.Insert(count2 + k, new ServoParaVal { Value = words[k] });
+                    count2 += 3;
+                }
                 count1++;
                 count2++;
             }
@@ -214,9 +223,9 @@ namespace Utility
         /// <returns></returns>
         public static int CombineShortsTo64(short s4, short s3, short s2, short s1)
         {
-            // Only 32 bits fit in an int: s1 and s3 are both shifted into the upper half and s2
-            // and s4 both fill the lower half, each pair merged by OR.
-            var val = ((s1 & 0xFFFF) << 16) | (s2 & 0xFFFF) | ((s3 & 0xFFFF) << 16) | (s4 & 0xFFFF);
+            // s4 is the lowest word and s1 the highest. Only the low 32 bits fit in an int: s3
+            // fills the upper half and s4 the lower half, s1 and s2 are dropped.
+            var val = ((s3 & 0xFFFF) << 16) | (s4 & 0xFFFF);
             return val;
         }
 
@@ -230,7 +239,7 @@ namespace Utility
         /// <returns></returns>
         public static int CombineShortsTo64(int s4, int s3, int s2, int s1)
         {
-            var val = ((s1 & 0xFFFF) << 16) | (s2 & 0xFFFF) | ((s3 & 0xFFFF) << 16) | (s4 & 0xFFFF);
+            var val = ((s3 & 0xFFFF) << 16) | (s4 & 0xFFFF);
             return val;
         }
 
@@ -311,6 +320,9 @@ namespace Utility
                 Paras[0] = (short)arr;
                 return Paras;
             }
+            // A 64-bit parameter is the int sign-extended into four words, lowest first.
+            if (item.BitLength == 64)
+                return new[] { (short)arr, (short)(arr >> 16), (short)(arr >> 31), (short)(arr >> 31) };
             if (item.BitLength != 32)
             {
                 // Reads the current register first so that only the target bits change and the

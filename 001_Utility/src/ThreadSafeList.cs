@@ -100,11 +100,13 @@ namespace Utility
         public List<TOutput> ConvertAll<TOutput>(Func<T, TOutput> func)
         {
             List<TOutput> result = new List<TOutput>();
-            // Count and the indexer lock separately, so another thread changing the list mid-loop
-            // can cause a skipped or repeated item, or an ArgumentOutOfRangeException.
-            for (int i = 0; i < this.Count; i++)
+            // The whole loop holds the lock, so another thread cannot change the list mid-loop.
+            lock (_locker)
             {
-                result.Add(func(this[i]));
+                for (int i = 0; i < this.Count; i++)
+                {
+                    result.Add(func(this[i]));
+                }
             }
             return result;
         }
@@ -152,14 +154,17 @@ namespace Utility
             }
         }
         /// <summary>
-        /// Same per-item locking as ConvertAll; action runs outside the lock, so it may call back
-        /// into this list without deadlocking.
+        /// Holds the lock for the whole loop, as ConvertAll does; the lock is re-entrant, so action
+        /// may call back into this list on the same thread.
         /// </summary>
         public void ForEach(Action<T> action)
         {
-            for (int i = 0; i < this.Count; i++)
+            lock (_locker)
             {
-                action(this[i]);
+                for (int i = 0; i < this.Count; i++)
+                {
+                    action(this[i]);
+                }
             }
         }
         public void Insert(Int32 index, T item)

@@ -561,9 +561,7 @@ namespace Utility.ServoDataStructure
                 // whole 32-bit register starting at bit 0.
                 item.BitLength = paramNumber.Length == 3 ? (Convert.ToInt32(paramNumber[2]) - Convert.ToInt32(paramNumber[1]) + 1) * 4 : (paramNumber[1].Length < paramNumber[0].Length ? 4 : 32);
             }
-            // Index 1 is read even when the number has no '.' or '～'. In that case Split returns
-            // one element, and any of the four listed base numbers would throw IndexOutOfRange.
-            if ((paramNumber[0] == "U0-57" && paramNumber[1] == "U0-60") || (paramNumber[0] == "U0-94" && paramNumber[1] == "U0-97"))
+            if (paramNumber.Length > 1 && ((paramNumber[0] == "U0-57" && paramNumber[1] == "U0-60") || (paramNumber[0] == "U0-94" && paramNumber[1] == "U0-97")))
             {
                 item.StartBit = 0;
                 item.BitLength = 64;

@@ -41,9 +41,9 @@ namespace Utility.ServoDataStructure
         {
             for (int i = 0; i < zhEn.Length; i += 2)
             {
-                // On the first duplicate key this returns, skipping the rest of the array. The
-                // List overload instead skips only that pair. An odd-length input throws.
-                if (Dict.ContainsKey(zhEn[i])) return;
+                // A duplicate key skips only that pair, as in the List overload. An odd-length
+                // input throws.
+                if (Dict.ContainsKey(zhEn[i])) continue;
                 Dict.Add(zhEn[i], zhEn[i + 1]);
             }
         }

@@ -258,7 +258,7 @@ namespace Utility.ServoDataStructure
             {
                 // Zero counts as a multiple too: 0, 10000 and 20000 are all rejected for these two
                 // serial numbers.
-                int temp = Convert.ToInt32(cell.Value.ToString());
+                int temp = Convert.ToInt32(cell.EditedFormattedValue.ToString());
                 if (temp % 10000 == 0)
                 {
                     errMsg = CellInputValueInvalid();
@@ -303,8 +303,16 @@ namespace Utility.ServoDataStructure
         private bool HexValueParse(DataGridViewCell cell, out string errMsg)
         {
             errMsg = "";
-            // Non-hex text throws FormatException here rather than yielding an error message.
-            var val = Convert.ToInt64(cell.EditedFormattedValue.ToString(), 16);
+            long val;
+            try
+            {
+                val = Convert.ToInt64(cell.EditedFormattedValue.ToString(), 16);
+            }
+            catch (Exception)
+            {
+                errMsg = CellInputValueError();
+                return false;
+            }
             var min = Min;
             // Max is read as unsigned, so Max = -1 gives an upper limit of 4294967295; Min stays
             // signed.

@@ -41,13 +41,9 @@ namespace Utility.ServoDataStructure
                     string keyStr = Lang.Nation == "zh-CHS" ?
                         Serials[i].Regs[j].Name : Serials[i].Regs[j].Name_En;
                     string value = "";
-                    // Val is parsed as decimal and its digits are then read again as hex: "10"
-                    // gives 16, "800" gives 2048. Text with hex letters throws FormatException at
-                    // this first parse.
-                    Int32 valueInt = Convert.ToInt32(Serials[i].Regs[j].Val);
+                    // Val is read as hex: "10" gives 16, "800" gives 2048, "80A" gives 2058.
+                    Int32 valueInt = Convert.ToInt32(Serials[i].Regs[j].Val, 16);
 
-                    valueInt = Convert.ToInt32(valueInt.ToString(),16);  
-                    
                     value = valueInt.ToString();
                     everySerial.CombReg.Add(new ItemStruct(keyStr, value));
                 }
