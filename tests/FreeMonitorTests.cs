@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using ServoMechanicalProperties;
 using ServoMonitor.FreeMonitor;
 using Stubs;
+using Utility;
 using Utility.ServoDataStructure;
 using Xunit;
 
@@ -184,6 +185,58 @@ namespace Tests
             FreeMonitorManager.FreeMonitor.Add(new ServoParaVal("U0-00", 0, 1));
             Assert.Equal(new[] { "U0-00" }, Column(1));
             Assert.Equal(1, FreeMonitorManager.FreeMonitor.MonitorLint().Count);
+        }
+
+        [Fact]
+        public void StopAndStartWithinOnePassLeaveOnePollLoop()
+        {
+            var read = InteractiveInterface.ReadMultParam;
+            int reads = 0;
+            InteractiveInterface.ReadMultParam = (slave, items) =>
+            {
+                if (slave == 0) Interlocked.Increment(ref reads);
+                return read(slave, items);
+            };
+            Click("tsbtnMonitor");
+            Click("tsbtnMonitor");
+            Interlocked.Exchange(ref reads, 0);
+            Pump(1800);
+            // One loop reads each axis every 400 ms.
+            Assert.InRange(reads, 1, 5);
+        }
+
+        [Fact]
+        public void RefreshKeepsItsSnapshotWhenAPollShortensTheList()
+        {
+            Pick(0, "U0-00");
+            Pick(0, "U0-01");
+            Pump(1000);
+            var read = InteractiveInterface.ReadMultParam;
+            var info = InteractiveInterface.GetParamInfo;
+            ManualResetEventSlim polled = new ManualResetEventSlim();
+            bool shortened = false, armed = true;
+            InteractiveInterface.ReadMultParam = (slave, items) =>
+            {
+                var vals = read(slave, items);
+                if (slave == 0) shortened = items.Count == 1;
+                else if (shortened) polled.Set();
+                return vals;
+            };
+            // While the refresh is at its second row, the first row is deleted and a poll of the
+            // shortened list completes.
+            InteractiveInterface.GetParamInfo = serialNumber =>
+            {
+                if (armed && serialNumber == "U0-01")
+                {
+                    armed = false;
+                    FreeMonitorManager.FreeMonitor.Del(0);
+                    polled.Wait(3000);
+                    Thread.Sleep(100);
+                }
+                return info(serialNumber);
+            };
+            FreeMonitorManager.FreeMonitor.GetMonitorVal();
+            Assert.Equal(new[] { "U0-00", "U0-01" }, FreeMonitorManager.FreeMonitor.FreeMonitorVals.Select(o => o.SerialNumber));
         }
     }
 }

@@ -115,7 +115,7 @@ namespace ServoMonitor.FreeMonitor
         internal void StartMonitor()
         {
             _threadFlag = true;
-            ThreadPool.QueueUserWorkItem(ReadMonitorVal);
+            ThreadPool.QueueUserWorkItem(ReadMonitorVal, ++_generation);
         }
         /// <summary>
         /// 停止监控
@@ -132,12 +132,12 @@ namespace ServoMonitor.FreeMonitor
         /// </summary>
         private void ReadMonitorVal(Object o)
         {
-            while (_threadFlag)
+            while (_threadFlag && (int)o == _generation)
             {
                 // Sleeping first spaces reads 400 ms apart. A closed port skips the read but keeps
-                // the loop running until the flag is cleared.
+                // the loop running until the flag is cleared; a worker replaced by a later start ends.
                 Thread.Sleep(400);
-                if (InteractiveInterface.IsSerialPortOpen() == false)
+                if ((int)o != _generation || InteractiveInterface.IsSerialPortOpen() == false)
                     continue;
                 // A failed read drops this round's results and keeps the previous snapshot. The
                 // loop retries on the next pass.
@@ -178,9 +178,12 @@ namespace ServoMonitor.FreeMonitor
                 // The value stays empty until the poll has produced a reading for this entry.
                 string value = "";
                 ServoDataStructure.RealParaItem r = InteractiveInterface.GetParamInfo(_paraItems[i].SerialNumber);
-                int index = _paraVals.FindIndex(obj => obj.SerialNumber == _paraItems[i].SerialNumber && obj.AxisNum == _paraItems[i].AxisNum);
-                if (index != -1)
-                    value = GetShowVal(index, r);
+                lock (_locker)
+                {
+                    int index = _paraVals.FindIndex(obj => obj.SerialNumber == _paraItems[i].SerialNumber && obj.AxisNum == _paraItems[i].AxisNum);
+                    if (index != -1)
+                        value = GetShowVal(index, r);
+                }
                 FreeMonitorClass monitorClass = new FreeMonitorClass();
                 // AxisNum is zero-based, so AxisNum 0 is shown as Axis-1.
                 monitorClass.Axis = string.Format("Axis-{0}", _paraItems[i].AxisNum + 1);
@@ -230,21 +233,25 @@ namespace ServoMonitor.FreeMonitor
         internal void GetMonitorVal()
         {
             List<FreeMonitorClass> items = new List<FreeMonitorClass>();
-            for (int i = 0; i < _paraVals.Count; i++)
+            // The poll thread cannot swap _paraVals while this pass reads it.
+            lock (_locker)
             {
-                // Blank entries are continuation words of a multi-word value. GetShowVal consumes
-                // them together with the entry before them.
-                if (string.IsNullOrEmpty(_paraVals[i].SerialNumber))
-                    continue;
-                ServoDataStructure.RealParaItem r = InteractiveInterface.GetParamInfo(_paraVals[i].SerialNumber);
-                string val = GetShowVal(i, r);
-                FreeMonitorClass monitorClass = new FreeMonitorClass();
-                monitorClass.Axis = string.Format("Axis-{0}", _paraVals[i].AxisNum + 1);
-                monitorClass.SerialNumber = _paraVals[i].SerialNumber;
-                monitorClass.Name = r.Name;
-                monitorClass.Unit = r.Unit;
-                monitorClass.Val = val;
-                items.Add(monitorClass);
+                for (int i = 0; i < _paraVals.Count; i++)
+                {
+                    // Blank entries are continuation words of a multi-word value. GetShowVal consumes
+                    // them together with the entry before them.
+                    if (string.IsNullOrEmpty(_paraVals[i].SerialNumber))
+                        continue;
+                    ServoDataStructure.RealParaItem r = InteractiveInterface.GetParamInfo(_paraVals[i].SerialNumber);
+                    string val = GetShowVal(i, r);
+                    FreeMonitorClass monitorClass = new FreeMonitorClass();
+                    monitorClass.Axis = string.Format("Axis-{0}", _paraVals[i].AxisNum + 1);
+                    monitorClass.SerialNumber = _paraVals[i].SerialNumber;
+                    monitorClass.Name = r.Name;
+                    monitorClass.Unit = r.Unit;
+                    monitorClass.Val = val;
+                    items.Add(monitorClass);
+                }
             }
             lock (_locker)
             {
@@ -265,6 +272,7 @@ namespace ServoMonitor.FreeMonitor
 
         #region 属性
         private bool _threadFlag;
+        private int _generation;
         /// <summary>
         /// 自由监视器窗体
         /// </summary>
