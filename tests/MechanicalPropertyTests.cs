@@ -98,6 +98,8 @@ namespace Tests
             Assert.Equal(new[] { "离线状态无法进行此操作。" }, TestUi.Messages(() => Tool("tsbtnDetermination").PerformClick()));
             _drive.PortOpen = true;
             _drive.Write(0, 0x0817, 30);
+            _drive.Write(1, 0x0817, 40);
+            _drive.Write(1, 0x0811, 4);
             _drive.Write(0, 0x1100, 0x210);
             List<string> messages = new List<string>();
             TestUi.Run(() => Tool("tsbtnDetermination").PerformClick(), f =>
@@ -108,12 +110,27 @@ namespace Tests
                 _drive.Write(0, 0x1100, 0);
                 _drive.Write(0, 0x1016, 2);
                 Find<Button>(f, "btnEnable").PerformClick();
+                _drive.Write(0, 0x1016, 0);
+                for (int i = 0; i < 4; i++) Find<Button>(f, "btnEnable").PerformClick();
+                Find<ComboBox>(f, "cbxAxis").SelectedIndex = 1;
                 f.Close();
                 return true;
             });
             Assert.Equal(new[] { "当前轴1处于报警无法进行后续操作！", "当前轴1处于零箝位模式下无法对速度环进行扫频，请退出该模式后重试！" }, messages);
             Assert.Equal(30, _drive.Read(0, 0x0817, 1)[0]);
+            Assert.Equal(new short[] { 40, 4 }, new[] { _drive.Read(1, 0x0817, 1)[0], _drive.Read(1, 0x0811, 1)[0] });
             Assert.False(_drive.IsEnable(0));
+        }
+
+        [Fact]
+        public void MeasureOverlaysAShorterPreviousMeasurement()
+        {
+            _drive.Identity.Servoseries = (int)DeviceInfo.ServoModel.DS5L2;
+            Measure();
+            _drive.Identity.Servoseries = (int)DeviceInfo.ServoModel.DS5C2;
+            Measure();
+            CurveList curves = Find<ZedGraphControl>(_form, "gain").GraphPane.CurveList;
+            Assert.Equal(new[] { 4096, 2048 }, curves.Select(c => c.Points.Count));
         }
 
         [Fact]
@@ -192,15 +209,26 @@ namespace Tests
             PoleZeroForm pole = PoleZeroForm.Instance;
             Find<Button>(pole, "btnOpen").PerformClick();
             Assert.Equal(0x0100, _drive.Read(1, 0x0E01, 1)[0]);
-            TextBox poleOne = Find<TextBox>(pole, "txtPoleOne");
-            poleOne.Text = "150";
-            typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(poleOne, new object[] { new KeyEventArgs(Keys.Enter) });
+            System.Action<string, string> type = (box, text) =>
+            {
+                Find<TextBox>(pole, box).Text = text;
+                typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Find<TextBox>(pole, box), new object[] { new KeyEventArgs(Keys.Enter) });
+            };
+            type("txtPoleOne", "150");
             Assert.Equal(new[] { "写入参数成功" }, TestUi.Messages(() => Find<Button>(pole, "btnWrite").PerformClick()));
             Assert.Equal(new short[] { 150, 400, 1000, 2000 }, _drive.Read(1, 0x0E30, 4));
             Assert.Equal(new short[] { 0, 0, 0, 0 }, _drive.Read(0, 0x0E30, 4));
+            type("txtZeroPointTwo", "70000");
+            Assert.Equal(new[] { "输入的值需在有效范围内" }, TestUi.Messages(() => Find<Button>(pole, "btnWrite").PerformClick()));
+            Assert.Equal(new short[] { 150, 400, 1000, 2000 }, _drive.Read(1, 0x0E30, 4));
+            type("txtZeroPointTwo", "2000");
 
             Find<TextBox>(pole, "txtTorque").Text = "3000";
             Assert.Equal(new[] { "转矩指令滤波时间常数设置值超出范围！！！" }, TestUi.Messages(() => Find<Button>(pole, "btnTorque").PerformClick()));
+            Find<TextBox>(pole, "txtTorque").Text = "1.5";
+            Assert.Equal(new[] { "转矩指令滤波时间常数设置值超出范围！！！" }, TestUi.Messages(() => Find<Button>(pole, "btnTorque").PerformClick()));
+            Find<TextBox>(pole, "txtSpeed").Text = "abc";
+            Assert.Equal(new[] { "速度检测滤波设置值超出范围！！！" }, TestUi.Messages(() => Find<Button>(pole, "btnSpeed").PerformClick()));
             Find<TextBox>(pole, "txtSpeed").Text = "250";
             TestUi.Messages(() => Find<Button>(pole, "btnSpeed").PerformClick());
             Assert.Equal(250, _drive.Read(1, 0x010C, 1)[0]);

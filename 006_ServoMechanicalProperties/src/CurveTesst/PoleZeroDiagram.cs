@@ -474,8 +474,8 @@ namespace CurveTesst
                 return;
             }
             // The registers are written only when the values are in ascending order, pole 1 <=
-            // zero 1 <= pole 2 <= zero 2. Equal neighbours are allowed.
-            if (_poleZeroW0 <= _poleZeroW1 && _poleZeroW1 <= _poleZeroW2 && _poleZeroW2 <= _poleZeroW3)
+            // zero 1 <= pole 2 <= zero 2, and zero 2 fits a register. Equal neighbours are allowed.
+            if (_poleZeroW0 <= _poleZeroW1 && _poleZeroW1 <= _poleZeroW2 && _poleZeroW2 <= _poleZeroW3 && Math.Round(_poleZeroW3) <= ushort.MaxValue)
             {
                 try
                 {
@@ -712,8 +712,8 @@ namespace CurveTesst
                 }
                 // Min and Max come from the parameter table. The text box is in 0.01 ms units.
                 var para = InteractiveInterface.GetParamInfo(cP2_35);
-                var value = int.Parse(txtTorque.Text);
-                if (value > para.Max ||value<para.Min)
+                int value;
+                if (!int.TryParse(txtTorque.Text, out value) || value > para.Max ||value<para.Min)
                 {
                     Util.ShowErrMsg(ServoDataStructure.Lang.Tr("转矩指令滤波时间常数设置值超出范围！！！"));
                     return;
@@ -749,8 +749,8 @@ namespace CurveTesst
                     return;
                 }
                 var para = InteractiveInterface.GetParamInfo(cP1_12);
-                var value = int.Parse(txtSpeed.Text);
-                if (value > para.Max || value < para.Min)
+                int value;
+                if (!int.TryParse(txtSpeed.Text, out value) || value > para.Max || value < para.Min)
                 {
                     Util.ShowErrMsg(ServoDataStructure.Lang.Tr("速度检测滤波设置值超出范围！！！"));
                     return;

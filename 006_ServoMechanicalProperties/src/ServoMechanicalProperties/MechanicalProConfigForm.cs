@@ -390,6 +390,7 @@ namespace ServoMechanicalProperties
         private void cbxAxis_SelectedIndexChanged(object sender, EventArgs e)
         {
             DataToUi();
+            ReadHistoryConfig();
         }
 
         private void cbxSampleInterval_SelectedIndexChanged(object sender, EventArgs e)
@@ -487,6 +488,11 @@ namespace ServoMechanicalProperties
                 grpTestMode.Enabled = true;
                 btnForward.Enabled = false;
                 Config.Reset();
+                // The axis gets its saved parameters back, so the next Enable or another axis
+                // starts from them.
+                InteractiveInterface.WriteMultParam(SlaveAdd, _historyConfig);
+                _p.Value = _beforeSampPercent;
+                InteractiveInterface.WriteSingleParam(SlaveAdd, _p);
             }
         }
 
@@ -679,8 +685,8 @@ namespace ServoMechanicalProperties
             {
                 return;
             }
-            // The list is replaced by the values read from the drive, which are what FormClosing
-            // writes back.
+            // The list is replaced by the values read from the drive for the selected axis, which
+            // are what FormClosing writes back. It is read again when the axis changes.
             var readValue = InteractiveInterface.ReadMultParam(SlaveAdd, _historyConfig);
             _historyConfig = readValue;
             _beforeSampPercent = InteractiveInterface.ReadSingleParam(SlaveAdd, _p).Value;

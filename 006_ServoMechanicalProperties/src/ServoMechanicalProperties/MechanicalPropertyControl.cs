@@ -232,13 +232,15 @@ namespace ServoMechanicalProperties
                 // ShowVal.
                 if (_mouseClick.Count > 0)
                 {
-                    Graphics gcGainGraph = gain.CreateGraphics();
-                    Graphics gcPhaseGraph = phase.CreateGraphics();
-                    RectangleF rectGainGraph = gain.GraphPane.Chart.Rect;
-                    RectangleF rectPhaseGraph = phase.GraphPane.Chart.Rect;
-                    Pen myPen = new Pen(Color.Gray); //Specify cursor brush properties
-                    DrawCursor(_mouseClick[0], myPen, rectGainGraph, gcGainGraph);
-                    DrawCursor(_mouseClick[1], myPen, rectPhaseGraph, gcPhaseGraph);
+                    using (Graphics gcGainGraph = gain.CreateGraphics())
+                    using (Graphics gcPhaseGraph = phase.CreateGraphics())
+                    using (Pen myPen = new Pen(Color.Gray)) //Specify cursor brush properties
+                    {
+                        RectangleF rectGainGraph = gain.GraphPane.Chart.Rect;
+                        RectangleF rectPhaseGraph = phase.GraphPane.Chart.Rect;
+                        DrawCursor(_mouseClick[0], myPen, rectGainGraph, gcGainGraph);
+                        DrawCursor(_mouseClick[1], myPen, rectPhaseGraph, gcPhaseGraph);
+                    }
                     ShowVal(new List<ZedGraphControl> { gain, phase });
                 }
             }
@@ -250,23 +252,25 @@ namespace ServoMechanicalProperties
         {
             if (_mConfig.SamplingData.DataSampled.Count == 0) return;
             if (e.Button != MouseButtons.Left || checkBox1.Checked == false) return;
-            _mouseClick = new List<PointF>();
-            Graphics gcGainGraph = gain.CreateGraphics();
-            Graphics gcPhaseGraph = phase.CreateGraphics();
-            Pen myPen = new Pen(Color.Gray) {DashStyle = DashStyle.Solid}; //Specify cursor brush properties
-            RectangleF rectGainGraph = gain.GraphPane.Chart.Rect; //Specify the scope of the cursor
-            RectangleF rectPhaseGraph = phase.GraphPane.Chart.Rect; //Specify the scope of the cursor
-            // The click is checked before Refresh, so a click outside the chart area leaves the
-            // existing cursor and values untouched.
-            if (!rectGainGraph.Contains(e.Location)) return; //Cursor Drawing Range
-            // Lines drawn with CreateGraphics are not part of the graph. Refresh erases the
-            // previous cursor first, and any later repaint erases the new one too.
-            gain.Refresh();
-            phase.Refresh();
-            DrawCursor(new PointF(e.X, e.Y), myPen, rectGainGraph, gcGainGraph);
-            // The second point uses the top of the phase chart rectangle as Y. That way
-            // FindChartRect in Coordinate lands inside the phase pane, and only X is read back.
-            DrawCursor(new PointF(e.X, phase.GraphPane.Chart.Rect.Y), myPen, rectPhaseGraph, gcPhaseGraph);
+            using (Graphics gcGainGraph = gain.CreateGraphics())
+            using (Graphics gcPhaseGraph = phase.CreateGraphics())
+            using (Pen myPen = new Pen(Color.Gray) {DashStyle = DashStyle.Solid}) //Specify cursor brush properties
+            {
+                RectangleF rectGainGraph = gain.GraphPane.Chart.Rect; //Specify the scope of the cursor
+                RectangleF rectPhaseGraph = phase.GraphPane.Chart.Rect; //Specify the scope of the cursor
+                // The click is checked before Refresh, so a click outside the chart area leaves the
+                // existing cursor and values untouched.
+                if (!rectGainGraph.Contains(e.Location)) return; //Cursor Drawing Range
+                _mouseClick = new List<PointF>();
+                // Lines drawn with CreateGraphics are not part of the graph. Refresh erases the
+                // previous cursor first, and any later repaint erases the new one too.
+                gain.Refresh();
+                phase.Refresh();
+                DrawCursor(new PointF(e.X, e.Y), myPen, rectGainGraph, gcGainGraph);
+                // The second point uses the top of the phase chart rectangle as Y. That way
+                // FindChartRect in Coordinate lands inside the phase pane, and only X is read back.
+                DrawCursor(new PointF(e.X, phase.GraphPane.Chart.Rect.Y), myPen, rectPhaseGraph, gcPhaseGraph);
+            }
             _mouseClick.Add(new PointF(e.X, e.Y));
             _mouseClick.Add(new PointF(e.X, phase.GraphPane.Chart.Rect.Y));
             ShowVal(new List<ZedGraphControl> { gain, phase });
@@ -278,19 +282,21 @@ namespace ServoMechanicalProperties
         {
             if (_mConfig.SamplingData.DataSampled.Count == 0) return;
             if (e.Button != MouseButtons.Left || checkBox1.Checked == false) return;
-            _mouseClick = new List<PointF>();
             // In this handler the "Gain" names refer to the phase graph and the "Phase" names to
             // the gain graph, because the clicked graph comes first.
-            Graphics gcGainGraph = phase.CreateGraphics();
-            Graphics gcPhaseGraph = gain.CreateGraphics();
-            Pen myPen = new Pen(Color.Gray) {DashStyle = DashStyle.Solid}; //Specify cursor brush properties
-            RectangleF rectGainGraph = phase.GraphPane.Chart.Rect; //Specify the scope of the cursor
-            RectangleF rectPhaseGraph = gain.GraphPane.Chart.Rect; //Specify the scope of the cursor
-            if (!rectGainGraph.Contains(e.Location)) return; //Cursor Drawing Range
-            gain.Refresh();
-            phase.Refresh();
-            DrawCursor(new PointF(e.X, e.Y), myPen, rectGainGraph, gcGainGraph);
-            DrawCursor(new PointF(e.X, gain.GraphPane.Chart.Rect.Y), myPen, rectPhaseGraph, gcPhaseGraph);
+            using (Graphics gcGainGraph = phase.CreateGraphics())
+            using (Graphics gcPhaseGraph = gain.CreateGraphics())
+            using (Pen myPen = new Pen(Color.Gray) {DashStyle = DashStyle.Solid}) //Specify cursor brush properties
+            {
+                RectangleF rectGainGraph = phase.GraphPane.Chart.Rect; //Specify the scope of the cursor
+                RectangleF rectPhaseGraph = gain.GraphPane.Chart.Rect; //Specify the scope of the cursor
+                if (!rectGainGraph.Contains(e.Location)) return; //Cursor Drawing Range
+                _mouseClick = new List<PointF>();
+                gain.Refresh();
+                phase.Refresh();
+                DrawCursor(new PointF(e.X, e.Y), myPen, rectGainGraph, gcGainGraph);
+                DrawCursor(new PointF(e.X, gain.GraphPane.Chart.Rect.Y), myPen, rectPhaseGraph, gcPhaseGraph);
+            }
             // Stored gain first and phase second, even though the phase graph was clicked. This
             // keeps the pairing with the { gain, phase } list in ShowVal.
             _mouseClick.Add(new PointF(e.X, gain.GraphPane.Chart.Rect.Y));
@@ -413,24 +419,24 @@ namespace ServoMechanicalProperties
                 }
                 int index = Util.GetCombBoxItemValue(cbxNotchfilter, cbxNotchfilter.Text);//index：取值0~4，代表5个陷波器
                 _r = InteractiveInterface.GetParamInfo(_notchFilterFre[index]);
-                int notchFilterFre = int.Parse(txtFreq.Text);
+                int notchFilterFre;
                 // Both bounds are inclusive and come from the drive's parameter table for the
-                // selected filter. int.Parse throws on text it cannot convert.
-                if (notchFilterFre > _r.Max || notchFilterFre < _r.Min)
+                // selected filter. Text that is not an int counts as out of range.
+                if (!int.TryParse(txtFreq.Text, out notchFilterFre) || notchFilterFre > _r.Max || notchFilterFre < _r.Min)
                 {
                     Util.ShowErrMsg(Lang.Tr("陷波频率设置值超出范围！！！"));
                     return;
                 }
                 _r = InteractiveInterface.GetParamInfo(_notchAttenuation[index]);
-                int damping = int.Parse(txtDamping.Text);
-                if (damping > _r.Max || damping < _r.Min)
+                int damping;
+                if (!int.TryParse(txtDamping.Text, out damping) || damping > _r.Max || damping < _r.Min)
                 {
                     Util.ShowErrMsg(Lang.Tr("陷波衰减设置值超出范围！！！"));
                     return;
                 }
                 _r = InteractiveInterface.GetParamInfo(_notchBandwidth[index]);
-                int bandwidth = int.Parse(txtBandwidth.Text);
-                if (bandwidth > _r.Max || bandwidth < _r.Min)
+                int bandwidth;
+                if (!int.TryParse(txtBandwidth.Text, out bandwidth) || bandwidth > _r.Max || bandwidth < _r.Min)
                 {
                     Util.ShowErrMsg(Lang.Tr("陷波带宽设置值超出范围！！！"));
                     return;
@@ -518,8 +524,8 @@ namespace ServoMechanicalProperties
         {
             try
             {
-                // Each value is read from the drive. Any failure is swallowed, which can leave
-                // some fields from the previous filter.
+                // Each value is read from the drive. On a failure the fields are emptied, so no
+                // value of the previous filter can be written to this one.
                 int index = Util.GetCombBoxItemValue(cbxNotchfilter, cbxNotchfilter.Text); //index：取值0~4，代表5个陷波器
                 _r = InteractiveInterface.GetParamInfo(_notchFilterFre[index]);
                 ServoParaVal freqPara = new ServoParaVal(_notchFilterFre[index], 0); //fre(notch filter frequency)
@@ -538,7 +544,9 @@ namespace ServoMechanicalProperties
             }
             catch (Exception)
             {
-                //ignored
+                txtFreq.Clear();
+                txtDamping.Clear();
+                txtBandwidth.Clear();
             }
         }
 
@@ -622,11 +630,13 @@ namespace ServoMechanicalProperties
             myPane.XAxis.Type = AxisType.Log;
 
             PointPairList list2 = new PointPairList();
-            // The previous measurement is indexed with the same i, so it needs at least as many
-            // points as the current one.
+            // The previous measurement may hold fewer or more points than the current one.
             for (int i = 0; i < datalist.Count; i++)
             {
                 list1.Add(data.Frequence[i], Math.Round(datalist[i], 3)); //3bit after the decimal point
+            }
+            for (int i = 0; i < datalistLast.Count; i++)
+            {
                 list2.Add(dataLast.Frequence[i], Math.Round(datalistLast[i], 3));
             }
             mlist.Add(list1);

@@ -72,12 +72,15 @@ namespace ServoMechanicalProperties
         }
         private void tsbtnOpen_Click(object sender, EventArgs e)
         {
-            OpenFileDialog openFileDialog = new OpenFileDialog() {Filter = @"SVP|*.svp"};
-            if (openFileDialog.ShowDialog() != DialogResult.OK)
+            string filePath;
+            using (OpenFileDialog openFileDialog = new OpenFileDialog() {Filter = @"SVP|*.svp"})
             {
-                return;
+                if (openFileDialog.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
+                filePath = openFileDialog.FileName;
             }
-            string filePath = openFileDialog.FileName;
 
             MechSampData data;
             int version;
@@ -102,12 +105,15 @@ namespace ServoMechanicalProperties
                 return;
             }
 
-            SaveFileDialog saveFileDialog=new SaveFileDialog(){Filter = @"SVP|*.svp", FileName = MachPaopertiesComm.GetFileName()};
-            if (saveFileDialog.ShowDialog() != DialogResult.OK)
+            string filePath;
+            using (SaveFileDialog saveFileDialog=new SaveFileDialog(){Filter = @"SVP|*.svp", FileName = MachPaopertiesComm.GetFileName()})
             {
-                return;
+                if (saveFileDialog.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
+                filePath = saveFileDialog.FileName;
             }
-            string filePath = saveFileDialog.FileName;
             // The dialog has already asked before overwriting, since OverwritePrompt defaults to
             // true. The old file is removed before writing.
             if (System.IO.File.Exists(filePath))
@@ -117,7 +123,7 @@ namespace ServoMechanicalProperties
 
             // A single axis is saved as a bare SampData, and several axes as one MechSampData.
             // OpenFile accepts both shapes.
-            if (InteractiveInterface.GetAxisCount.Invoke().Count == 1)
+            if (_mechanicalPro.Count == 1)
             {
                 XMLFile.Write(_mechanicalPro[0].SamplingData, filePath);
             }
@@ -150,6 +156,7 @@ namespace ServoMechanicalProperties
                         _mechanicalProperty.ForEach(obj => obj.SmoothNumer());
                     }
                 }
+                configForm.Dispose();
             }
             else
             {
