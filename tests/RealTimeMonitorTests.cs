@@ -269,6 +269,33 @@ namespace Tests
         }
 
         [Fact]
+        public void UnknownNegativeChannelShownAsHexIsSaved()
+        {
+            ComboBox channel = new ComboBox();
+            CurveUtility.SetComboBoxText(channel, -5, null);
+            List<List<int>> channels = new List<List<int>>();
+            CurveUtility.JudgeSave(channels, new List<List<bool>>(), new List<List<string>>(), new List<List<int>>(), new List<List<short>>(), 0, channel, new Button(), new CheckBox(), new ComboBox());
+
+            Assert.Equal(new[] { -5 }, channels[0]);
+        }
+
+        [Fact]
+        public void MagnificationGoesBackToTheRightAxis()
+        {
+            ZedGraphControl zed = new ZedGraphControl();
+            GraphPane pane = zed.GraphPane;
+            pane.YAxisList.Add(new YAxis());
+            pane.AddCurve("c", new PointPairList { { 0, 1 } }, Color.Red);
+            pane.Y2Axis.IsVisible = true;
+            pane.Y2Axis.Scale.Mag = 3;
+            List<ServoWaveformCurve.Definition.MagInfo> mags = ZedGraphEvent.GetMagInfos(pane);
+            pane.Y2Axis.Scale.Mag = 0;
+
+            ZedGraphEvent.ChangeChartYxis(zed, mags);
+            Assert.Equal(3, pane.Y2Axis.Scale.Mag);
+        }
+
+        [Fact]
         public void ChartMenuExportsTheCurvesAsCsv()
         {
             ZedGraphControl zed = Field<ZedGraphControl>("zedGraphControl1");

@@ -390,12 +390,10 @@ namespace ServoWaveformCurve
                 //  5-203/5-204       DS5C2值为65536  复用中短时DC1为6044 ,控制指令196*4=784+减速停结束=32768
                 bool isDS3 = (deviceInfo.Servotype != "" && deviceInfo.SerialNo == 0x31 && deviceInfo.Servoseries <= 31) || (deviceInfo.Servoseries == 50 && deviceInfo.ZJNum == 19);
                 // With no channel count reported, the requested depth is capped at a quarter of
-                // the series buffer; the cap test uses the DS3 or generic DS5 limit even when the
-                // C2 limit is then returned, so on a DS5C2-class drive a request above 8192 is
-                // raised to 16384.
+                // the series buffer.
                 if (sum == 0)
                 {
-                    if (value > (isDS3 ? Ds3Ds3EMaxBuf / 4 : Ds5AftMaxBuf / 4))
+                    if (value > (isDS3 ? Ds3Ds3EMaxBuf / 4 : deviceInfo.IsDS5C2OfTheSameKind ? Ds5C2MaxBuf / 4 : Ds5AftMaxBuf / 4))
                     {
                         if (isDS3)
                         {
@@ -673,9 +671,8 @@ namespace ServoWaveformCurve
             }
             if (!exist && a.Text != "0")
             {
-                // Hex text is parsed as 32-bit and then narrowed through short.Parse, so codes
-                // above 0x7FFF throw.
-                value.Add(short.Parse(Convert.ToInt32(a.Text, 16).ToString()));
+                // Hex text is read as 16 bits, so "FFFB" from SetComboBoxText gives -5 again.
+                value.Add(Convert.ToInt16(a.Text, 16));
             }
 
         }

@@ -292,10 +292,9 @@ namespace ServoWaveformCurve
 
 			magInfos.ForEach(m =>
 				{
-					// Right-axis entries are shifted down by 2, the same numbering
-					// SetCurveAttribute uses for the display axis.
+					// Entries hold the index into their own axis list, as GetMagInfos stores it.
 					if (!m.IsY2Axis) mypane.YAxisList[m.YAxisIndex].Scale.Mag = m.Mag;
-					else mypane.Y2AxisList[m.YAxisIndex-2].Scale.Mag = m.Mag;
+					else mypane.Y2AxisList[m.YAxisIndex].Scale.Mag = m.Mag;
 				});
 			
 			RefreshZed(z);

@@ -350,6 +350,8 @@ namespace ServoWaveformCurve.RealtimeMonitor
                 tmpPanel.RowStyles[i].SizeType = SizeType.AutoSize;
             }
 
+            float dpiY;
+            using (Graphics g = this.CreateGraphics()) dpiY = g.DpiY;
             SlaveAdds.ForEach(slaveAddr =>
             {
                 // A duplicate address gets the index of its first occurrence, so its label and
@@ -375,7 +377,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
                     Anchor = AnchorStyles.Right, //居右显示
                     Margin = new Padding(1),//加果不设置上下左右间距，很难把4个轴挤到一个窗口。
                     BackColor = SystemColors.Control,
-                    Size = new System.Drawing.Size((int)(78 * this.CreateGraphics().DpiY / 96), (int)(23 * this.CreateGraphics().DpiY / 96)),
+                    Size = new System.Drawing.Size((int)(78 * dpiY / 96), (int)(23 * dpiY / 96)),
                     AutoSize = Lang.Nation == "en",
                 };
 
@@ -1496,8 +1498,8 @@ namespace ServoWaveformCurve.RealtimeMonitor
                 BeginInvoke(new Utility.Action(() =>
                 {
                     // Refresh is not restarted while playback is running, so live data and
-                    // recorded data are never drawn onto the same curves.
-                    if (!this.IsDisposed && !_isClosing && !_playFlag && tmrRefresh != null)
+                    // recorded data are never drawn onto the same curves, nor after StopMonitor.
+                    if (!this.IsDisposed && !_isClosing && !_playFlag && RtMonitor.MonitorFlag && tmrRefresh != null)
                     {
                         tmrRefresh.Start();
                     }
@@ -1505,7 +1507,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
             }
             else
             {
-                if (!this.IsDisposed && !_isClosing && !_playFlag && tmrRefresh != null)
+                if (!this.IsDisposed && !_isClosing && !_playFlag && RtMonitor.MonitorFlag && tmrRefresh != null)
                 {
                     tmrRefresh.Start();
                 }
