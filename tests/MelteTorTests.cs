@@ -140,7 +140,7 @@ namespace Tests
         [Theory]
         [InlineData(E_ProgressType.PLC, true)]
         [InlineData(E_ProgressType.LD, false)]
-        public void PortList_SortedSerialPortsThenEth_EthSwapsBaudForIp(E_ProgressType type, bool serial)
+        public void PortList_SortedSerialPortsThenEth_EthSwapsBaudForIp_KeptOnDeviceChange(E_ProgressType type, bool serial)
         {
             When<ConfigParaFrom>(f =>
             {
@@ -153,6 +153,9 @@ namespace Tests
                 Assert.Equal(numbers.OrderBy(n => n), numbers);
 
                 port.SelectedIndex = port.Items.Count - 1;
+                typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(f, new object[] { Message.Create(f.Handle, 0x0219, (IntPtr)0x8000, IntPtr.Zero) });
+                Assert.Equal("Eth", port.Text);
                 Assert.False(Find<ComboBox>(f, "baudRateCbx").Visible);
                 Assert.True(Find<IPTextBox>(f, "ipAddrTxt").Visible);
                 Assert.Equal(type == E_ProgressType.PLC, Find<Button>(f, "btnScan").Visible);

@@ -157,7 +157,8 @@ namespace MelteTor.UpdateProgress
         internal void StopUpdate(E_ProgressType type)
         {
             // Disconnects before the type-specific cleanup. For LD the boot quit is sent
-            // afterwards, and only when the protocol is the TCP one.
+            // afterwards, and only when the protocol is the TCP one. The PC network
+            // configuration is restored last, for every type.
             _protocol.DisConnect();
             if (type == E_ProgressType.LD)
             {
@@ -166,8 +167,6 @@ namespace MelteTor.UpdateProgress
                 {
                     tcpProtocol.QuitBoot();
                 }
-               
-                NetWorkSetting.RecoverNetWorkConfig();
             }
             else if (type == E_ProgressType.PLC)
             {
@@ -175,6 +174,7 @@ namespace MelteTor.UpdateProgress
                 Appconfig.LocalIP = "192.168.6.2";
                 Appconfig.RemoteIP = "192.168.6.6";
             }
+            NetWorkSetting.RecoverNetWorkConfig();
         }
     }
 }

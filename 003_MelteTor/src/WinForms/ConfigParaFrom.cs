@@ -269,10 +269,11 @@ namespace MelteTor.WinForms
 
         private void RefreshComport()
         {
+            string comPort = commPortCbx.Text;
             Utility.InitCombbox(commPortCbx, GetComList());
-            // After a device change the list is rebuilt and "COM3" is asked for, not the port
-            // chosen before.
-            Utility.SetUIControl(commPortCbx, "COM3");
+            // After a device change the list is rebuilt and the port chosen before is selected
+            // again, when it is still there.
+            Utility.SetUIControl(commPortCbx, comPort);
         }
 
         private void RefreshComport(string comPort)
@@ -357,6 +358,7 @@ namespace MelteTor.WinForms
                     ipAddrTxt.Text = ethernetInfoForm.GetSelectDevive().DevIp;
                 }
             }
+            ethernetInfoForm.Dispose();
         }
 
         /// <summary>

@@ -105,6 +105,8 @@ namespace MelteTor.WinForms
             g.DrawLine(pen, txtIP1.Right + 2, txtIP1.Bottom - 4, txtIP1.Right + 2, txtIP1.Bottom - 5);
             g.DrawLine(pen, txtIP2.Right + 2, txtIP2.Bottom - 4, txtIP2.Right + 2, txtIP2.Bottom - 5);
             g.DrawLine(pen, txtIP3.Right + 2, txtIP3.Bottom - 4, txtIP3.Right + 2, txtIP3.Bottom - 5);
+            pen.Dispose();
+            g.Dispose();
         }
         private void txtIP_KeyPress(object sender, KeyPressEventArgs e)
         {
@@ -154,8 +156,8 @@ namespace MelteTor.WinForms
             FixValue(txtIP2);
             FixValue(txtIP3);
             FixValue(txtIP4);
-            // 满了自动跳到下一个框，但按退格和左右移键不跳
-            if (txtIP.Text.Length == 3 && e.KeyCode != Keys.Left && e.KeyCode != Keys.Back && e.KeyCode != Keys.Right)
+            // 满了自动跳到下一个框，但按退格、左右移键、Tab和小数点不跳
+            if (txtIP.Text.Length == 3 && e.KeyCode != Keys.Left && e.KeyCode != Keys.Back && e.KeyCode != Keys.Right && e.KeyCode != Keys.Tab && e.KeyCode != Keys.OemPeriod)
             {
                 TextBox cur = NextTextBox(txtIP);
                 cur.Focus();

@@ -47,6 +47,7 @@ namespace MelteTor.UpdateProgress.AllInOneServoUpdate
                     m_buffer = new byte[_maxLen];
                     IsAdd1M = true;
                 }
+                if (fsRead.Length > _maxLen) return UpdateErr.UnSupportFmFileFormat;
 
                 fsRead.Read(m_buffer, 0, (int)fsRead.Length);
                 // The new-platform layout is tried first at offset 0. A file over 1 MiB gets no
