@@ -38,7 +38,7 @@ namespace ServoNetworkDebug.DataGridViewEx
                 if (Convert.ToBoolean(dataGridViewCheckBoxCellEx.EditedFormattedValue) != isCheckedAll &&
                     !dataGridViewCheckBoxCellEx.ReadOnly)
                 {
-                    dataGridViewCheckBoxCellEx.Value = (object) isCheckedAll;
+                    dataGridViewCheckBoxCellEx.Value = isCheckedAll;
                 }
             }
         }
@@ -49,8 +49,8 @@ namespace ServoNetworkDebug.DataGridViewEx
         /// </summary>
         internal void OnCheckBoxCellCheckedChange(int columnIndex, int rowIndex, bool value)
         {
-            bool flag = false;
-            bool flag1 = false;
+            bool anyChecked = false;
+            bool anyUnchecked = false;
             foreach (DataGridViewRow row in base.Rows)
             {
                 DataGridViewCheckBoxCellEx item = row.Cells[columnIndex] as DataGridViewCheckBoxCellEx;
@@ -58,10 +58,9 @@ namespace ServoNetworkDebug.DataGridViewEx
                 {
                     return;
                 }
-                // flag records that some row is ticked, flag1 that some row is not; both true
-                // gives Indeterminate.
-                flag = flag | item.Checked;
-                flag1 = flag1 | !item.Checked;
+                // Both true gives Indeterminate.
+                anyChecked = anyChecked | item.Checked;
+                anyUnchecked = anyUnchecked | !item.Checked;
             }
             DataGridViewCheckBoxColumnHeaderCellEx headerCell =
                 this.Columns[columnIndex].HeaderCell as DataGridViewCheckBoxColumnHeaderCellEx;
@@ -70,9 +69,9 @@ namespace ServoNetworkDebug.DataGridViewEx
                 return;
             }
             CheckState checkedAllState = headerCell.CheckedAllState;
-            if (flag)
+            if (anyChecked)
             {
-                headerCell.CheckedAllState = (!flag1 ? CheckState.Checked :CheckState.Indeterminate);
+                headerCell.CheckedAllState = (!anyUnchecked ? CheckState.Checked :CheckState.Indeterminate);
             }
             else
             {
