@@ -34,8 +34,8 @@ namespace ServoNetworkDebug.DataGridViewEx.ColumnEx
             }
             // Hit area is fixed in cell-relative pixels, so clicks outside this box, even inside
             // the cell, do not toggle.
-            Rectangle rectangle2 = new Rectangle(5, 3, 15, 14);
-            if (!rectangle2.Contains(e.Location))
+            Rectangle checkBoxArea = new Rectangle(5, 3, 15, 14);
+            if (!checkBoxArea.Contains(e.Location))
             {
                 return;
             }
