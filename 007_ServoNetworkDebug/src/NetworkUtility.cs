@@ -55,7 +55,7 @@ namespace ServoNetworkDebug
         /// </summary>
         internal static int SortWriteParams(ServoDataStructure.ServoParaVal a, ServoDataStructure.ServoParaVal b)
         {
-            int flag;
+            int result;
             if (a.SerialNumber.Contains("P5") && b.SerialNumber.Contains("P5"))
             {
                 if (a.SerialNumber.Contains("P5-20") && b.SerialNumber.Contains("P5-20"))
@@ -63,42 +63,42 @@ namespace ServoNetworkDebug
                     // The sign is flipped so that a larger serial comes first inside the P5-20
                     // group. For example, comparing "P5-201" with "P5-202" gives a negative
                     // result, which becomes positive.
-                    flag = string.Compare(a.SerialNumber, b.SerialNumber, StringComparison.Ordinal);
-                    if (flag < 0)
+                    result = string.Compare(a.SerialNumber, b.SerialNumber, StringComparison.Ordinal);
+                    if (result < 0)
                     {
-                        flag = Math.Abs(flag);
+                        result = Math.Abs(result);
                     }
-                    else if (flag > 0)
+                    else if (result > 0)
                     {
-                        flag = 0 - flag;
+                        result = 0 - result;
                     }
                 }
                 else if (!a.SerialNumber.Contains("P5-20") && b.SerialNumber.Contains("P5-20"))
                 {
-                    flag = -1;
+                    result = -1;
                 }
                 else if (a.SerialNumber.Contains("P5-20") && !b.SerialNumber.Contains("P5-20"))
                 {
-                    flag = 1;
+                    result = 1;
                 }
                 else
                 {
-                    flag = string.Compare(a.SerialNumber, b.SerialNumber, StringComparison.Ordinal);
+                    result = string.Compare(a.SerialNumber, b.SerialNumber, StringComparison.Ordinal);
                 }
             }
             else if (!a.SerialNumber.Contains("P5") && b.SerialNumber.Contains("P5"))
             {
-                flag = -1;
+                result = -1;
             }
             else if (a.SerialNumber.Contains("P5") && !b.SerialNumber.Contains("P5"))
             {
-                flag = 1;
+                result = 1;
             }
             else
             {
-                flag = string.Compare(a.SerialNumber, b.SerialNumber, StringComparison.Ordinal);
+                result = string.Compare(a.SerialNumber, b.SerialNumber, StringComparison.Ordinal);
             }
-            return flag;
+            return result;
         }
 
         public static void DrawTab(TabControl a, DrawItemEventArgs e)
