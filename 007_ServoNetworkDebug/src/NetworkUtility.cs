@@ -101,26 +101,26 @@ namespace ServoNetworkDebug
             return result;
         }
 
-        public static void DrawTab(TabControl a, DrawItemEventArgs e)
+        public static void DrawTab(TabControl tabControl, DrawItemEventArgs e)
         {
             var selectedBrush = new SolidBrush(Color.White);
             var unselectedBrush = new SolidBrush(Color.LightGray);
             // Only the first two tabs are drawn, so the control must have at least two pages or
             // GetTabRect throws.
-            var tabRects = new List<Rectangle> { a.GetTabRect(0), a.GetTabRect(1) };
+            var tabRects = new List<Rectangle> { tabControl.GetTabRect(0), tabControl.GetTabRect(1) };
             // The selected tab is filled white and the other tab grey. Any index other than 0 or 1
             // leaves both tabs unfilled.
-            if (a.SelectedIndex == 1)
+            if (tabControl.SelectedIndex == 1)
             {
                 e.Graphics.FillRectangle(unselectedBrush, tabRects[0]);
                 e.Graphics.FillRectangle(selectedBrush, tabRects[1]);
             }
-            if (a.SelectedIndex == 0)
+            if (tabControl.SelectedIndex == 0)
             {
                 e.Graphics.FillRectangle(unselectedBrush, tabRects[1]);
                 e.Graphics.FillRectangle(selectedBrush, tabRects[0]);
             }
-            var tabTexts = new List<string> { a.TabPages[0].Text, a.TabPages[1].Text };
+            var tabTexts = new List<string> { tabControl.TabPages[0].Text, tabControl.TabPages[1].Text };
             var textBrush = new SolidBrush(Color.Black);
             // Vertical text direction, centered in both axes, suits tabs placed on the left or
             // right side.
