@@ -38,11 +38,11 @@ namespace ServoNetworkDebug
         /// <summary>
         /// 构造函数
         /// </summary>
-        /// <param name="stoNo"></param>
+        /// <param name="stationNo"></param>
         /// <param name="driveInfo"></param>
-        public SlaveName(ushort stoNo, DriveInfoStruct driveInfo)
+        public SlaveName(ushort stationNo, DriveInfoStruct driveInfo)
         {
-            SlaveStationNo = stoNo;
+            SlaveStationNo = stationNo;
             DriveInfo = driveInfo;
         }
 
@@ -50,9 +50,9 @@ namespace ServoNetworkDebug
         /// True only when the station number and all five drive identity fields match. The nickname
         /// is not compared, so a renamed drive still counts as the same.
         /// </summary>
-        public bool TheSame(ushort stoNo, ServoDataStructure.DeviceInfo driveInfo)
+        public bool TheSame(ushort stationNo, ServoDataStructure.DeviceInfo driveInfo)
         {
-            return SlaveStationNo == stoNo &&
+            return SlaveStationNo == stationNo &&
                    DriveInfo.ServoModel == driveInfo.Servotype &&
                    DriveInfo.ServoModelVal == driveInfo.ServoModelVal &&
                    DriveInfo.ServoSerialNum == driveInfo.Servoseries &&
@@ -63,12 +63,12 @@ namespace ServoNetworkDebug
         /// <summary>
         /// 构造函数
         /// </summary>
-        /// <param name="stoNo"></param>
+        /// <param name="stationNo"></param>
         /// <param name="SlaveNickName"></param>
         /// <param name="driveInfo"></param>
-        public SlaveName(ushort stoNo, string SlaveNickName, ServoDataStructure.DeviceInfo driveInfo)
+        public SlaveName(ushort stationNo, string SlaveNickName, ServoDataStructure.DeviceInfo driveInfo)
         {
-            SlaveStationNo = stoNo;
+            SlaveStationNo = stationNo;
             // The nickname is stored inside DriveInfo along with the identity fields, so TheSame
             // can later compare them against fresh device info.
             DriveInfo = new DriveInfoStruct
