@@ -18,7 +18,7 @@ namespace MotorSelection.ComponentCalculation
             RotatingData datadeli = new RotatingData();
             //获取参数
             double GearDensity = p.GetVal("齿轮密度");
-            double GearInThinkness = p.GetVal("输入侧齿轮厚度");
+            double GearInThickness = p.GetVal("输入侧齿轮厚度");
             double GearInDiameter = p.GetVal("输入侧齿轮直径");
             double GearOutThickness = p.GetVal("负载侧齿轮厚度");
             double GearOutDiameter = p.GetVal("负载侧齿轮直径");
@@ -26,7 +26,7 @@ namespace MotorSelection.ComponentCalculation
             double kg = p.GetVal("反向间隙系数");
 
             //计算中间值
-            double GIN = Math.PI * Math.Pow(GearInDiameter, 2) * GearInThinkness * GearDensity * Math.Pow(10, -3) / 4;
+            double GIN = Math.PI * Math.Pow(GearInDiameter, 2) * GearInThickness * GearDensity * Math.Pow(10, -3) / 4;
             double GOUT = Math.PI * Math.Pow(GearOutDiameter, 2) * GearOutThickness * GearDensity * Math.Pow(10, -3) / 4;
             double JIN = GIN * Math.Pow(GearInDiameter, 2) / 8;
             // Load-side gear inertia referred to the input shaft by i², so 1/9 of its own value at
