@@ -48,12 +48,12 @@ namespace MotorSelection.ComponentCalculation
             //丝杆质量
             double m_Screw = Math.PI * Math.Pow(screwDiameter, 2) * screwLength * screwDensity * Math.Pow(10, -3) / 4;
             //螺母惯性矩
-            double I_Screw = Math.PI * (Math.Pow(nutOuterDiameter, 2)/4 - Math.Pow(screwDiameter, 2)/4) * nutLength * nutDensity 
+            double I_Nut = Math.PI * (Math.Pow(nutOuterDiameter, 2)/4 - Math.Pow(screwDiameter, 2)/4) * nutLength * nutDensity 
                 * ((Math.Pow(nutOuterDiameter, 2) + Math.Pow(screwDiameter, 2)) / 8)*Math.Pow(10, -3);
             //螺母部分的计算
 
             output.JL = (input.WA + m_Screw + tableMass + input.WJ)
-                * Math.Pow(screwPitch, 2) / (4 *Math.Pow(Math.PI, 2)) + I_Screw;
+                * Math.Pow(screwPitch, 2) / (4 *Math.Pow(Math.PI, 2)) + I_Nut;
             // Friction is Mu times the table, workpiece and screw mass, plus the accumulated F.
             output.TF = (input.F+Mu*(input.WA+tableMass+m_Screw))
                 * DataInteraction.G * screwPitch * Math.Pow(10, -2) / (2*Math.PI*EfficiencyRate);
@@ -68,7 +68,7 @@ namespace MotorSelection.ComponentCalculation
             delivery = output;
 
             //保存物性
-            p.SetVal("螺母惯量", I_Screw);
+            p.SetVal("螺母惯量", I_Nut);
         }
     }
 }
