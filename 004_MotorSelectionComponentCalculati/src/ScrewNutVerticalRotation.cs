@@ -46,22 +46,22 @@ namespace MotorSelection.ComponentCalculation
             double EfficiencyRate = p.GetVal("传输效率");
 
             //丝杆质量
-            double m_Nut = Math.PI * Math.Pow(screwDiameter, 2) * screwLength * screwDensity * Math.Pow(10, -3) / 4;
+            double m_Screw = Math.PI * Math.Pow(screwDiameter, 2) * screwLength * screwDensity * Math.Pow(10, -3) / 4;
             //螺母惯性矩
             double I_Nut = Math.PI*(Math.Pow(nutOuterDiameter,2)/4-Math.Pow(screwDiameter,2)/4)
                 *nutLength*nutDensity*((Math.Pow(nutOuterDiameter,2)+Math.Pow(screwDiameter,2))/8)*Math.Pow(10,-3);
 
             //以获取参数计算螺母参数
-            output.JL = (input.WA+m_Nut+tableMass+input.WJ)*Math.Pow(screwPitch,2)/(4*Math.Pow(Math.PI,2))+I_Nut;
+            output.JL = (input.WA+m_Screw+tableMass+input.WJ)*Math.Pow(screwPitch,2)/(4*Math.Pow(Math.PI,2))+I_Nut;
             // Friction comes from Mu times the moving masses plus the accumulated F. It is not
             // wrapped in Math.Abs here.
-            output.TF = (input.F+Mu*(input.WA+tableMass+m_Nut))
+            output.TF = (input.F+Mu*(input.WA+tableMass+m_Screw))
                 *DataInteraction.G*screwPitch*Math.Pow(10,-2)/(2*Math.PI*EfficiencyRate);
             // Drive torque divides by efficiency and holding torque multiplies by it. Efficiency
             // must be non-zero.
-            output.TU = (input.U+input.WA+tableMass+m_Nut)
+            output.TU = (input.U+input.WA+tableMass+m_Screw)
                 * DataInteraction.G*screwPitch*Math.Pow(10,-2) / (2 * Math.PI * EfficiencyRate);
-            output.TH = (input.H + input.WA + tableMass + m_Nut)
+            output.TH = (input.H + input.WA + tableMass + m_Screw)
                 * DataInteraction.G * screwPitch * Math.Pow(10, -2)*EfficiencyRate / (2 * Math.PI);
             // The speed conversion divides by the pitch, so it must be non-zero.
             output.V = input.V*60 / (screwPitch * 10);
