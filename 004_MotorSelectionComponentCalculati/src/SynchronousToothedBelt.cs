@@ -35,13 +35,13 @@ namespace MotorSelection.ComponentCalculation
             double beltMass = p.GetVal("传送带质量");
             
             //驱动滑轮质量
-            double I_Driving = Math.PI * Math.Pow(driveDiameter, 2) * driveHeight * beltPulleyDensity * Math.Pow(10, -3) / 4;
+            double m_Driving = Math.PI * Math.Pow(driveDiameter, 2) * driveHeight * beltPulleyDensity * Math.Pow(10, -3) / 4;
             //从动滑轮质量
-            double I_Driven = Math.PI * Math.Pow(drivenDiameter, 2) * drivenHeight * beltPulleyDensity * Math.Pow(10, -3) / 4;
+            double m_Driven = Math.PI * Math.Pow(drivenDiameter, 2) * drivenHeight * beltPulleyDensity * Math.Pow(10, -3) / 4;
             //驱动滑轮惯量
-            double I_G_Driving = I_Driving * Math.Pow(driveDiameter, 2) / 8;
+            double I_G_Driving = m_Driving * Math.Pow(driveDiameter, 2) / 8;
             //从动滑轮惯量
-            double I_G_Driven = I_Driven * Math.Pow(drivenDiameter, 2) / 8 * Math.Pow(driveDiameter / drivenDiameter, 2);
+            double I_G_Driven = m_Driven * Math.Pow(drivenDiameter, 2) / 8 * Math.Pow(driveDiameter / drivenDiameter, 2);
 
             // Load inertia scales by (Dd/Dn)^2. For example, 2 and 4 give 1/4. Belt mass is
             // reflected through the drive radius.
@@ -59,9 +59,9 @@ namespace MotorSelection.ComponentCalculation
             delivery = output;
 
             //保存物性
-            p.SetVal("输入侧齿轮质量", I_Driving);
+            p.SetVal("输入侧齿轮质量", m_Driving);
             p.SetVal("输入侧齿轮惯量", I_G_Driving);
-            p.SetVal("负载侧齿轮质量", I_Driven);
+            p.SetVal("负载侧齿轮质量", m_Driven);
             p.SetVal("负载侧齿轮惯量", I_G_Driven);
         }
     }
