@@ -21,7 +21,7 @@ namespace Tests
             drive.Write(1, 0x0255, 7);
             int progress = 0;
 
-            TurningData.ReadParaTune(new List<byte> { 0, 1 }, n => progress += n);
+            TuningData.ReadParaTune(new List<byte> { 0, 1 }, n => progress += n);
 
             Assert.Equal(122, progress);
             Dictionary<string, int> axis0 = TuningConfiguration.DefaultParaTune[0].ToDictionary(o => o.SerialNumber, o => o.Value);

@@ -5,7 +5,7 @@ using ServoDataStructure = Utility.ServoDataStructure;
 
 namespace ServoGainAdjustment
 {
-    public class TurningData
+    public class TuningData
     {
         public static void ReadParaTune(List<byte> slaveAdds, Action<int> processNotify)
         {
