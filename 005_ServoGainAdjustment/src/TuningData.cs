@@ -22,7 +22,7 @@ namespace ServoGainAdjustment
                     }
                     // The loop bounds are hex 2f..55 (47 to 85 decimal), so the names run "P2-47"
                     // to "P2-85", 39 parameters on top of the 22 fixed ones.
-                    for (int i = (int)ushort.Parse("2f", System.Globalization.NumberStyles.AllowHexSpecifier); i < (int)ushort.Parse("56", System.Globalization.NumberStyles.AllowHexSpecifier); i++)
+                    for (int i = ushort.Parse("2f", System.Globalization.NumberStyles.AllowHexSpecifier); i < ushort.Parse("56", System.Globalization.NumberStyles.AllowHexSpecifier); i++)
                     {
                         paraVals.Add(new ServoDataStructure.ServoParaVal("P2-" + i, 0));
                     }
@@ -32,22 +32,19 @@ namespace ServoGainAdjustment
                 {
                     foreach (ServoDataStructure.ServoParaVal s in paraVals)
                     {
-                        short[] shorts = new short[1];
                         ServoDataStructure.RealParaItem realParaItem = InteractiveInterface.GetParamInfo(s.SerialNumber);
-                        shorts[0] = (short)realParaItem.ModbusAddress;
                         // Reading is indirect: the parameter's register address is written to
                         // 0x2e04 first, then its value is read back from 0x1f09, so these two
                         // calls must stay in this order.
-                        InteractiveInterface.WriteSingleRegister(slaveAdd,(ushort) 0x2e04,(ushort) shorts[0]);
-                        shorts = InteractiveInterface.ReadHoldingRegisters(slaveAdd, 0x1f09, 1);
+                        InteractiveInterface.WriteSingleRegister(slaveAdd, 0x2e04, realParaItem.ModbusAddress);
+                        short[] shorts = InteractiveInterface.ReadHoldingRegisters(slaveAdd, 0x1f09, 1);
                         if (realParaItem.BitLength != 0)
                         {
                             shorts[0] = ReadwriteOperation.BitRead(shorts[0], realParaItem.StartBit, realParaItem.BitLength);
                         }
                         // Unsigned fields are widened through ushort so a raw 0xFFFF becomes 65535
                         // rather than -1.
-                        int val = !realParaItem.IsUnsigned ? (int)shorts[0] : (ushort)shorts[0];
-                        s.Value =(int) val;
+                        s.Value = !realParaItem.IsUnsigned ? (int)shorts[0] : (ushort)shorts[0];
 
                         // The callback gets 1 per parameter, so a caller counting progress sees 61
                         // steps per drive.
