@@ -291,7 +291,7 @@ namespace Tests
             List<ServoWaveformCurve.Definition.MagInfo> mags = ZedGraphEvent.GetMagInfos(pane);
             pane.Y2Axis.Scale.Mag = 0;
 
-            ZedGraphEvent.ChangeChartYxis(zed, mags);
+            ZedGraphEvent.ChangeChartYAxis(zed, mags);
             Assert.Equal(3, pane.Y2Axis.Scale.Mag);
         }
 

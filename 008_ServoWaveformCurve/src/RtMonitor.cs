@@ -203,7 +203,7 @@ namespace ServoWaveformCurve
         /// </summary>
         public static void ZedGraphResetScale(ZedGraphControl z, bool isCenter)
         {
-            if (isCenter) ZedGraphEvent.AdjustYxisScaleRange(z.GraphPane, true);
+            if (isCenter) ZedGraphEvent.AdjustYAxisScaleRange(z.GraphPane, true);
             z.AxisChange();
             z.Invalidate();
         }
@@ -217,7 +217,7 @@ namespace ServoWaveformCurve
             {
                 pane.CurveList[i].YAxisIndex = displayAxis[i];
             }
-            ZedGraphEvent.SetPanelYxisState(pane);
+            ZedGraphEvent.SetPanelYAxisState(pane);
         }
     }
 }

@@ -128,7 +128,7 @@ namespace ServoWaveformCurve
 			});
 		}
 
-		internal static void SetPanelYxisState(GraphPane mypane)
+		internal static void SetPanelYAxisState(GraphPane mypane)
 		{
 			Action<int, bool, Axis> action = (yAxisIndex, isY2Axis, axis) =>
 				{
@@ -169,7 +169,7 @@ namespace ServoWaveformCurve
 		/// </summary>
 		/// <param name="myPane"></param>
 		/// <param name="isChangedMag"></param>
-		internal static void AdjustYxisScaleRange(GraphPane myPane, bool isChangedMag)
+		internal static void AdjustYAxisScaleRange(GraphPane myPane, bool isChangedMag)
 		{
 			// Axes with no curves keep their current scale.
 			if (myPane.CurveList.Count == 0) return;
@@ -179,7 +179,7 @@ namespace ServoWaveformCurve
 			{
 				curves = myPane.CurveList.FindAll(item => item.YAxisIndex == i && item.IsY2Axis == false);
 				if (curves.Count == 0) continue;
-				GetYxisRange(curves, out tMax, out tMin, out mag);
+				GetYAxisRange(curves, out tMax, out tMin, out mag);
 				if (isChangedMag)
 					myPane.YAxisList[i].Scale.Mag = (mag == -1 ? 0 : mag);
 				myPane.YAxisList[i].Scale.Max = tMax;
@@ -189,7 +189,7 @@ namespace ServoWaveformCurve
 			{
 				curves = myPane.CurveList.FindAll(item => item.YAxisIndex == i && item.IsY2Axis == true);
 				if (curves.Count == 0) continue;
-				GetYxisRange(curves, out tMax, out tMin, out mag);
+				GetYAxisRange(curves, out tMax, out tMin, out mag);
 				if (isChangedMag)
 					myPane.Y2AxisList[i].Scale.Mag = (mag == -1 ? 0 : mag);
 				myPane.Y2AxisList[i].Scale.Max = tMax;
@@ -203,7 +203,7 @@ namespace ServoWaveformCurve
 		/// <param name="curves"></param>
 		/// <param name="tMax"></param>
 		/// <param name="tMin"></param>
-		private static void GetYxisRange(List<CurveItem> curves, out double tMax, out double tMin, out int mag)
+		private static void GetYAxisRange(List<CurveItem> curves, out double tMax, out double tMin, out int mag)
 		{
 			mag = -1;
 			// These defaults are used when no curve has points, and they then pass through the
@@ -215,7 +215,7 @@ namespace ServoWaveformCurve
 				if (curves[i].Points.Count != 0)
 				{
 					double max, min;
-					GetCurveYxisRange(curves[i], out  max, out min);
+					GetCurveYAxisRange(curves[i], out max, out min);
 					// The first non-empty curve seeds the bounds, so curves without points never
 					// pull the range toward zero.
 					if (j++ == 0) { tMax = max; tMin = min; }
@@ -236,7 +236,7 @@ namespace ServoWaveformCurve
 		/// <param name="c"></param>
 		/// <param name="max"></param>
 		/// <param name="min"></param>
-		private static void GetCurveYxisRange(CurveItem c, out double max, out double min)
+		private static void GetCurveYAxisRange(CurveItem c, out double max, out double min)
 		{
 			// The caller guarantees at least one point; an empty curve would fail here.
 			max = c.Points[0].Y; min = c.Points[0].Y;
@@ -285,7 +285,7 @@ namespace ServoWaveformCurve
 		/// </summary>
 		/// <param name="z"></param>
 		/// <param name="magInfos"></param>
-		internal static void ChangeChartYxis(ZedGraphControl z, List<MagInfo> magInfos)
+		internal static void ChangeChartYAxis(ZedGraphControl z, List<MagInfo> magInfos)
 		{
 			GraphPane mypane = z.GraphPane;
 			if (mypane.CurveList.Count <= 0) return;
