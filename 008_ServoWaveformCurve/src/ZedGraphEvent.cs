@@ -266,12 +266,12 @@ namespace ServoWaveformCurve
 			
 			// The range is padded by 5% on each side. A flat curve pads by 0.5 so that Max never
 			// equals Min. Example: 0..10 becomes -0.5..10.5.
-			double absMousePoint = 0.05 * Math.Abs((max - min));
-			if (Math.Abs(absMousePoint) <= 0)
-				absMousePoint = 0.5;
+			double padding = 0.05 * Math.Abs((max - min));
+			if (Math.Abs(padding) <= 0)
+				padding = 0.5;
 
-			double maxAxisCoord = max + absMousePoint;
-			double minAxisCoord = min - absMousePoint;
+			double maxAxisCoord = max + padding;
+			double minAxisCoord = min - padding;
 
 			double range = maxAxisCoord - minAxisCoord;
 			// The padded range is re-centred on the original midpoint, so both sides get the same
