@@ -139,7 +139,7 @@ namespace ServoWaveformCurve
 						return;
 					}
 					List<CurveItem> curves = mypane.CurveList.FindAll(c => c.IsY2Axis == isY2Axis && c.YAxisIndex == yAxisIndex && c.IsVisible);
-					axis.IsVisible = (curves.Count == 0 ? false : true);
+					axis.IsVisible = curves.Count != 0;
 					if (!axis.IsVisible) return;
 					// The axis takes its title and colour from the first visible curve on it.
 					axis.Title.Text = curves[0].Label.Text;
