@@ -221,7 +221,7 @@ namespace Tests
             ToolStripButton record = Field<ToolStripButton>("toolRecord");
             Action<int> seconds = n =>
             {
-                for (int i = 0; i < n; i++) Call("timer2_Tick", null);
+                for (int i = 0; i < n; i++) Call("tmrRecord_Tick", null);
             };
             record.PerformClick();
             seconds(300);

@@ -500,7 +500,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
             // tmrRecord
             // 
             this.tmrRecord.Interval = 1000;
-            this.tmrRecord.Tick += new System.EventHandler(this.timer2_Tick);
+            this.tmrRecord.Tick += new System.EventHandler(this.tmrRecord_Tick);
             // 
             // statusStrip1
             // 
@@ -537,7 +537,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
             // 
             // tmrEnable
             // 
-            this.tmrEnable.Tick += new System.EventHandler(this.timer3_Tick);
+            this.tmrEnable.Tick += new System.EventHandler(this.tmrEnable_Tick);
             // 
             // tmrRefresh
             // 

@@ -557,7 +557,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
             CurveUtility.SoftEnable((byte)button.Tag);
         }
 
-        private void timer3_Tick(object sender, EventArgs e)
+        private void tmrEnable_Tick(object sender, EventArgs e)
         {
             _enableButtons.ForEach(button =>
             {
@@ -860,7 +860,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
             RtMonitor.ZedGraphResetScale(zedGraphControl1, true);
         }
 
-        private void timer2_Tick(object sender, EventArgs e)
+        private void tmrRecord_Tick(object sender, EventArgs e)
         {
             _tickStart += 1;
             _tmpDisplayTime.Sec += 1;
