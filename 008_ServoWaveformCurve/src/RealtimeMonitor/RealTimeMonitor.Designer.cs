@@ -560,8 +560,8 @@ namespace ServoWaveformCurve.RealtimeMonitor
             this.Controls.Add(this.toolStrip1);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.Name = "RealTimeMonitor";
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Real_TimeMonitor_FormClosed);
-            this.Load += new System.EventHandler(this.Real_TimeMonitor_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.RealTimeMonitor_FormClosed);
+            this.Load += new System.EventHandler(this.RealTimeMonitor_Load);
             this.groupBox1.ResumeLayout(false);
             this.tableLayoutPanel3.ResumeLayout(false);
             this.tableLayoutPanel3.PerformLayout();

@@ -439,7 +439,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
 
         #region 监听事件
 
-        private void Real_TimeMonitor_Load(object sender, EventArgs e)
+        private void RealTimeMonitor_Load(object sender, EventArgs e)
         {
             WaveformCurveComm.AddChangeRTControlsState.Invoke();
             WaveformCurveComm.SetRealData.Invoke(_saveRealTimeData);
@@ -477,7 +477,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
             }
         }
 
-        private void Real_TimeMonitor_FormClosed(object sender, FormClosedEventArgs e)
+        private void RealTimeMonitor_FormClosed(object sender, FormClosedEventArgs e)
         {
             // 标记正在关闭，阻止定时器重启
             _isClosing = true;
