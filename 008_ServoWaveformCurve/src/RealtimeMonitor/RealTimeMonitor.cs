@@ -420,7 +420,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
             RtMonitorConfig.SampTimes = (int)nudSampleTime.Value;
         }
 
-        private void SetRTMonitroInfo()
+        private void SetRTMonitorInfo()
         {
             RtMonitor.RtSampleChannel.Clear();
             RtMonitor.RtSampleAxis.Clear();
@@ -490,7 +490,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
 
             // The UI is copied into the config before WriteHistoryConfig saves it.
             UiToData();
-            SetRTMonitroInfo();
+            SetRTMonitorInfo();
             _saveRealTimeData.SampData.Clear();
 
             RtMonitor.MonitorFlag = false;
@@ -1048,7 +1048,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
 
             CurveUtility.SampleReset(SlaveAdds);
             UiToData();  //将控件结果转化为数据
-            SetRTMonitroInfo();
+            SetRTMonitorInfo();
             // With no non-zero channel, the controls are re-enabled and nothing is started.
             if (RtMonitor.RtSampleChannel.Count == 0)
             {
