@@ -1063,7 +1063,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
             }
 
             RtMonitor.Sample_TimesAndIntervals(SlaveAdds);//采样次数和采样间隔设置
-            RtMonitor.InitMonitor(SlaveAdds, zedGraphControl1, _lists, GetCurrentCurvesColor());
+            RtMonitor.InitMonitor(SlaveAdds, zedGraphControl1, _lists, GetCurrentCurvesAttr());
             CurveUtility.SampleReset(SlaveAdds);
             Thread.Sleep(50); //采样清零后要延时，保证波形清零成功后再发起采样。
 
@@ -1171,7 +1171,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
             zedGraphControl1.GraphPane.XAxis.Type = AxisType.Linear;
             zedGraphControl1.GraphPane.XAxis.Title.Text = "/s";
             zedGraphControl1.GraphPane.XAxis.Title.IsVisible = true;
-            CurveAttr curves = GetCurrentCurvesColor();
+            CurveAttr curves = GetCurrentCurvesAttr();
 
             for (int i = 0; i < curves.Names.Count; i++)
             {
@@ -1204,7 +1204,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
             zedGraphControl1.GraphPane.XAxis.Title.IsVisible = true;
             double xmax = 0;
 
-            CurveAttr curves = GetCurrentCurvesColor();
+            CurveAttr curves = GetCurrentCurvesAttr();
 
             for (int i = 0; i < curves.Names.Count; i++)
             {
@@ -1242,7 +1242,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
         /// <summary>
         /// 获取当前显示的通道的attr
         /// </summary>
-        private CurveAttr GetCurrentCurvesColor()
+        private CurveAttr GetCurrentCurvesAttr()
         {
             CurveAttr attr = new CurveAttr();
             for (int i = 0; i < _channelSet.Count; i++)
@@ -1268,12 +1268,12 @@ namespace ServoWaveformCurve.RealtimeMonitor
             if (!_hasChart)
                 return;
             var pane = zedGraphControl1.GraphPane;
-            var attr = GetCurrentCurvesColor();
+            var attr = GetCurrentCurvesAttr();
 
             for (int i = 0; i < pane.CurveList.Count; i++)
             {
                 // attr is indexed by curve position, which matches only because the curves were
-                // added from the same GetCurrentCurvesColor order.
+                // added from the same GetCurrentCurvesAttr order.
                 pane.CurveList[i].Color = attr.Colors[i];
             }
             RtMonitor.ZedGraphResetScale(zedGraphControl1, false);
@@ -1287,7 +1287,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
             if (!_hasChart)
                 return;
             GraphPane pane = zedGraphControl1.GraphPane;
-            CurveAttr attr = GetCurrentCurvesColor();
+            CurveAttr attr = GetCurrentCurvesAttr();
 
             for (int i = 0; i < pane.CurveList.Count; i++)
             {
@@ -1309,7 +1309,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
             if (!_hasChart)
                 return;
             GraphPane pane = zedGraphControl1.GraphPane;
-            CurveAttr attr = GetCurrentCurvesColor();
+            CurveAttr attr = GetCurrentCurvesAttr();
             RtMonitor.RefreshYAxes(pane, attr.Names, attr.DiaplayAxis, attr.Colors);
             RtMonitor.ZedGraphResetScale(zedGraphControl1, false);
         }
