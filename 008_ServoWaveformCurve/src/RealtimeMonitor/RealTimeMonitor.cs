@@ -215,14 +215,14 @@ namespace ServoWaveformCurve.RealtimeMonitor
         /// </summary>
         private void InitChannelDisplayAxis()
         {
-            List<ComboBox> diaplayAxis = new List<ComboBox> { comboBox1, comboBox2, comboBox3, comboBox4 };
-            InitControl.InitDisplayAxis(diaplayAxis);
+            List<ComboBox> displayAxis = new List<ComboBox> { comboBox1, comboBox2, comboBox3, comboBox4 };
+            InitControl.InitDisplayAxis(displayAxis);
 
             for (int i = 0; i < RtMonitorConfig.ChannelDisplayAxis.Count; i++)
             {
-                diaplayAxis[i].SetUIControl(RtMonitorConfig.ChannelDisplayAxis[i]);
+                displayAxis[i].SetUIControl(RtMonitorConfig.ChannelDisplayAxis[i]);
             }
-            _channelDisplayAxis = diaplayAxis;
+            _channelDisplayAxis = displayAxis;
         }
 
         /// <summary>
