@@ -307,8 +307,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
                 // Channels are stored as decimal strings of the signed 16-bit value, and "0" means
                 // the channel is not sampled. Typed text "00FF" that is not in the list is stored
                 // as "255".
-                string tmp = channel.ToString();
-                _saveRealTimeData.ChannelSet.Add(tmp);
+                _saveRealTimeData.ChannelSet.Add(channel.ToString());
             });
 
             _channelStationNo.ForEach(item =>
@@ -540,8 +539,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
                 return;
             }
 
-            string fileName = file.FileName;
-            WriteCsv(fileName, pane.CurveList);
+            WriteCsv(file.FileName, pane.CurveList);
         }
 
         #endregion
@@ -609,8 +607,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
             if (!InteractiveInterface.IsSerialPortOpen.Invoke()) return;
 
             ComboBox tmpCbbStationNo = (ComboBox)sender;
-            int tmpIndex;
-            tmpIndex = _channelStationNo.IndexOf(tmpCbbStationNo);
+            int tmpIndex = _channelStationNo.IndexOf(tmpCbbStationNo);
             if (tmpIndex == -1)
                 return;
 
@@ -645,8 +642,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
                 return;
 
             ComboBox tmpCbbChannel = (ComboBox)sender;
-            int tmpIndex;
-            tmpIndex = _channelSet.IndexOf(tmpCbbChannel);
+            int tmpIndex = _channelSet.IndexOf(tmpCbbChannel);
             if (tmpIndex == -1)
                 return;
             //修改当前通道
@@ -1424,8 +1420,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
             //写入
             list.ForEach(tmp =>
             {
-                var values = string.Join(",", tmp.ToArray());
-                sw.WriteLine(values);
+                sw.WriteLine(string.Join(",", tmp.ToArray()));
             });
             sw.Close();//关闭流
         }
