@@ -785,9 +785,9 @@ namespace ServoWaveformCurve.RealtimeMonitor
             if (_recordFlag)
             {
                 _tmpDisplayTime.Today = System.DateTime.Today.ToString("yyyy-MM-dd");
-                _tmpDisplayTime.Hour = int.Parse(System.DateTime.Now.Hour.ToString("D2"));
-                _tmpDisplayTime.Min = int.Parse(System.DateTime.Now.Minute.ToString("D2"));
-                _tmpDisplayTime.Sec = int.Parse(System.DateTime.Now.Second.ToString("D2"));
+                _tmpDisplayTime.Hour = System.DateTime.Now.Hour;
+                _tmpDisplayTime.Min = System.DateTime.Now.Minute;
+                _tmpDisplayTime.Sec = System.DateTime.Now.Second;
 
                 //录时间初始化为0,重新开始记时
                 _tickStart = 0;
