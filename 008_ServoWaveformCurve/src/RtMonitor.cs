@@ -25,7 +25,7 @@ namespace ServoWaveformCurve
         public static bool IsChangeYAxisColor;
 
         private const ushort FrameCountAddress = 0x2E03;
-        private const double Window = 5;
+        internal const double Window = 5;
         private static readonly Dictionary<byte, List<ServoParaVal>> HistoryConfig = new Dictionary<byte, List<ServoParaVal>>();
         private static readonly Dictionary<byte, int> Frames = new Dictionary<byte, int>();
         private static readonly List<PointPairList> Pending = new List<PointPairList>();

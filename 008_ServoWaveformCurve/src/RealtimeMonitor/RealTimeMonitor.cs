@@ -850,7 +850,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
             if (xValue > tmpScale.Max - tmpScale.MajorStep)
             {
                 tmpScale.Max = xValue + tmpScale.MajorStep;
-                tmpScale.Min = tmpScale.Max - 5;
+                tmpScale.Min = tmpScale.Max - RtMonitor.Window;
             }
             _hasChart = true;
             RtMonitor.ZedGraphResetScale(zedGraphControl1, true);
@@ -1180,7 +1180,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
             RtMonitor.RefreshYAxes(zedGraphControl1.GraphPane, curves.Names, curves.DiaplayAxis, curves.Colors);
             // Playback opens on a 0-5 s window with a 1 s major step, matching the sliding width
             // in timeDraw_Tick.
-            zedGraphControl1.GraphPane.XAxis.Scale.Max = 5;
+            zedGraphControl1.GraphPane.XAxis.Scale.Max = RtMonitor.Window;
             zedGraphControl1.GraphPane.XAxis.Scale.Min = 0;
             zedGraphControl1.GraphPane.XAxis.Scale.MinorStep = 0.1;
             zedGraphControl1.GraphPane.XAxis.Scale.MajorStep = 1;
@@ -1225,7 +1225,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
             RtMonitor.RefreshYAxes(zedGraphControl1.GraphPane, curves.Names, curves.DiaplayAxis, curves.Colors);
             // With no data the axis shows 0-5 s. Otherwise it ends one major step past the last
             // point.
-            zedGraphControl1.GraphPane.XAxis.Scale.Max = Math.Abs(xmax) <= 0 ? 5 : xmax + zedGraphControl1.GraphPane.XAxis.Scale.MajorStep;
+            zedGraphControl1.GraphPane.XAxis.Scale.Max = Math.Abs(xmax) <= 0 ? RtMonitor.Window : xmax + zedGraphControl1.GraphPane.XAxis.Scale.MajorStep;
             zedGraphControl1.GraphPane.XAxis.Scale.Min = 0;
             zedGraphControl1.GraphPane.XAxis.Scale.MinorStep = 0.1;
             zedGraphControl1.GraphPane.XAxis.Scale.MajorStep = 1;
