@@ -51,12 +51,11 @@ namespace ServoWaveformCurve
             return false;
         }
 
-        internal static bool IsExistNameInComboBox(ComboBox comb, Int16 str)
+        internal static bool IsExistNameInComboBox(ComboBox comb, Int16 value)
         {
             foreach (ItemStruct item in comb.Items)
             {
-                int i = str;
-                if (i.ToString() == item.Value.ToString())
+                if (value.ToString() == item.Value.ToString())
                 {
                     return true;
                 }
