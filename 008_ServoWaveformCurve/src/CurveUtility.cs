@@ -204,11 +204,11 @@ namespace ServoWaveformCurve
             WaveformCurveComm.SetSampDataVirtualDataList.Invoke(virtualDataList);
             // Every channel is marked visible before saving, so saved files always open with all
             // curves shown.
-            foreach (var chengeDisplay in WaveformCurveComm.GetSampData.Invoke().ChannelState)
+            foreach (var channelState in WaveformCurveComm.GetSampData.Invoke().ChannelState)
             {
-                for (int i = 0; i < chengeDisplay.Count; i++)
+                for (int i = 0; i < channelState.Count; i++)
                 {
-                    chengeDisplay[i] = true;
+                    channelState[i] = true;
                 }
             }
         }
