@@ -107,23 +107,23 @@ namespace ServoWaveformCurve
         internal static List<string> ChannelConfig_Name(List<int> val, List<ItemStruct> items)
         {
             List<string> name = new List<string>();
-            foreach (int _val in val)
+            foreach (int channelVal in val)
             {
-                if (_val == -770) { name.Add(Lang.Tr("速度反馈（虚拟通道RPM）")); }
-                if (_val == -769) { name.Add(Lang.Tr("速度指令（虚拟通道RPM）")); }
-                if (_val == -2) { name.Add(Lang.Tr("加速度（虚拟通道RPM/ms）")); }
+                if (channelVal == -770) { name.Add(Lang.Tr("速度反馈（虚拟通道RPM）")); }
+                if (channelVal == -769) { name.Add(Lang.Tr("速度指令（虚拟通道RPM）")); }
+                if (channelVal == -2) { name.Add(Lang.Tr("加速度（虚拟通道RPM/ms）")); }
                 int index = 0;
-                foreach (ItemStruct curveSetStructV2 in items)
+                foreach (ItemStruct item in items)
                 {
                     index++;
-                    if (curveSetStructV2.Value.ToString() == _val.ToString())
+                    if (item.Value.ToString() == channelVal.ToString())
                     {
-                        name.Add(curveSetStructV2.Name);
+                        name.Add(item.Name);
                         break;
                     }
-                    else if (index == items.Count && _val > 0)
+                    else if (index == items.Count && channelVal > 0)
                     {
-                        name.Add(_val.ToString("X4"));
+                        name.Add(channelVal.ToString("X4"));
                     }
                 }
             }
