@@ -169,32 +169,32 @@ namespace ServoWaveformCurve
             {
                 return false;
             }
-            if (!(o is SampConfigAndData))
+            if (!(o is SampConfigAndData data))
             {
                 return false;
             }
             // Files without station numbers get station 0 for every channel of the four charts so
             // later lookups stay index-aligned; this assumes ChannelConfig holds four entries.
-            if ((o as SampConfigAndData).StationNo == null || (o as SampConfigAndData).StationNo.Count == 0)
+            if (data.StationNo == null || data.StationNo.Count == 0)
             {
-                (o as SampConfigAndData).StationNo = new List<List<short>>();
+                data.StationNo = new List<List<short>>();
                 for (int i = 0; i < 4; i++)
                 {
-                    (o as SampConfigAndData).StationNo.Add(new List<short>());
-                    for (short j = 0; j < (o as SampConfigAndData).ChannelConfig[i].Count; j++)
+                    data.StationNo.Add(new List<short>());
+                    for (short j = 0; j < data.ChannelConfig[i].Count; j++)
                     {
-                        (o as SampConfigAndData).StationNo[i].Add(0);
+                        data.StationNo[i].Add(0);
                     }
                 }
             }
             // CheckData returning true means the loaded data is rejected.
-            if ((o as SampConfigAndData).CheckData())
+            if (data.CheckData())
             {
                 Util.ShowErrMsg(Lang.Tr("该图表数据格式不正确，请重新选择文件！"));
                 return false;
             }
 
-            WaveformCurveComm.SetSampData.Invoke(o as SampConfigAndData);
+            WaveformCurveComm.SetSampData.Invoke(data);
             WaveformCurveComm.ShowFilePath.Invoke(path);
             return true;
         }
