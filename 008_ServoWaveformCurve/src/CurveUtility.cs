@@ -376,12 +376,12 @@ namespace ServoWaveformCurve
             try
             {
                 DeviceInfo deviceInfo = WaveformCurveComm.GetDeviceInfo.Invoke();
-                int sum = 0;
+                int maxCurveNum = 0;
                 slaveAdds.ForEach(slaveAdd =>
                 {
                     int curveNum = CurveData.GetSampleChannel(slaveAdd) * 4;
-                    if (curveNum > sum)
-                        sum = curveNum;
+                    if (curveNum > maxCurveNum)
+                        maxCurveNum = curveNum;
                 });
 
                 //  5-202/5-205机器RAM大小：DS3与DS3E系列16k时，值为8192  复用中短时DC1为1948
@@ -390,7 +390,7 @@ namespace ServoWaveformCurve
                 bool isDS3 = (deviceInfo.Servotype != "" && deviceInfo.SerialNo == 0x31 && deviceInfo.Servoseries <= 31) || (deviceInfo.Servoseries == 50 && deviceInfo.ZJNum == 19);
                 // With no channel count reported, the requested depth is capped at a quarter of
                 // the series buffer.
-                if (sum == 0)
+                if (maxCurveNum == 0)
                 {
                     if (value > (isDS3 ? Ds3Ds3EMaxBuf / 4 : deviceInfo.IsDS5C2OfTheSameKind ? Ds5C2MaxBuf / 4 : Ds5AftMaxBuf / 4))
                     {
@@ -416,13 +416,13 @@ namespace ServoWaveformCurve
                 {
                     // DS5C drives divide their own buffer by the widest channel count times four,
                     // e.g. 24576 / (3*4) = 2048 samples per channel.
-                    times = Ds5CtMaxBuf / sum;
+                    times = Ds5CtMaxBuf / maxCurveNum;
                 }
                 else
                 {
                     // Depth per channel is the series buffer over the largest channel count seen
                     // across all slaves times four; e.g. 32768 / (2*4) = 4096.
-                    times = (isDS3 ? Ds3Ds3EMaxBuf : (deviceInfo.IsDS5C2OfTheSameKind ? Ds5C2MaxBuf : Ds5AftMaxBuf)) / sum;
+                    times = (isDS3 ? Ds3Ds3EMaxBuf : (deviceInfo.IsDS5C2OfTheSameKind ? Ds5C2MaxBuf : Ds5AftMaxBuf)) / maxCurveNum;
                 }
 
             }
