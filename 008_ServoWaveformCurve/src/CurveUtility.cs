@@ -442,10 +442,10 @@ namespace ServoWaveformCurve
             DeviceInfo deviceInfo = WaveformCurveComm.GetDeviceInfo.Invoke();
             // The divisor written is the drive's natural frequency over the requested rate,
             // truncated by integer division; a rate of zero throws.
-            int frequency = deviceInfo.NaturalFrequency / int.Parse(str);
+            int interval = deviceInfo.NaturalFrequency / int.Parse(str);
             slaveAdds.ForEach(slaveAdd =>
             {
-                ParaWriteUpData(slaveAdd, new ServoParaVal("P8-17", frequency));
+                ParaWriteUpData(slaveAdd, new ServoParaVal("P8-17", interval));
             });
             Utility.InteractiveInterface.Notify.Invoke();
         }
@@ -455,8 +455,8 @@ namespace ServoWaveformCurve
             DeviceInfo deviceInfo = WaveformCurveComm.GetDeviceInfo.Invoke();
             // The rate actually reached after truncation is recomputed; e.g. natural 16000 and
             // request 3000 give divisor 5, so 3200 is returned instead.
-            int frequency = deviceInfo.NaturalFrequency / int.Parse(str);
-            int actFre = deviceInfo.NaturalFrequency / frequency;
+            int interval = deviceInfo.NaturalFrequency / int.Parse(str);
+            int actFre = deviceInfo.NaturalFrequency / interval;
             if (int.Parse(str) != actFre)
             {
                 return actFre.ToString();
