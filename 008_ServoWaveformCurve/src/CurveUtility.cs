@@ -489,18 +489,18 @@ namespace ServoWaveformCurve
             Utility.InteractiveInterface.WriteSingleRegister.Invoke(slaveAdd, 0x2105, (ushort)(Utility.InteractiveInterface.IsEnable.Invoke(slaveAdd) ? 0 : 1));
         }
 
-        internal static void SampleReset(List<byte> slaveAdds, int actSlaveAdds)
+        internal static void SampleReset(List<byte> slaveAdds, int actSlaveAdd)
         {
             slaveAdds.ForEach(slaveAdd =>
             {
-                if (slaveAdd != actSlaveAdds)
+                if (slaveAdd != actSlaveAdd)
                 {
                     Utility.InteractiveInterface.WriteSingleRegister.Invoke(slaveAdd, 0x2E02, (ushort)0);
                     Utility.InteractiveInterface.WriteSingleRegister.Invoke(slaveAdd, 0x2E02, (ushort)1);
                 }
             });
-            Utility.InteractiveInterface.WriteSingleRegister.Invoke((byte)actSlaveAdds, 0x2E02, (ushort)0);
-            Utility.InteractiveInterface.WriteSingleRegister.Invoke((byte)actSlaveAdds, 0x2E02, (ushort)1);
+            Utility.InteractiveInterface.WriteSingleRegister.Invoke((byte)actSlaveAdd, 0x2E02, (ushort)0);
+            Utility.InteractiveInterface.WriteSingleRegister.Invoke((byte)actSlaveAdd, 0x2E02, (ushort)1);
         }
         internal static void SampleReset(List<byte> slaveAdds)
         {
