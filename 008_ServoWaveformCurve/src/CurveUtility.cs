@@ -579,11 +579,11 @@ namespace ServoWaveformCurve
             DeviceInfo deviceInfo = WaveformCurveComm.GetDeviceInfo.Invoke();
             if (deviceInfo.MotorBaiscInfos != null)
             {
-                int _maxSpeed = Convert.ToInt32(deviceInfo.MotorBaiscInfos[0x0].Maxspeed);
+                int maxSpeed = Convert.ToInt32(deviceInfo.MotorBaiscInfos[0x0].Maxspeed);
                 // Speed channels are scaled by 1.1 times the first motor's maximum speed on normal
                 // DS5 drives, otherwise by a fixed 95.49...; isWrite divides instead, so reading
                 // then writing returns the value.
-                double coef = deviceInfo.IsNormalDs5() ? _maxSpeed * 1.1 : 95.4929658551372;
+                double coef = deviceInfo.IsNormalDs5() ? maxSpeed * 1.1 : 95.4929658551372;
                 if (channelVal == 0x301 || channelVal == 0x302 || channelVal == 800 ||
                  channelVal == 0x7301 || channelVal == 0x7302 || channelVal == 0x7320 || channelVal == 0x628)
                 {
