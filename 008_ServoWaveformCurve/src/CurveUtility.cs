@@ -605,9 +605,9 @@ namespace ServoWaveformCurve
                 {
                     if (!isWrite)
                     {
-                        return (float)val * 10;
+                        return val * 10;
                     }
-                    return (float)val / 10;
+                    return val / 10;
                 }
             }
             return val;
