@@ -495,19 +495,19 @@ namespace ServoWaveformCurve
             {
                 if (slaveAdd != actSlaveAdd)
                 {
-                    Utility.InteractiveInterface.WriteSingleRegister.Invoke(slaveAdd, 0x2E02, (ushort)0);
-                    Utility.InteractiveInterface.WriteSingleRegister.Invoke(slaveAdd, 0x2E02, (ushort)1);
+                    Utility.InteractiveInterface.WriteSingleRegister.Invoke(slaveAdd, 0x2E02, 0);
+                    Utility.InteractiveInterface.WriteSingleRegister.Invoke(slaveAdd, 0x2E02, 1);
                 }
             });
-            Utility.InteractiveInterface.WriteSingleRegister.Invoke((byte)actSlaveAdd, 0x2E02, (ushort)0);
-            Utility.InteractiveInterface.WriteSingleRegister.Invoke((byte)actSlaveAdd, 0x2E02, (ushort)1);
+            Utility.InteractiveInterface.WriteSingleRegister.Invoke((byte)actSlaveAdd, 0x2E02, 0);
+            Utility.InteractiveInterface.WriteSingleRegister.Invoke((byte)actSlaveAdd, 0x2E02, 1);
         }
         internal static void SampleReset(List<byte> slaveAdds)
         {
             slaveAdds.ForEach(slaveAdd =>
             {
-                Utility.InteractiveInterface.WriteSingleRegister.Invoke(slaveAdd, 0x2E02, (ushort)0);
-                Utility.InteractiveInterface.WriteSingleRegister.Invoke(slaveAdd, 0x2E02, (ushort)1);
+                Utility.InteractiveInterface.WriteSingleRegister.Invoke(slaveAdd, 0x2E02, 0);
+                Utility.InteractiveInterface.WriteSingleRegister.Invoke(slaveAdd, 0x2E02, 1);
             });
         }
         internal static void TrigManualMode()
@@ -518,7 +518,7 @@ namespace ServoWaveformCurve
             }
             foreach (byte slaveAdd in Utility.InteractiveInterface.GetAxisCount.Invoke())
             {
-                Utility.InteractiveInterface.WriteSingleRegister.Invoke(slaveAdd, 0x2E01, (ushort)1);
+                Utility.InteractiveInterface.WriteSingleRegister.Invoke(slaveAdd, 0x2E01, 1);
             }
         }
         internal static void IsSameName(ComboBox a, ItemStruct item)
