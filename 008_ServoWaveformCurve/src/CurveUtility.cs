@@ -613,7 +613,7 @@ namespace ServoWaveformCurve
             return val;
         }
 
-        internal static void JudgeSave(List<List<int>> channel, List<List<bool>> display, List<List<string>> color, List<List<int>> displayAxis, List<List<short>> stationNo, int index, ComboBox a, Button b, CheckBox c, ComboBox d)
+        internal static void JudgeSave(List<List<int>> channel, List<List<bool>> display, List<List<string>> color, List<List<int>> displayAxis, List<List<short>> stationNo, int index, ComboBox channelBox, Button colorButton, CheckBox showBox, ComboBox stationNoBox)
         {
             // Four channels share one chart, so index 5 goes to chart 1, slot 1.
             int chartIndex = index / 4;
@@ -627,14 +627,14 @@ namespace ServoWaveformCurve
                 displayAxis.Add(new List<int>());
                 stationNo.Add(new List<short>());
             }
-            JudgeSave_Color(color[chartIndex], a, b);
-            JudgeSave_Channel(channel[chartIndex], a);
-            JudgeSave_Display(display[chartIndex], a, c);
-            JudgeSave_AxisDisplay(displayAxis[chartIndex], a, index);
-            JudgeSave_StationNo(stationNo[chartIndex], a, d);
+            JudgeSave_Color(color[chartIndex], channelBox, colorButton);
+            JudgeSave_Channel(channel[chartIndex], channelBox);
+            JudgeSave_Display(display[chartIndex], channelBox, showBox);
+            JudgeSave_AxisDisplay(displayAxis[chartIndex], channelBox, index);
+            JudgeSave_StationNo(stationNo[chartIndex], channelBox, stationNoBox);
         }
 
-        internal static void JudgeSave(List<List<int>> channel, List<List<bool>> display, List<List<string>> color, List<List<int>> displayAxis, List<List<short>> stationNo, int index, ComboBox a, Button b, CheckBox c, ComboBox d, ComboBox e)
+        internal static void JudgeSave(List<List<int>> channel, List<List<bool>> display, List<List<string>> color, List<List<int>> displayAxis, List<List<short>> stationNo, int index, ComboBox channelBox, Button colorButton, CheckBox showBox, ComboBox d, ComboBox stationNoBox)
         {
             // This overload uses index directly as the chart number and keeps no axis-display
             // list.
@@ -645,57 +645,57 @@ namespace ServoWaveformCurve
                 display.Add(new List<bool>());
                 stationNo.Add(new List<short>());
             }
-            JudgeSave_Color(color[index], a, b);
-            JudgeSave_Channel(channel[index], a);
-            JudgeSave_Display(display[index], a, c);
-            JudgeSave_StationNo(stationNo[index], a, e);
+            JudgeSave_Color(color[index], channelBox, colorButton);
+            JudgeSave_Channel(channel[index], channelBox);
+            JudgeSave_Display(display[index], channelBox, showBox);
+            JudgeSave_StationNo(stationNo[index], channelBox, stationNoBox);
         }
 
-        private static void JudgeSave_Color(ICollection<string> value, ComboBox a, Button b)
+        private static void JudgeSave_Color(ICollection<string> value, ComboBox channelBox, Button colorButton)
         {
-            bool exist = IsExistNameInComboBox(a);
+            bool exist = IsExistNameInComboBox(channelBox);
             // Channel 0, whether typed as "0" or chosen by an item of value 0, means an unused
             // slot and records nothing, so all per-channel lists stay the same length.
-            if ((!exist && a.Text == "0") || (exist && Util.GetCombBoxItemValue(a, a.Text) == 0))
+            if ((!exist && channelBox.Text == "0") || (exist && Util.GetCombBoxItemValue(channelBox, channelBox.Text) == 0))
                 return;
-            value.Add(System.Drawing.ColorTranslator.ToHtml(b.BackColor));
+            value.Add(System.Drawing.ColorTranslator.ToHtml(colorButton.BackColor));
         }
 
-        private static void JudgeSave_Channel(ICollection<int> value, ComboBox a)
+        private static void JudgeSave_Channel(ICollection<int> value, ComboBox channelBox)
         {
-            bool exist = IsExistNameInComboBox(a);
-            if (exist && Util.GetCombBoxItemValue(a, a.Text) != 0)
+            bool exist = IsExistNameInComboBox(channelBox);
+            if (exist && Util.GetCombBoxItemValue(channelBox, channelBox.Text) != 0)
             {
-                value.Add(Util.GetCombBoxItemValue(a, a.Text));
+                value.Add(Util.GetCombBoxItemValue(channelBox, channelBox.Text));
             }
-            if (!exist && a.Text != "0")
+            if (!exist && channelBox.Text != "0")
             {
                 // Hex text is read as 16 bits, so "FFFB" from SetComboBoxText gives -5 again.
-                value.Add(Convert.ToInt16(a.Text, 16));
+                value.Add(Convert.ToInt16(channelBox.Text, 16));
             }
 
         }
 
-        private static void JudgeSave_Display(ICollection<bool> value, ComboBox a, CheckBox c)
+        private static void JudgeSave_Display(ICollection<bool> value, ComboBox channelBox, CheckBox showBox)
         {
-            bool exist = IsExistNameInComboBox(a);
-            if ((!exist && a.Text == "0") || (exist && Util.GetCombBoxItemValue(a, a.Text) == 0))
+            bool exist = IsExistNameInComboBox(channelBox);
+            if ((!exist && channelBox.Text == "0") || (exist && Util.GetCombBoxItemValue(channelBox, channelBox.Text) == 0))
                 return;
-            value.Add(c.Checked);
+            value.Add(showBox.Checked);
         }
 
-        private static void JudgeSave_StationNo(ICollection<short> value, ComboBox a, ComboBox c)
+        private static void JudgeSave_StationNo(ICollection<short> value, ComboBox channelBox, ComboBox stationNoBox)
         {
-            bool exist = IsExistNameInComboBox(a);
-            if ((!exist && a.Text == "0") || (exist && Util.GetCombBoxItemValue(a, a.Text) == 0))
+            bool exist = IsExistNameInComboBox(channelBox);
+            if ((!exist && channelBox.Text == "0") || (exist && Util.GetCombBoxItemValue(channelBox, channelBox.Text) == 0))
                 return;
-            value.Add((short)Util.GetCombBoxItemValue(c, c.Text));
+            value.Add((short)Util.GetCombBoxItemValue(stationNoBox, stationNoBox.Text));
         }
 
-        private static void JudgeSave_AxisDisplay(ICollection<int> value, ComboBox a, int i)
+        private static void JudgeSave_AxisDisplay(ICollection<int> value, ComboBox channelBox, int i)
         {
-            bool exist = IsExistNameInComboBox(a);
-            if ((!exist && a.Text == "0") || (exist && Util.GetCombBoxItemValue(a, a.Text) == 0))
+            bool exist = IsExistNameInComboBox(channelBox);
+            if ((!exist && channelBox.Text == "0") || (exist && Util.GetCombBoxItemValue(channelBox, channelBox.Text) == 0))
                 return;
             // The slot within its chart, 0 to 3.
             value.Add(i % 4);
