@@ -63,22 +63,22 @@ namespace ServoWaveformCurve
             return false;
         }
 
-        internal static Int16 GetChannelConfigVal(ComboBox a)
+        internal static Int16 GetChannelConfigVal(ComboBox channel)
         {
-            if (string.IsNullOrEmpty(a.Text))
+            if (string.IsNullOrEmpty(channel.Text))
             {
-                a.Text = "0";
+                channel.Text = "0";
             }
-            if (IsExistNameInComboBox(a) == false)
+            if (IsExistNameInComboBox(channel) == false)
             {
-                return Int16.Parse(a.Text, System.Globalization.NumberStyles.HexNumber);
+                return Int16.Parse(channel.Text, System.Globalization.NumberStyles.HexNumber);
             }
-            return Int16.Parse(Util.GetUIControl(a));
+            return Int16.Parse(Util.GetUIControl(channel));
         }
 
-        internal static void SetComboBoxText(ComboBox a, Int16 val, Utility.Action action)
+        internal static void SetComboBoxText(ComboBox channel, Int16 val, Utility.Action action)
         {
-            string s = Util.GetCombBoxItemName(a, val);
+            string s = Util.GetCombBoxItemName(channel, val);
             // Only negative codes (the virtual channels) may be missing until the action adds
             // them, so the lookup is retried once after it runs.
             if (string.IsNullOrEmpty(s) && val < 0)
@@ -87,10 +87,10 @@ namespace ServoWaveformCurve
                 {
                     action.Invoke();
                 }
-                s = Util.GetCombBoxItemName(a, val);
+                s = Util.GetCombBoxItemName(channel, val);
             }
             // Unknown codes are shown as uppercase hex so GetChannelConfigVal can parse them back.
-            a.Text = string.IsNullOrEmpty(s) ? val.ToString("X") : s;
+            channel.Text = string.IsNullOrEmpty(s) ? val.ToString("X") : s;
         }
 
         internal static List<List<string>> ChannelConfig_Name(List<List<int>> val, List<ItemStruct> items)

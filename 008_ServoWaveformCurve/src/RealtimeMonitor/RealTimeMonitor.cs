@@ -949,7 +949,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
             StartBtn.Focus();
         }
 
-        private bool IsExist(ComboBox a, out int index)
+        private bool IsExist(ComboBox channel, out int index)
         {
             index = 0;
 
@@ -957,23 +957,23 @@ namespace ServoWaveformCurve.RealtimeMonitor
             // as hex, reinterpreted as a signed 16-bit value and compared with the item values, so
             // "FFFF" matches -1 and "00FF" matches 255. Text that is neither a listed name nor
             // valid hex makes Convert.ToInt32 throw.
-            foreach (ItemStruct item in a.Items)
+            foreach (ItemStruct item in channel.Items)
             {
-                if (item.Name == a.Text)
+                if (item.Name == channel.Text)
                 {
-                    index = a.Items.IndexOf(item);
+                    index = channel.Items.IndexOf(item);
                     return true;
                 }
             }
 
             //很多时候都是下位机修改的默认值，上位机的缓存名称会一致为默认的MODBUS格式名称，
             //此时需要调用配置文件中读取的值去匹配下拉列表中的值
-            short value = BitConverter.ToInt16(BitConverter.GetBytes(Convert.ToInt32(a.Text, 16)), 0);
-            foreach (ItemStruct item in a.Items)
+            short value = BitConverter.ToInt16(BitConverter.GetBytes(Convert.ToInt32(channel.Text, 16)), 0);
+            foreach (ItemStruct item in channel.Items)
             {
                 if ((item.Value).ToString() == value.ToString())
                 {
-                    index = a.Items.IndexOf(item);
+                    index = channel.Items.IndexOf(item);
                     return true;
                 }
             }
