@@ -36,7 +36,7 @@ namespace Utility.ServoDataStructure
     {
         public int CurveIndex;
         public string CurveName;
-        public int CruveVal;
+        public int CurveVal;
         public int CurveAxis;
     }
 }

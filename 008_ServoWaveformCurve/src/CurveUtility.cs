@@ -269,15 +269,15 @@ namespace ServoWaveformCurve
                 {
                     if (channelConfig[i][j] == -770)
                     {
-                        virtualCurveInfos.Add(new VirtualCurveInfo { CurveIndex = index, CurveName = Lang.Tr("速度反馈（虚拟通道RPM）"), CruveVal = -770, CurveAxis = axisNum[i][j] });
+                        virtualCurveInfos.Add(new VirtualCurveInfo { CurveIndex = index, CurveName = Lang.Tr("速度反馈（虚拟通道RPM）"), CurveVal = -770, CurveAxis = axisNum[i][j] });
                     }
                     if (channelConfig[i][j] == -769)
                     {
-                        virtualCurveInfos.Add(new VirtualCurveInfo { CurveIndex = index, CurveName = Lang.Tr("速度指令（虚拟通道RPM）"), CruveVal = -769, CurveAxis = axisNum[i][j] });
+                        virtualCurveInfos.Add(new VirtualCurveInfo { CurveIndex = index, CurveName = Lang.Tr("速度指令（虚拟通道RPM）"), CurveVal = -769, CurveAxis = axisNum[i][j] });
                     }
                     if (channelConfig[i][j] == -2)
                     {
-                        virtualCurveInfos.Add(new VirtualCurveInfo { CurveIndex = index, CurveName = Lang.Tr("加速度（虚拟通道RPM/ms）"), CruveVal = -2, CurveAxis = axisNum[i][j] });
+                        virtualCurveInfos.Add(new VirtualCurveInfo { CurveIndex = index, CurveName = Lang.Tr("加速度（虚拟通道RPM/ms）"), CurveVal = -2, CurveAxis = axisNum[i][j] });
                     }
                     index++;
                 }

@@ -165,7 +165,7 @@ namespace Utility.ServoDataStructure
     /// <summary>
     /// 用来描述RealTimeDisplayCtrl页面图层中，与曲线显示相关的属性值：曲线颜色，曲线是否显示，显示在图像的哪个轴等
     /// </summary>
-    public class CruveAttribute : EventArgs
+    public class CurveAttribute : EventArgs
     {
         /// <summary>
         /// 指定画出的页面
@@ -176,12 +176,12 @@ namespace Utility.ServoDataStructure
         /// <summary>
         /// 指定显示曲线的序号
         /// </summary>
-        public int CruveIndex
+        public int CurveIndex
         { set; get; }
         /// <summary>
         /// 指定画出的曲线颜色
         /// </summary>
-        public Color CruveColor
+        public Color CurveColor
         { set; get; }
         /// <summary>
         /// 曲线是否显示的标志
