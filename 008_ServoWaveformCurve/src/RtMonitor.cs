@@ -113,7 +113,7 @@ namespace ServoWaveformCurve
             pane.XAxis.Scale.Max = Window;
             pane.XAxis.Scale.MinorStep = 0.1;
             pane.XAxis.Scale.MajorStep = 1;
-            RefreshYAxes(pane, attr.Names, attr.DiaplayAxis, attr.Colors);
+            RefreshYAxes(pane, attr.Names, attr.DisplayAxis, attr.Colors);
             ZedGraphResetScale(z, true);
         }
 

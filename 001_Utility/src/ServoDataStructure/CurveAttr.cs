@@ -21,7 +21,7 @@ namespace Utility.ServoDataStructure
         /// <summary>
         /// 每条曲线是显示在第一个轴上还是第二个轴上
         /// </summary>
-        public readonly List<int> DiaplayAxis = new List<int>();
+        public readonly List<int> DisplayAxis = new List<int>();
 
         /// <summary>
         /// 曲线的名称

@@ -1177,7 +1177,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
                 LineItem li = zedGraphControl1.GraphPane.AddCurve(curves.Names[i], tmpRolling, curves.Colors[i], SymbolType.None);
                 li.IsVisible = curves.Shown[i];
             }
-            RtMonitor.RefreshYAxes(zedGraphControl1.GraphPane, curves.Names, curves.DiaplayAxis, curves.Colors);
+            RtMonitor.RefreshYAxes(zedGraphControl1.GraphPane, curves.Names, curves.DisplayAxis, curves.Colors);
             // Playback opens on a 0-5 s window with a 1 s major step, matching the sliding width
             // in timeDraw_Tick.
             zedGraphControl1.GraphPane.XAxis.Scale.Max = RtMonitor.Window;
@@ -1222,7 +1222,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
                 li.IsVisible = curves.Shown[i];
             }
 
-            RtMonitor.RefreshYAxes(zedGraphControl1.GraphPane, curves.Names, curves.DiaplayAxis, curves.Colors);
+            RtMonitor.RefreshYAxes(zedGraphControl1.GraphPane, curves.Names, curves.DisplayAxis, curves.Colors);
             // With no data the axis shows 0-5 s. Otherwise it ends one major step past the last
             // point.
             zedGraphControl1.GraphPane.XAxis.Scale.Max = Math.Abs(xmax) <= 0 ? RtMonitor.Window : xmax + zedGraphControl1.GraphPane.XAxis.Scale.MajorStep;
@@ -1250,7 +1250,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
                     attr.Names.Add(_channelSet[i].Text);
                     attr.Colors.Add(_channelColorBtn[i].BackColor);
                     attr.Shown.Add(_channelShow[i].Checked);
-                    attr.DiaplayAxis.Add(_channelDisplayAxis[i].GetCombBoxItemValue(_channelDisplayAxis[i].Text));
+                    attr.DisplayAxis.Add(_channelDisplayAxis[i].GetCombBoxItemValue(_channelDisplayAxis[i].Text));
                 }
             }
             return attr;
@@ -1291,7 +1291,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
 
                 // A Y axis stays visible only while at least one visible curve is drawn against
                 // it.
-                pane.YAxisList[attr.DiaplayAxis[i]].IsVisible = pane.CurveList.Exists(c => (c.YAxisIndex == attr.DiaplayAxis[i]) && c.IsVisible);
+                pane.YAxisList[attr.DisplayAxis[i]].IsVisible = pane.CurveList.Exists(c => (c.YAxisIndex == attr.DisplayAxis[i]) && c.IsVisible);
 
             }
             RtMonitor.ZedGraphResetScale(zedGraphControl1, false);
@@ -1306,7 +1306,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
                 return;
             GraphPane pane = zedGraphControl1.GraphPane;
             CurveAttr attr = GetCurrentCurvesAttr();
-            RtMonitor.RefreshYAxes(pane, attr.Names, attr.DiaplayAxis, attr.Colors);
+            RtMonitor.RefreshYAxes(pane, attr.Names, attr.DisplayAxis, attr.Colors);
             RtMonitor.ZedGraphResetScale(zedGraphControl1, false);
         }
 
