@@ -577,9 +577,9 @@ namespace ServoWaveformCurve
         internal static float ConvertSampleData(float val, Int16 channelVal, bool isWrite)
         {
             DeviceInfo deviceInfo = WaveformCurveComm.GetDeviceInfo.Invoke();
-            if (deviceInfo.MotorBaiscInfos != null)
+            if (deviceInfo.MotorBasicInfos != null)
             {
-                int maxSpeed = Convert.ToInt32(deviceInfo.MotorBaiscInfos[0x0].Maxspeed);
+                int maxSpeed = Convert.ToInt32(deviceInfo.MotorBasicInfos[0x0].Maxspeed);
                 // Speed channels are scaled by 1.1 times the first motor's maximum speed on normal
                 // DS5 drives, otherwise by a fixed 95.49...; isWrite divides instead, so reading
                 // then writing returns the value.

@@ -54,7 +54,7 @@ namespace Utility.ServoDataStructure
         /// <summary>
         /// 电机出厂信息
         /// </summary>
-        public Dictionary<byte, MotorBasicInfo> MotorBaiscInfos;
+        public Dictionary<byte, MotorBasicInfo> MotorBasicInfos;
         public bool isDS5CWithDS5C1;
 
         /// <summary>

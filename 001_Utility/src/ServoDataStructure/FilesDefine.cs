@@ -57,9 +57,9 @@ namespace Utility.ServoDataStructure
             MotorType = "";
             List<string> codes = new List<string>();
             List<string> types = new List<string>();
-            if (device.MotorBaiscInfos != null)
+            if (device.MotorBasicInfos != null)
             {
-                foreach (var value in device.MotorBaiscInfos.Values)
+                foreach (var value in device.MotorBasicInfos.Values)
                 {
                     codes.Add(value.Motorcode);
                     types.Add(value.Motormodel);
