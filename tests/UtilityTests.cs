@@ -137,7 +137,7 @@ namespace Tests
                 grid.BeginEdit(false);
                 grid.EditingControl.Text = typed;
                 string errMsg;
-                return item.IsValueInvalid(grid.CurrentCell, out errMsg) ? null : errMsg;
+                return item.IsValueValid(grid.CurrentCell, out errMsg) ? null : errMsg;
             }
         }
 

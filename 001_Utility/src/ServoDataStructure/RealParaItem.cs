@@ -239,7 +239,7 @@ namespace Utility.ServoDataStructure
         /// <param name="cell"></param>
         /// <param name="errMsg"></param>
         /// <returns></returns>
-        public bool IsValueInvalid(DataGridViewCell cell,out string errMsg)
+        public bool IsValueValid(DataGridViewCell cell,out string errMsg)
         {
             // Returns true when the value passes every check, and errMsg is then empty.
             if (IsHex)
