@@ -55,7 +55,7 @@ namespace Utility
 
         public static Func<string, bool> IsExistParam;
 
-        public static Func<bool> IsDs5C;
+        public static Func<bool> IsDS5C;
 
         public static Func<bool> IsDS5C2;
 
@@ -80,7 +80,7 @@ namespace Utility
         /// Plain assignment with = keeps only the last subscriber; += chains several handlers on
         /// the same delegate.
         /// </summary>
-        public static Action<string> LogPringting;
+        public static Action<string> LogPrinting;
 
         public static Action<string> LogReset;
 
@@ -96,9 +96,9 @@ namespace Utility
         /// <summary>
         /// 更新参数窗口的参数值,其实就是把其他窗口的数据拿过来
         /// </summary>
-        public static Action<byte, ServoParaVal> UpdataSingleParams;
+        public static Action<byte, ServoParaVal> UpdateSingleParams;
 
-        public static Action<byte, List<ServoParaVal>> UpdataMultParams;
+        public static Action<byte, List<ServoParaVal>> UpdateMultParams;
 
         public static Action Notify;
 

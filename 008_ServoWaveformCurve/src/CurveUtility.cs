@@ -469,7 +469,7 @@ namespace ServoWaveformCurve
             // Each parameter is written to the drive and then the local copy is refreshed with the
             // same value.
             Utility.InteractiveInterface.WriteSingleParam.Invoke(slaveAdd, data);
-            Utility.InteractiveInterface.UpdataSingleParams.Invoke(slaveAdd, data);
+            Utility.InteractiveInterface.UpdateSingleParams.Invoke(slaveAdd, data);
         }
 
         internal static void SoftEnable(byte slaveAdd)

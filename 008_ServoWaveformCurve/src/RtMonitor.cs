@@ -134,7 +134,7 @@ namespace ServoWaveformCurve
                 }
                 catch (Exception ex)
                 {
-                    InteractiveInterface.LogPringting(ex.Message);
+                    InteractiveInterface.LogPrinting(ex.Message);
                 }
                 Thread.Sleep(20);
             }

@@ -723,7 +723,7 @@ namespace CurveTesst
                 // The drive is written before the local copy is updated and Notify is raised. A
                 // failed write throws before either happens.
                 InteractiveInterface.WriteSingleParam(_slaveAdd, servoParaVal);
-                InteractiveInterface.UpdataSingleParams(_slaveAdd, servoParaVal);
+                InteractiveInterface.UpdateSingleParams(_slaveAdd, servoParaVal);
                 InteractiveInterface.Notify();
                 Util.ShowInfoMsg(ServoDataStructure.Lang.Tr("参数写入成功！"));
             }
@@ -757,7 +757,7 @@ namespace CurveTesst
                 }
                 var servoParaVal = new ServoDataStructure.ServoParaVal(cP1_12, value);
                 InteractiveInterface.WriteSingleParam(_slaveAdd, servoParaVal);
-                InteractiveInterface.UpdataSingleParams(_slaveAdd, servoParaVal);
+                InteractiveInterface.UpdateSingleParams(_slaveAdd, servoParaVal);
                 InteractiveInterface.Notify();
                 Util.ShowInfoMsg(ServoDataStructure.Lang.Tr("参数写入成功！"));
             }

@@ -193,7 +193,7 @@ namespace ServoMechanicalProperties
             }
             catch (Exception exception)
             {
-                InteractiveInterface.LogPringting(
+                InteractiveInterface.LogPrinting(
                     string.Format("{0}\n{1}", exception.Message, exception.StackTrace));
             }
         }

@@ -449,10 +449,10 @@ namespace ServoMechanicalProperties
                     new ServoParaVal(_notchFilter[combBox], 1), new ServoParaVal(_notchFilterFre[combBox], notchFilterFre),
                     new ServoParaVal(_notchAttenuation[combBox], damping), new ServoParaVal(_notchBandwidth[combBox], bandwidth)
                 };
-                // The drive is written first. The same list is then passed to UpdataMultParams and
+                // The drive is written first. The same list is then passed to UpdateMultParams and
                 // Notify.
                 InteractiveInterface.WriteMultParam(_slaveAdd, mbuf);
-                InteractiveInterface.UpdataMultParams(_slaveAdd, mbuf);
+                InteractiveInterface.UpdateMultParams(_slaveAdd, mbuf);
                 InteractiveInterface.Notify();
                 Util.ShowInfoMsg(Lang.Tr("参数写入成功！"));
                 lblState.Text = Lang.Tr("开启");
@@ -487,7 +487,7 @@ namespace ServoMechanicalProperties
                     new ServoParaVal(_notchAttenuation[combBox],InteractiveInterface.GetParamInfo(_notchAttenuation[combBox]).DefaultValue),new ServoParaVal(_notchBandwidth[combBox], InteractiveInterface.GetParamInfo(_notchBandwidth[combBox]).DefaultValue)
                 };
                 InteractiveInterface.WriteMultParam(_slaveAdd, mbuf); //clear parameters
-                InteractiveInterface.UpdataMultParams(_slaveAdd, mbuf);
+                InteractiveInterface.UpdateMultParams(_slaveAdd, mbuf);
                 InteractiveInterface.Notify();
                 Util.ShowInfoMsg(Lang.Tr("参数擦除成功！"));
                 // The text boxes are reloaded with the same defaults that were just written.

@@ -68,9 +68,9 @@ namespace ServoMechanicalProperties
             InteractiveInterface.OpenTimer = () => { };
             InteractiveInterface.CloseTimer = () => { };
             InteractiveInterface.BlankingLabel = (sender, e) => { };
-            InteractiveInterface.UpdataSingleParams = (slave, para) => { };
-            InteractiveInterface.UpdataMultParams = (slave, paras) => { };
-            InteractiveInterface.LogPringting = Console.WriteLine;
+            InteractiveInterface.UpdateSingleParams = (slave, para) => { };
+            InteractiveInterface.UpdateMultParams = (slave, paras) => { };
+            InteractiveInterface.LogPrinting = Console.WriteLine;
 
             MachPaopertiesComm.GetDeviceInfo = () => drive.Identity;
             MachPaopertiesComm.GetMaxSpeed = slave => drive.RatedSpeed.ToString();

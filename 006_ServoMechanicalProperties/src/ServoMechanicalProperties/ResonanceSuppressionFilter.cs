@@ -70,7 +70,7 @@ namespace ServoMechanicalProperties
                 mbuf.Add(new ServoParaVal(_params[i + 1], (int)_values[i].Value));
             }
             InteractiveInterface.WriteMultParam(_slaveAdd, mbuf);
-            InteractiveInterface.UpdataMultParams(_slaveAdd, mbuf);
+            InteractiveInterface.UpdateMultParams(_slaveAdd, mbuf);
             InteractiveInterface.Notify();
             Util.ShowInfoMsg(Lang.Tr("参数写入成功！"));
         }
