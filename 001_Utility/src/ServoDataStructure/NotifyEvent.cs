@@ -80,7 +80,7 @@ namespace Utility.ServoDataStructure
         /// <summary>
         /// 继电器使能或释放成功，需要修改页面对应为闪动状态
         /// </summary>
-        public event EventHandler BlankeLabel;
+        public event EventHandler BlankingLabel;
 
         /// <summary>
         /// 触发BlankLabel
@@ -89,9 +89,9 @@ namespace Utility.ServoDataStructure
         /// <param name="e"></param>
         public void Blanking_Label(object sender, EventArgs e)
         {
-            if (BlankeLabel != null)
+            if (BlankingLabel != null)
             {
-                BlankeLabel(sender, e);
+                BlankingLabel(sender, e);
             }
         }
 
