@@ -15,7 +15,7 @@ namespace Utility.ServoDataStructure
         /// DataSampled starts empty, so a new instance returns true. Colors is readonly and so
         /// skipped by XmlSerializer, while Names is saved and loaded.
         /// </summary>
-        public bool IsDataZone()
+        public bool IsDataEmpty()
         {
             return this.DataSampled.Count == 0;
         }

@@ -98,8 +98,8 @@ namespace ServoMechanicalProperties
         private void tsbtnSave_Click(object sender, EventArgs e)
         {
             // TrueForAll returns true on an empty list. So with no axes, or with every axis
-            // reporting IsDataZone, nothing is written.
-            if (_mechanicalPro.TrueForAll(o => o.SamplingData.IsDataZone()))
+            // reporting IsDataEmpty, nothing is written.
+            if (_mechanicalPro.TrueForAll(o => o.SamplingData.IsDataEmpty()))
             {
                 Util.ShowInfoMsg(Lang.Tr("当前无可保存的数据！"));
                 return;
@@ -198,7 +198,7 @@ namespace ServoMechanicalProperties
                     MechanicalProConfig tmpConfig= new MechanicalProConfig(i){SamplingData = m.MechDatas[i]};
                     // Empty entries skip processing but still get a tab, which keeps tab order
                     // equal to file order.
-                    if (!tmpConfig.SamplingData.IsDataZone())
+                    if (!tmpConfig.SamplingData.IsDataEmpty())
                     {
                         tmpConfig.SaveDataProcess();
                         tmpConfig.DataProcess(false);
@@ -228,7 +228,7 @@ namespace ServoMechanicalProperties
                Util.ShowInfoMsg(Lang.Tr("当前软件伺服类型无法打开该文件"));
                 return false;
             }
-            if (tmpData.MechDatas.TrueForAll(o => o.IsDataZone()))
+            if (tmpData.MechDatas.TrueForAll(o => o.IsDataEmpty()))
             {
                 Util.ShowErrMsg(Lang.Tr("该图表数据格式不正确，请重新选择文件！"));
                 return false;
@@ -245,7 +245,7 @@ namespace ServoMechanicalProperties
                 Util.ShowInfoMsg(Lang.Tr("当前软件伺服类型无法打开该文件"));
                 return false;
             }
-            if (((SampData)tmpData).IsDataZone())
+            if (((SampData)tmpData).IsDataEmpty())
             {
                 Util.ShowErrMsg(Lang.Tr("该图表数据格式不正确，请重新选择文件！"));
                 return false;
@@ -267,7 +267,7 @@ namespace ServoMechanicalProperties
             {
                 MechSampData tmpData =new MechSampData();
                 tmpData.ReadFile(filepath);
-                if (tmpData.MechDatas == null || tmpData.MechDatas.TrueForAll(o => o.IsDataZone()))
+                if (tmpData.MechDatas == null || tmpData.MechDatas.TrueForAll(o => o.IsDataEmpty()))
                 {
                     Util.ShowErrMsg(Lang.Tr("该图表数据格式不正确，请重新选择文件！"));
                     return false;
@@ -276,7 +276,7 @@ namespace ServoMechanicalProperties
                 data = tmpData;
                 return true;
             }
-            if (((SampData)tmpSamData).IsDataZone())
+            if (((SampData)tmpSamData).IsDataEmpty())
             {
                 Util.ShowErrMsg(Lang.Tr("该图表数据格式不正确，请重新选择文件！"));
                 return false;
