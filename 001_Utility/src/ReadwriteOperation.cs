@@ -89,7 +89,7 @@ namespace Utility
         /// </summary>
         /// <param name="data"></param>
         /// <returns></returns>
-        public static List<Int32> Gouping(List<Int32> data)
+        public static List<Int32> Grouping(List<Int32> data)
         {
             // Returns the length of each run of consecutive numbers, e.g. [1,2,3,7,8] gives [3,2];
             // an empty input gives an empty list.
@@ -200,7 +200,7 @@ namespace Utility
         /// <returns></returns>
         public static int ReadPulseParas(string serialnum, int value, int data)
         {
-            if (JudgeParaMergWay(serialnum))
+            if (JudgeParaMergeWay(serialnum))
             {
                 // Decimal split: high word 3, low word 1234 give 31234.
                 return data + value * 10000;
@@ -258,7 +258,7 @@ namespace Utility
         /// </summary>
         /// <param name="serialNum"></param>
         /// <returns></returns>
-        static bool JudgeParaMergWay(string serialNum)
+        static bool JudgeParaMergeWay(string serialNum)
         {
             // These three serial numbers use the binary 16-bit split; every other 32-bit parameter
             // uses the decimal 10000 split.
@@ -275,7 +275,7 @@ namespace Utility
         static List<int> WritePulseParas(string serialnum, int value)
         {
             var arr = new List<int>();
-            if (JudgeParaMergWay(serialnum))
+            if (JudgeParaMergeWay(serialnum))
             {
                 // e.g. 31234 gives low part 1234 and high part 3.
                 arr.Add(value % 10000);
