@@ -362,10 +362,10 @@ namespace Utility
                     }
                     if (paras[j].BitLength == 64)
                     {
-                        param.Add(new ServoParaVal(sparam[j].SerialNumber, (Int32)data[i]));
-                        param.Add(new ServoParaVal("", (Int32)data[i + 1]));
-                        param.Add(new ServoParaVal("", (Int32)data[i + 2]));
-                        param.Add(new ServoParaVal("", (Int32)data[i + 3]));
+                        param.Add(new ServoParaVal(sparam[j].SerialNumber, data[i]));
+                        param.Add(new ServoParaVal("", data[i + 1]));
+                        param.Add(new ServoParaVal("", data[i + 2]));
+                        param.Add(new ServoParaVal("", data[i + 3]));
                         i += 3;
                     }
                 }
@@ -454,10 +454,10 @@ namespace Utility
                     }
                     if (paras[i].BitLength == 64)
                     {
-                        param.Add(new ServoParaVal(paras[i].SerialNumber, (Int32)data[findResult]));
-                        param.Add(new ServoParaVal("", (Int32)data[findResult + 1]));
-                        param.Add(new ServoParaVal("", (Int32)data[findResult + 2]));
-                        param.Add(new ServoParaVal("", (Int32)data[findResult + 3]));
+                        param.Add(new ServoParaVal(paras[i].SerialNumber, data[findResult]));
+                        param.Add(new ServoParaVal("", data[findResult + 1]));
+                        param.Add(new ServoParaVal("", data[findResult + 2]));
+                        param.Add(new ServoParaVal("", data[findResult + 3]));
                     }
                 }
                 else
@@ -511,7 +511,7 @@ namespace Utility
         {
             // The register offset inside a group is the address minus the group's base value, e.g.
             // 0x0205 with base 0x0200 gives index 5.
-            return Convert.ToInt32((PGroupParameter)(modbus - (int)p));
+            return modbus - (int)p;
         }
 
 

@@ -13,8 +13,7 @@ namespace Utility.ServoDataStructure
         {
             // Reading goes through the loader delegate set in Comm. It throws if that delegate has
             // not been assigned or if the result is null.
-            object temp = Comm.GetAllServoAlarm.Invoke("AlarmInfo.xml");
-            AlarmLists = (temp as AllServoAlarm).AlarmLists;
+            AlarmLists = Comm.GetAllServoAlarm.Invoke("AlarmInfo.xml").AlarmLists;
         }
     }
 }

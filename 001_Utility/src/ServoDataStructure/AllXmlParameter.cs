@@ -10,12 +10,12 @@ namespace Utility.ServoDataStructure
 
         public void ReadAllParaXml(string fileName)
         {
-            // The delegate in Comm must be set before this is called, and the cast result is used
+            // The delegate in Comm must be set before this is called, and its result is used
             // without a null check.
-            object temp = Comm.GetAllXmlParameter.Invoke(fileName);
-            Name = (temp as AllXmlParameter).Name;
-            FileVersion = (temp as AllXmlParameter).FileVersion;
-            Paras = (temp as AllXmlParameter).Paras;
+            AllXmlParameter temp = Comm.GetAllXmlParameter.Invoke(fileName);
+            Name = temp.Name;
+            FileVersion = temp.FileVersion;
+            Paras = temp.Paras;
         }
 
         [XmlArrayItem(typeof(XMLParaItem))]

@@ -15,9 +15,9 @@ namespace Utility.ServoDataStructure
         {
             // Two file names are passed to the loader, and both the register list and the related
             // parameters are replaced from its result.
-            object temp = Comm.GetAutoTuneParas.Invoke("NewStatusRegister.xml", "StatusRegister.xml");
-            AllRegisterTypes = (temp as AutoTuneParas).AllRegisterTypes;
-            RelatedParas = (temp as AutoTuneParas).RelatedParas;
+            AutoTuneParas temp = Comm.GetAutoTuneParas.Invoke("NewStatusRegister.xml", "StatusRegister.xml");
+            AllRegisterTypes = temp.AllRegisterTypes;
+            RelatedParas = temp.RelatedParas;
         }
     }
 }

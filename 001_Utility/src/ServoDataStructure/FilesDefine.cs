@@ -150,13 +150,12 @@ namespace Utility.ServoDataStructure
                 List<ServoParaVal> list = new List<ServoParaVal>();
                 foreach (int key in resourceDictionary.Keys)
                 {
-                    int key1 = key;
                     List<ServoParaVal> tempList =
                         resourceDictionary[key].ConvertAll(o => new ServoParaVal
                         {
                             SerialNumber = o.SerialNumber,
                             Value = o.Value,
-                            AxisNum = key1
+                            AxisNum = key
                         });
                     list.AddRange(tempList);
                 }
@@ -349,9 +348,7 @@ namespace Utility.ServoDataStructure
     {
         public void ReadVersionDifferernce()
         {
-            var returnvalue = Comm.GetVersionDifferernce("VersionMapping.xml");
-            // The returned object must be a VersionDifferernceXml, or the cast throws.
-            this.Versions = ((VersionDifferernceXml) returnvalue).Versions;
+            this.Versions = Comm.GetVersionDifferernce("VersionMapping.xml").Versions;
         }
 
         /// <summary>
@@ -475,7 +472,7 @@ namespace Utility.ServoDataStructure
 
                 return parmItem;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // The exception is rethrown after the message is shown, so the caller still sees
                 // the failure.

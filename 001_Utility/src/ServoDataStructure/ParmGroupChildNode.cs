@@ -38,10 +38,8 @@ namespace Utility.ServoDataStructure
         /// <returns></returns>
         private static ParmGroupChildNode ReadFromXml(string fileName)
         {
-            // A null result passes the cast and is skipped by ReadAllGroupXml; any other type
-            // throws InvalidCastException.
-            Object result = Comm.GetParmGroupChildNode(fileName);
-            return (ParmGroupChildNode)result;
+            // A null result is skipped by ReadAllGroupXml.
+            return Comm.GetParmGroupChildNode(fileName);
         }
 
         /// <summary>

@@ -19,12 +19,10 @@ namespace Utility.ServoDataStructure
         /// </summary>
         public void Read()
         {
-            // The result is cast straight to RTMonitorFreq, so a null or other-typed result throws
-            // instead of leaving BaudRates unchanged.
-            object o = Comm.GetRtMonitorFreq("RTSampFreq.xml");
+            // A null result throws instead of leaving BaudRates unchanged.
             // BaudRates is replaced, not merged; each BaundRate carries its own Infos list of
             // channel counts and frequency limits.
-            BaudRates = ((RTMonitorFreq)o).BaudRates;
+            BaudRates = Comm.GetRtMonitorFreq("RTSampFreq.xml").BaudRates;
         }
     }
 

@@ -20,9 +20,8 @@ namespace Utility.ServoDataStructure
         /// </summary>
         public void ReadRegVal()
         {
-            // A null or other-typed result throws on the cast below.
-            object result = Comm.GetSampRegConfig("SampRegVal.xml");
-            Serials = ((SampRegConfig)result).Serials;
+            // A null result throws.
+            Serials = Comm.GetSampRegConfig("SampRegVal.xml").Serials;
         }
 
         /// <summary>
