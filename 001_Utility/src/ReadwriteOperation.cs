@@ -27,21 +27,21 @@ namespace Utility
 
             if (bitStart + bitLength > 16) throw new Exception(Lang.Tr( "超出范围，确认起始位和位长度"));
 
-            Int16 val = 1;
+            Int16 mask = 1;
 
             // Builds the mask covering bitLength bits from bitStart, e.g. bitStart 4, bitLength 3
             // gives 0x0070.
-            val <<= bitStart;
-            Int16 val1 = val;
+            mask <<= bitStart;
+            Int16 firstBit = mask;
             for (int i = 0; i < bitLength - 1; i++)
             {
-                val <<= 1;
-                val = (Int16)(val1 | val);
+                mask <<= 1;
+                mask = (Int16)(firstBit | mask);
             }
 
             // Clears the field in the original word and ORs in the new value, e.g. stavalue
             // 0x00FF, tarvalue 2, bitStart 4, bitLength 3 gives 0x00AF.
-            value = (Int16)((value << bitStart) | (stavalue & (~val)));
+            value = (Int16)((value << bitStart) | (stavalue & (~mask)));
             return value;
         }
 
@@ -309,33 +309,33 @@ namespace Utility
         ///     先对该modbus地址进行读数据
         /// </summary>
         /// <param name="item">参数的实际表中的数据</param>
-        /// <param name="arr"></param>
+        /// <param name="value"></param>
         /// <param name="actionFunc">传送modbus地址的方法</param>
         /// <returns></returns>
-        public static short[] WriteBit(RealParaItem item, int arr, Func<ushort, int, short[]> actionFunc)
+        public static short[] WriteBit(RealParaItem item, int value, Func<ushort, int, short[]> actionFunc)
         {
-            var Paras = new short[1];
+            var words = new short[1];
             if (item.BitLength == 0)
             {
-                Paras[0] = (short)arr;
-                return Paras;
+                words[0] = (short)value;
+                return words;
             }
             // A 64-bit parameter is the int sign-extended into four words, lowest first.
             if (item.BitLength == 64)
-                return new[] { (short)arr, (short)(arr >> 16), (short)(arr >> 31), (short)(arr >> 31) };
+                return new[] { (short)value, (short)(value >> 16), (short)(value >> 31), (short)(value >> 31) };
             if (item.BitLength != 32)
             {
                 // Reads the current register first so that only the target bits change and the
                 // rest of the word is kept.
-                Paras = actionFunc(item.ModbusAddress, 1);
-                arr = BitWrite((Int16)arr, Paras[0], item.StartBit, item.BitLength);
-                return new[] { (Int16)arr };
+                words = actionFunc(item.ModbusAddress, 1);
+                value = BitWrite((Int16)value, words[0], item.StartBit, item.BitLength);
+                return new[] { (Int16)value };
             }
-            var ints = ReadwriteOperation.WritePulseParas(item.SerialNumber, arr);
+            var ints = ReadwriteOperation.WritePulseParas(item.SerialNumber, value);
             // Low part comes first, then high part, matching the order of two consecutive
             // registers.
-            Paras = new[] { (Int16)ints[0], (Int16)ints[1] };
-            return Paras;
+            words = new[] { (Int16)ints[0], (Int16)ints[1] };
+            return words;
         }
 
         /// <summary>
