@@ -157,13 +157,13 @@ namespace Utility.ServoDataStructure
             }
             else                             //是字参数
             {
-                string[] array = item.SerialNumber.ToUpper().Split(new char[] { '.', '～' });
+                string[] itemParts = item.SerialNumber.ToUpper().Split(new char[] { '.', '～' });
                 // Index 0 is used when the requested serial number equals the stored item's prefix
                 // before its separator, which is the low word. Any other request takes the high
                 // word.
-                para.DefaultValue = SplitToWordValue(item.DefaultValue, item.IsHex, para.SerialNumber == array[0] ? 0 : 1);
-                para.Min = SplitToWordValue(item.Min, item.IsHex, para.SerialNumber == array[0] ? 0 : 1);
-                para.Max = SplitToWordValue(item.Max, item.IsHex, para.SerialNumber == array[0] ? 0 : 1);
+                para.DefaultValue = SplitToWordValue(item.DefaultValue, item.IsHex, para.SerialNumber == itemParts[0] ? 0 : 1);
+                para.Min = SplitToWordValue(item.Min, item.IsHex, para.SerialNumber == itemParts[0] ? 0 : 1);
+                para.Max = SplitToWordValue(item.Max, item.IsHex, para.SerialNumber == itemParts[0] ? 0 : 1);
             }
 
             if (sp.Length > 1)
@@ -390,12 +390,12 @@ namespace Utility.ServoDataStructure
             Name = xml.Name;
             FileVersion = xml.FileVersion;
 
-            // For the named multi-axis models, the serial numbers listed in strs are forced to fit
-            // mode 1. All other items keep the mode the XML gives them.
-            Func<string, int, int> func1 = (serial, axisFitMode) =>
+            // For the named multi-axis models, the serial numbers listed in fitModeOneSerials are
+            // forced to fit mode 1. All other items keep the mode the XML gives them.
+            Func<string, int, int> fitModeOf = (serial, axisFitMode) =>
             {
                     if ((Name.Contains("DM5F") || Name.Contains("DM5K") || Name.Contains("DM5C")
-                    || Name.Contains("DM6C_S")) && strs.Exists(serial.Contains))
+                    || Name.Contains("DM6C_S")) && fitModeOneSerials.Exists(serial.Contains))
                     return 1;
                 else return axisFitMode;
             };
@@ -406,12 +406,12 @@ namespace Utility.ServoDataStructure
             {
                 _alarmList.Add($"U1-{i:D2}");
             }
-            _paras.AddRange(xml.Paras.ConvertAll(item => item.ConvertParam(func1, _alarmList)));
+            _paras.AddRange(xml.Paras.ConvertAll(item => item.ConvertParam(fitModeOf, _alarmList)));
         }
 
         private List<string> _alarmList = new List<string>();
 
-        private static List<string> strs = new List<string>
+        private static List<string> fitModeOneSerials = new List<string>
         {
             "P0-24", "P0-25", "P0-26", "P0-60", "P0-61",
             "P0-65", "P0-81", "P0-84", "P0-85"
