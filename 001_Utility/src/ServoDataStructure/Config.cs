@@ -31,7 +31,7 @@ namespace Utility.ServoDataStructure
         /// </summary>
         public void InitChannelConfig(List<byte> slaveAdds, Dictionary<int, List<ServoParaVal>> pgroupInfo)
         {
-            Func<byte, string, List<short>> func = (slaveAdd, param) =>
+            Func<byte, string, List<short>> channelValues = (slaveAdd, param) =>
             {
                 int index = pgroupInfo[slaveAdd].FindIndex(item => item.SerialNumber == param);
                 if (index == -1) return new List<short>();
@@ -50,7 +50,7 @@ namespace Utility.ServoDataStructure
 
             slaveAdds.ForEach(slaveAdd =>
             {
-                List<short> temp = func(slaveAdd, "P8-00");
+                List<short> temp = channelValues(slaveAdd, "P8-00");
                 for (int j = 0; j < 16 && j < temp.Count; j++)
                 {
                     if (ChannelConfig[j] == 0 && temp[j] != 0)

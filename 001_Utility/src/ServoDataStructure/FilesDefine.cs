@@ -145,7 +145,7 @@ namespace Utility.ServoDataStructure
             // The lists are flattened into new ServoParaVal objects, so the saved object shares no
             // instances with the caller's dictionaries. AxisNum always comes from the dictionary
             // key, not from the item.
-            Func<Dictionary<int, List<ServoParaVal>>, List<ServoParaVal>> fun = resourceDictionary =>
+            Func<Dictionary<int, List<ServoParaVal>>, List<ServoParaVal>> flatten = resourceDictionary =>
             {
                 List<ServoParaVal> list = new List<ServoParaVal>();
                 foreach (int key in resourceDictionary.Keys)
@@ -163,9 +163,9 @@ namespace Utility.ServoDataStructure
                 return list;
             };
 
-            Group=fun(pDatas);
-            UParaVals=fun(uDatas);
-            CanOpenConfig=fun(pdoDatas);
+            Group=flatten(pDatas);
+            UParaVals=flatten(uDatas);
+            CanOpenConfig=flatten(pdoDatas);
         }
     }
 
@@ -506,15 +506,15 @@ namespace Utility.ServoDataStructure
             }
             valStr += SerialNumber[1];
 
-            ushort IntReturn = Convert.ToByte(valStr, 16);
+            ushort address = Convert.ToByte(valStr, 16);
 
-            IntReturn <<= 8;
+            address <<= 8;
             // Digits 3-5 are read as the parameter number when the sixth character is neither '.'
             // nor '～', otherwise digits 3-4. The decimal text is converted to hex so it adds as a
             // byte: "P0-12" gives 0x000C. A number over 255 makes Convert.ToByte throw.
             string tempNumber = item.SerialNumber.Length > 5 && (item.SerialNumber.Substring(5, 1) != ".") && (item.SerialNumber.Substring(5, 1) != "～") ? Convert.ToString((long)Convert.ToUInt32(SerialNumber.Substring(3, 3)), 16) : Convert.ToString((long)Convert.ToUInt32(SerialNumber.Substring(3, 2)), 16);
-            IntReturn += Convert.ToByte(tempNumber, 16);
-            item.ModbusAddress = IntReturn;
+            address += Convert.ToByte(tempNumber, 16);
+            item.ModbusAddress = address;
         }
 
         private void GetComboxStruct(RealParaItem item)

@@ -147,7 +147,7 @@ namespace Utility.ServoDataStructure
                 }
             }
             //在chils里全部清除掉之前添加进removeItem里的对应
-            removeItem.ForEach(obj => Childs.Remove(obj));
+            removeItem.ForEach(node => Childs.Remove(node));
         }
 
         /// <summary>

@@ -77,23 +77,23 @@ namespace Utility.ServoDataStructure
             object temp = this;
             if (!XMLFile.Read(ref temp, filepath))
                 return;
-            RealTimeDataSave _temp = temp as RealTimeDataSave;
-            if (_temp == null)
+            RealTimeDataSave loaded = temp as RealTimeDataSave;
+            if (loaded == null)
                 return;
             // saveSampData becomes the loaded list itself, so later SaveSampleData calls append to
             // it.
-            saveSampData = _temp.saveSampData;
+            saveSampData = loaded.saveSampData;
         }
 
         /// <summary>
         /// 保存监视信息
         /// </summary>
-        /// <param name="version"></param>
+        /// <param name="data"></param>
         /// <param name="filepath"></param>
-        public void SaveSampleData(RealTimeDatas version, string filepath)
+        public void SaveSampleData(RealTimeDatas data, string filepath)
         {
             //保存新的数据至链表尾部
-            saveSampData.Add(version);
+            saveSampData.Add(data);
 
             // The whole list, including entries added by earlier calls on this object, is written
             // again; the old file is deleted first so only that content remains.
