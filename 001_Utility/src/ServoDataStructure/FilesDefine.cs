@@ -431,7 +431,7 @@ namespace Utility.ServoDataStructure
                 {
                     SerialNumber = (SerialNumber).Replace("~", "～"),
                     Name = Lang.Tr(this.Name),
-                    Unit = Unit==null?"-": Unit.IndexOf("\n", StringComparison.Ordinal) > 0 ? Lang.Nation == "zh-CHS" ? (Unit).Split('\n')[0] : (Unit).Split('\n')[1] : (Unit),
+                    Unit = Unit==null?"-": Unit.IndexOf("\n", StringComparison.Ordinal) > 0 ? Lang.Nation == Lang.N_ZH ? (Unit).Split('\n')[0] : (Unit).Split('\n')[1] : (Unit),
                     DefaultValue = this.IsHex ? Convert.ToInt32(DefaultValue, 16) : Convert.ToInt32(DefaultValue),
                     Min = this.IsHex ? Convert.ToInt32(Min, 16) : Convert.ToInt32(Min),
                     Max = this.IsHex ? Convert.ToInt32(Max, 16) : Convert.ToInt32(Max),
@@ -444,15 +444,15 @@ namespace Utility.ServoDataStructure
                 };
 
 
-                if (Lang.Nation!="zh-CHS"&&Unit!=null&&Unit.Contains("圈"))
+                if (Lang.Nation!=Lang.N_ZH&&Unit!=null&&Unit.Contains("圈"))
                 {
                     parmItem.Unit = parmItem.Unit.Replace("圈", "circle");
                 }
-                if (Lang.Nation!="zh-CHS"&&Unit!=null&&Unit.Contains("个"))
+                if (Lang.Nation!=Lang.N_ZH&&Unit!=null&&Unit.Contains("个"))
                 {
                     parmItem.Unit = parmItem.Unit.Replace("个", "number");
                 }
-                if (Lang.Nation!="zh-CHS"&&Unit!=null&&Unit.Contains("摄氏度"))
+                if (Lang.Nation!=Lang.N_ZH&&Unit!=null&&Unit.Contains("摄氏度"))
                 {
                     parmItem.Unit = parmItem.Unit.Replace("摄氏度", "℃");
                 }

@@ -19,7 +19,7 @@ namespace Utility.ServoDataStructure
         public ParmGroupChildNode(string str)
         {
             // Only the name for the current language is set; the other name stays null.
-            if (Lang.Nation == "zh-CHS")
+            if (Lang.Nation == Lang.N_ZH)
                 Name = str;
             else
                 Name_En = str;

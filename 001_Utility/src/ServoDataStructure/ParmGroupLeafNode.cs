@@ -14,7 +14,7 @@ namespace Utility.ServoDataStructure
 
         public ParmGroupLeafNode(string str)
         {
-            if (Lang.Nation == "zh-CHS")
+            if (Lang.Nation == Lang.N_ZH)
             {
                 Name = str;
             }

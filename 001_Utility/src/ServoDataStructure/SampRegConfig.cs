@@ -37,7 +37,7 @@ namespace Utility.ServoDataStructure
                 for (int j = 0; j < Serials[i].Regs.Count; j++)
                 {
                     // Any culture other than zh-CHS gets Name_En.
-                    string keyStr = Lang.Nation == "zh-CHS" ?
+                    string keyStr = Lang.Nation == Lang.N_ZH ?
                         Serials[i].Regs[j].Name : Serials[i].Regs[j].Name_En;
                     string value = "";
                     // Val is read as hex: "10" gives 16, "800" gives 2048, "80A" gives 2058.
