@@ -195,20 +195,20 @@ namespace Utility
         /// 对脉冲类型数据进行组合，软件界面留一个窗体
         /// </summary>
         /// <param name="serialnum"></param>
-        /// <param name="value"></param>
-        /// <param name="data"></param>
+        /// <param name="high"></param>
+        /// <param name="low"></param>
         /// <returns></returns>
-        public static int ReadPulseParas(string serialnum, int value, int data)
+        public static int ReadPulseParas(string serialnum, int high, int low)
         {
             if (JudgeParaMergeWay(serialnum))
             {
                 // Decimal split: high word 3, low word 1234 give 31234.
-                return data + value * 10000;
+                return low + high * 10000;
             }
             else
             {
                 // Binary split: high word 1, low word 2 give 0x00010002 = 65538.
-                return (data & 0xFFFF) | value << 16;
+                return (low & 0xFFFF) | high << 16;
             }
         }
 
