@@ -468,7 +468,7 @@ namespace CurveTesst
                 Util.ShowInfoMsg(ServoDataStructure.Lang.Tr("离线状态无法进行此操作。"));
                 return;
             }
-            if (!MachPaopertiesComm.GetDeviceInfo().IsDS5C2OfTheSameKind)
+            if (!MachPropertiesComm.GetDeviceInfo().IsDS5C2OfTheSameKind)
             {
                 Util.ShowInfoMsg(ServoDataStructure.Lang.Tr("当前只有DS5C2/DS5C5系列支持该功能。"));
                 return;

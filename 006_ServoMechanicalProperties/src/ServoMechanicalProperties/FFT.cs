@@ -43,7 +43,7 @@ namespace ServoMechanicalProperties
         /// </summary>
         public static List<double> Frequency(double freq)
         {
-            var deviceInfo = MachPaopertiesComm.GetDeviceInfo();
+            var deviceInfo = MachPropertiesComm.GetDeviceInfo();
 
             List<double> frequency = new List<double>();
             int N;

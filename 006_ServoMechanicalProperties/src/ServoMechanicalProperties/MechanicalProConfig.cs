@@ -287,7 +287,7 @@ namespace ServoMechanicalProperties
             {
                 if (data.SampleChannel[i] == 1595 || data.SampleChannel[i] == 1576)
                 {
-                    var maxSpeed = Convert.ToInt32(MachPaopertiesComm.GetMaxSpeed(slaveAdd));
+                    var maxSpeed = Convert.ToInt32(MachPropertiesComm.GetMaxSpeed(slaveAdd));
                     for (int j = 0; j < dataList[i].Count; j++)
                     {
                         dataList[i][j] = dataList[i][j] * maxSpeed * 1.1;
@@ -320,7 +320,7 @@ namespace ServoMechanicalProperties
             DataProcessByFft();
             if (isCaleFrequence)
             {
-                var deviceInfo = MachPaopertiesComm.GetDeviceInfo();
+                var deviceInfo = MachPropertiesComm.GetDeviceInfo();
                 // Sample rate is NaturalFrequency/SampleInterval, and SampleInterval must be
                 // nonzero.
                 SamplingData.Frequence = FFT.Frequency((double)(deviceInfo.NaturalFrequency) / SampleInterval);

@@ -92,7 +92,7 @@ namespace ServoMechanicalProperties
 
         private void InitSampleInterval()
         {
-            var info = MachPaopertiesComm.GetDeviceInfo();
+            var info = MachPropertiesComm.GetDeviceInfo();
 
             #region DS5-AH DS5-4H DS5-6H
 
@@ -321,7 +321,7 @@ namespace ServoMechanicalProperties
             {
                 // The speed amplitude limit comes from the drive's maximum speed. While the axis
                 // is in alarm, the designer value of 1000 stays.
-                nudAmplitudeOne.Maximum = int.Parse(MachPaopertiesComm.GetMaxSpeed(SlaveAdd));
+                nudAmplitudeOne.Maximum = int.Parse(MachPropertiesComm.GetMaxSpeed(SlaveAdd));
             }
         }
 
@@ -511,7 +511,7 @@ namespace ServoMechanicalProperties
                 ForwardDetermination();
 
                 btnEnable.Enabled = true;
-                MachPaopertiesComm.SetRealTimeMoiState(false);
+                MachPropertiesComm.SetRealTimeMoiState(false);
             }
             catch (Exception ex)
             {
@@ -525,7 +525,7 @@ namespace ServoMechanicalProperties
                 InteractiveInterface.OpenTimer();
                 Cursor = Cursors.Arrow;
                 prgRead.Visible = false;
-                MachPaopertiesComm.SetRealTimeMoiState(true);
+                MachPropertiesComm.SetRealTimeMoiState(true);
                 // Setting DialogResult closes a modally shown form, so the dialog closes after
                 // every sweep. A failure gives Cancel, which makes FormClosing reset the axis
                 // configuration.
@@ -570,7 +570,7 @@ namespace ServoMechanicalProperties
 
         private void SetMaxStopFreq(int interval)
         {
-            var info = MachPaopertiesComm.GetDeviceInfo();
+            var info = MachPropertiesComm.GetDeviceInfo();
             int stopFreq;
             
             if (info.AddUp() || info.IsDS5C2OfTheSameKind)
@@ -594,7 +594,7 @@ namespace ServoMechanicalProperties
 
         private void SetTotalTime(int interval)
         {
-            var info = MachPaopertiesComm.GetDeviceInfo();
+            var info = MachPropertiesComm.GetDeviceInfo();
             int totalTime;
             if (info.IsDS5C2OfTheSameKind)
             {

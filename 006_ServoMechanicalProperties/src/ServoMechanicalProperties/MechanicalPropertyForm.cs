@@ -61,9 +61,9 @@ namespace ServoMechanicalProperties
             _slaveAdds.ForEach(slaveAdds => _mechanicalPro.Add(new MechanicalProConfig(slaveAdds)));
             // Loaded file data is used only when both delegates are set and a file is open.
             // Otherwise each connected axis gets an empty tab.
-            if (Utility.InteractiveInterface.IsOpenFile != null && MachPaopertiesComm.GetMechSampData != null && Utility.InteractiveInterface.IsOpenFile.Invoke())
+            if (Utility.InteractiveInterface.IsOpenFile != null && MachPropertiesComm.GetMechSampData != null && Utility.InteractiveInterface.IsOpenFile.Invoke())
             {
-                InitFormByData(MachPaopertiesComm.GetMechSampData());
+                InitFormByData(MachPropertiesComm.GetMechSampData());
             }
             else
             {
@@ -90,7 +90,7 @@ namespace ServoMechanicalProperties
             }
             else
             {
-                MachPaopertiesComm.ShowFilePath(filePath);
+                MachPropertiesComm.ShowFilePath(filePath);
                 InitFormByData(data);
             }
         }
@@ -106,7 +106,7 @@ namespace ServoMechanicalProperties
             }
 
             string filePath;
-            using (SaveFileDialog saveFileDialog=new SaveFileDialog(){Filter = @"SVP|*.svp", FileName = MachPaopertiesComm.GetFileName()})
+            using (SaveFileDialog saveFileDialog=new SaveFileDialog(){Filter = @"SVP|*.svp", FileName = MachPropertiesComm.GetFileName()})
             {
                 if (saveFileDialog.ShowDialog() != DialogResult.OK)
                 {
@@ -147,7 +147,7 @@ namespace ServoMechanicalProperties
                     if (i != -1 && i < _slaveAdds.Count && i<_mechanicalPro.Count)
                     {
                         byte addr = _slaveAdds[i];
-                        MachPaopertiesComm.SetSampData(addr, _mechanicalPro[i].SamplingData);
+                        MachPropertiesComm.SetSampData(addr, _mechanicalPro[i].SamplingData);
                         // The tabs are rebuilt after processing so they show the new data.
                         // SmoothNumer must follow InitFormShow, because InitFormShow replaces
                         // every control.

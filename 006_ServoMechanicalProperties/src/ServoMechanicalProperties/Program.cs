@@ -72,13 +72,13 @@ namespace ServoMechanicalProperties
             InteractiveInterface.UpdateMultParams = (slave, paras) => { };
             InteractiveInterface.LogPrinting = Console.WriteLine;
 
-            MachPaopertiesComm.GetDeviceInfo = () => drive.Identity;
-            MachPaopertiesComm.GetMaxSpeed = slave => drive.RatedSpeed.ToString();
-            MachPaopertiesComm.GetFileName = () => DateTime.Now.ToString("yyyyMMddHHmmss");
-            MachPaopertiesComm.ShowFilePath = path => MechanicalPropertyForm.Instance.Text = path;
-            MachPaopertiesComm.SetRealTimeMoiState = state => { };
-            MachPaopertiesComm.SetSampData = (slave, data) => SampDatas[slave] = data;
-            MachPaopertiesComm.GetMechSampData = () => new MechSampData { MechDatas = new List<SampData>(SampDatas.Values) };
+            MachPropertiesComm.GetDeviceInfo = () => drive.Identity;
+            MachPropertiesComm.GetMaxSpeed = slave => drive.RatedSpeed.ToString();
+            MachPropertiesComm.GetFileName = () => DateTime.Now.ToString("yyyyMMddHHmmss");
+            MachPropertiesComm.ShowFilePath = path => MechanicalPropertyForm.Instance.Text = path;
+            MachPropertiesComm.SetRealTimeMoiState = state => { };
+            MachPropertiesComm.SetSampData = (slave, data) => SampDatas[slave] = data;
+            MachPropertiesComm.GetMechSampData = () => new MechSampData { MechDatas = new List<SampData>(SampDatas.Values) };
 
             WaveformCurveComm.AddChangeRTControlsState = () => { };
             WaveformCurveComm.SetRealData = data => { };

@@ -2,7 +2,7 @@ using Utility.ServoDataStructure;
 
 namespace ServoMechanicalProperties
 {
-    public class MachPaopertiesComm
+    public class MachPropertiesComm
     {
         /// <summary>
         /// Hooks set by the host, and calls fail with a null reference if they are left unassigned.
