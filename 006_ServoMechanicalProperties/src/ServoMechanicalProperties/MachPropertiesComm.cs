@@ -10,7 +10,7 @@ namespace ServoMechanicalProperties
         public static Utility.Func<byte, string> GetMaxSpeed;
         public static System.Action<string> ShowFilePath;
         public static Utility.Func<string> GetFileName;
-        public static System.Action<bool> SetRealTimeMoiState;
+        public static System.Action<bool> SetRealTimeMonitorState;
         public static Utility.Action<byte, SampData> SetSampData;
         public static Utility.Func<MechSampData> GetMechSampData;
         public static System.Action<string> OpenFile;

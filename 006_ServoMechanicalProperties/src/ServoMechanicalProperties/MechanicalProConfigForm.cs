@@ -511,7 +511,7 @@ namespace ServoMechanicalProperties
                 ForwardDetermination();
 
                 btnEnable.Enabled = true;
-                MachPropertiesComm.SetRealTimeMoiState(false);
+                MachPropertiesComm.SetRealTimeMonitorState(false);
             }
             catch (Exception ex)
             {
@@ -525,7 +525,7 @@ namespace ServoMechanicalProperties
                 InteractiveInterface.OpenTimer();
                 Cursor = Cursors.Arrow;
                 prgRead.Visible = false;
-                MachPropertiesComm.SetRealTimeMoiState(true);
+                MachPropertiesComm.SetRealTimeMonitorState(true);
                 // Setting DialogResult closes a modally shown form, so the dialog closes after
                 // every sweep. A failure gives Cancel, which makes FormClosing reset the axis
                 // configuration.

@@ -76,7 +76,7 @@ namespace ServoMechanicalProperties
             MachPropertiesComm.GetMaxSpeed = slave => drive.RatedSpeed.ToString();
             MachPropertiesComm.GetFileName = () => DateTime.Now.ToString("yyyyMMddHHmmss");
             MachPropertiesComm.ShowFilePath = path => MechanicalPropertyForm.Instance.Text = path;
-            MachPropertiesComm.SetRealTimeMoiState = state => { };
+            MachPropertiesComm.SetRealTimeMonitorState = state => { };
             MachPropertiesComm.SetSampData = (slave, data) => SampDatas[slave] = data;
             MachPropertiesComm.GetMechSampData = () => new MechSampData { MechDatas = new List<SampData>(SampDatas.Values) };
 
