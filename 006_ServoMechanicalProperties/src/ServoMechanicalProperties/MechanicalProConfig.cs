@@ -17,7 +17,7 @@ namespace ServoMechanicalProperties
         /// <summary>
         /// 正弦清频参数设置到寄存器中的地址
         /// </summary>
-        private enum ChirpSinnalAdd
+        private enum ChirpSignalAdd
         {
             PB_00 = 0X0B00,//参数
             PB_06 = 0X0b06,//单位设定,
@@ -101,17 +101,17 @@ namespace ServoMechanicalProperties
         /// <summary>
         /// 配置正弦清频参数
         /// </summary>
-        public void PbChirpSinnalConfig()
+        public void PbChirpSignalConfig()
         {
             // PB_00 is set to 7 before the sweep, and reset to 0 after reading.
-            InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSinnalAdd.PB_00, 0x07);
+            InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSignalAdd.PB_00, 0x07);
 
-            InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSinnalAdd.PB_06, (ushort)SignalUnit);
-            InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSinnalAdd.P8_17, (ushort)SampleInterval);
+            InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSignalAdd.PB_06, (ushort)SignalUnit);
+            InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSignalAdd.P8_17, (ushort)SampleInterval);
 
             // Start, stop, amplitude and total time are written as one block starting at PB_08.
             // Their order must match the register layout from PB_08 up.
-            InteractiveInterface.WriteMultipleRegisters(_slaveAdd, (ushort)ChirpSinnalAdd.PB_08,
+            InteractiveInterface.WriteMultipleRegisters(_slaveAdd, (ushort)ChirpSignalAdd.PB_08,
                 new[] { (ushort)StartFreq, (ushort)StopFreq, (ushort)Amplitude, (ushort)TotalTime });
         }
         /// <summary>
@@ -122,10 +122,10 @@ namespace ServoMechanicalProperties
             SampleConfig.SampleReset(_slaveAdd);
             // Mode register first gets 1 and then the chosen mode, with a 100 ms pause before
             // F1_05 starts the measurement.
-            InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSinnalAdd.F1_14, 1);
-            InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSinnalAdd.F1_14, (ushort)Mode);
+            InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSignalAdd.F1_14, 1);
+            InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSignalAdd.F1_14, (ushort)Mode);
             Thread.Sleep(100);
-            InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSinnalAdd.F1_05, 1);
+            InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSignalAdd.F1_05, 1);
         }
         #endregion
         #region 软件回零
@@ -141,7 +141,7 @@ namespace ServoMechanicalProperties
 
             // Value 6 is written to F1_14 here. The wait uses TotalTime as milliseconds, so the
             // sweep must finish within that time before readout.
-            InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSinnalAdd.F1_14, 6);
+            InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSignalAdd.F1_14, 6);
             //回零时间内完成扫频+读取数据
             Thread.Sleep(TotalTime);
             ResetAndReadData(slaveAdd, data, isForward, processbarNotify);
@@ -156,16 +156,16 @@ namespace ServoMechanicalProperties
         public void ResetAndReadData(byte slaveAdd, SampData data, bool isForward, Action<int> processbarNotify)
         {
             //清频完成
-            InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSinnalAdd.F1_05, 0);
+            InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSignalAdd.F1_05, 0);
             // Allows one second after stopping before F1_14 is cleared and the samples are read.
             Thread.Sleep(1000);
-            InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSinnalAdd.F1_14, 0);
+            InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSignalAdd.F1_14, 0);
             //读取采到的波形并显示出来
             ReadSampleData(slaveAdd, SamplingData, processbarNotify);
             //复位各项参数
-            InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSinnalAdd.F1_14, 7);
-            InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSinnalAdd.PB_00, 0);
-            InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSinnalAdd.PB_06, 0);
+            InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSignalAdd.F1_14, 7);
+            InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSignalAdd.PB_00, 0);
+            InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSignalAdd.PB_06, 0);
         }
         #endregion
 
@@ -184,12 +184,12 @@ namespace ServoMechanicalProperties
                     return;
                 }
                 //清频马上初始化,无需等待
-                InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSinnalAdd.F1_05, 0);
+                InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSignalAdd.F1_05, 0);
                 Thread.Sleep(100);
-                InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSinnalAdd.F1_14, 0);
-                InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSinnalAdd.F1_14, 7);
-                InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSinnalAdd.PB_00, 0);
-                InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSinnalAdd.PB_06, 0);
+                InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSignalAdd.F1_14, 0);
+                InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSignalAdd.F1_14, 7);
+                InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSignalAdd.PB_00, 0);
+                InteractiveInterface.WriteSingleRegister(_slaveAdd, (ushort)ChirpSignalAdd.PB_06, 0);
             }
             catch (Exception exception)
             {

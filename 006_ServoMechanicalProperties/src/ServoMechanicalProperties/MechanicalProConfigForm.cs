@@ -476,7 +476,7 @@ namespace ServoMechanicalProperties
 
                 #endregion
 
-                Config.PbChirpSinnalConfig();
+                Config.PbChirpSignalConfig();
                 Config.InitAndEnable();
                 btnForward.Enabled = true;
                 grpTestCondition.Enabled = false;
