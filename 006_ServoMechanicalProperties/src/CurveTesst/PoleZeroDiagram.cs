@@ -86,12 +86,12 @@ namespace CurveTesst
         /// The array needs at least four entries: pole 1, zero 1, pole 2, zero 2, the same order
         /// GetPoleZero returns.
         /// </summary>
-        public void InitForm(double[] array)
+        public void InitForm(double[] poleZero)
         {
-            _poleZeroW0 = array[0];
-            _poleZeroW1 = array[1];
-            _poleZeroW2 = array[2];
-            _poleZeroW3 = array[3];
+            _poleZeroW0 = poleZero[0];
+            _poleZeroW1 = poleZero[1];
+            _poleZeroW2 = poleZero[2];
+            _poleZeroW3 = poleZero[3];
 
             InitPoleZeroDiagram(zedGraphControl);
 
@@ -162,19 +162,18 @@ namespace CurveTesst
 
         /// <summary>
         /// Maps a screen point to axis values, with X rounded to 3 decimals and Y left as is. When
-        /// the point is in no chart rectangle it returns (0,0). The variable Ycoordinate holds the
-        /// X value.
+        /// the point is in no chart rectangle it returns (0,0).
         /// </summary>
         internal static PointF Coordinate(ZedGraphControl zedGraph, PointF mousePt)
         {
-            double Ycoordinate = 0;
+            double xCoordinate = 0;
             GraphPane pane = zedGraph.MasterPane.FindChartRect(mousePt);
             if (pane == null)
                 return new PointF();
             double X, realY;
             pane.ReverseTransform(mousePt, out X, out realY);
-            Ycoordinate = Math.Round(X, 3);
-            return new PointF((float)Ycoordinate, (float)realY);
+            xCoordinate = Math.Round(X, 3);
+            return new PointF((float)xCoordinate, (float)realY);
         }
         /// <summary>
         /// With false, the context menu and left-button zoom are turned off, so left drags reach
@@ -199,10 +198,10 @@ namespace CurveTesst
             z.GraphPane.CurveList.Clear();
             var myPane = z.GraphPane;
             var myPointList = new PointPairList();
-            double speed0 = _poleZeroW0;
-            double speed10 = _poleZeroW1;
-            double speed20 = _poleZeroW2;
-            double speed30 = _poleZeroW3;
+            double w0 = _poleZeroW0;
+            double w1 = _poleZeroW1;
+            double w2 = _poleZeroW2;
+            double w3 = _poleZeroW3;
 
             //坐标系用对数
             myPane.XAxis.Scale.Min = 10; //坐标刻度最小值，也就是图表范围的最小值，取决于你的测量范围
@@ -212,11 +211,11 @@ namespace CurveTesst
             // 0.1 lies below the axis minimum of 10, so the line enters from the left edge at 0
             // dB.
             myPointList.Add(0.1, 0);
-            myPointList.Add(speed0, 0);
-            myPointList.Add(speed10, (getAmplitude(speed10, speed0, speed10, speed20, speed30) + getAmplitude(speed20, speed0, speed10, speed20, speed30)) / 2);
-            myPointList.Add(speed20, (getAmplitude(speed10, speed0, speed10, speed20, speed30) + getAmplitude(speed20, speed0, speed10, speed20, speed30)) / 2);
-            myPointList.Add(speed30, getAmplitude(speed30, speed0, speed10, speed20, speed30));
-            myPointList.Add(65536, getAmplitude(speed30, speed0, speed10, speed20, speed30));
+            myPointList.Add(w0, 0);
+            myPointList.Add(w1, (getAmplitude(w1, w0, w1, w2, w3) + getAmplitude(w2, w0, w1, w2, w3)) / 2);
+            myPointList.Add(w2, (getAmplitude(w1, w0, w1, w2, w3) + getAmplitude(w2, w0, w1, w2, w3)) / 2);
+            myPointList.Add(w3, getAmplitude(w3, w0, w1, w2, w3));
+            myPointList.Add(65536, getAmplitude(w3, w0, w1, w2, w3));
 
             //y轴范围设置
             double maxAmplitude = myPointList[0].Y;
@@ -250,19 +249,19 @@ namespace CurveTesst
         /// </summary>
         public double getAmplitude(double w, double w0, double w1, double w2, double w3)
         {
-            var ganzi = Math.Pow(w0, 2) * Math.Pow(w2, 2) - Math.Pow(w, 2) * w0 * w2
+            var fenzi = Math.Pow(w0, 2) * Math.Pow(w2, 2) - Math.Pow(w, 2) * w0 * w2
                         + Math.Pow(w, 2) * w0 * Math.Pow(w2, 2) / w1 + Math.Pow(w, 2) * Math.Pow(w0, 2) * w2 / w1
                         + Math.Pow(w, 2) * w0 * Math.Pow(w2, 2) / w3 + Math.Pow(w, 2) * Math.Pow(w0, 2) * w2 / w3
                         + Math.Pow(w, 4) * w0 * w2 / (w1 * w3) - Math.Pow(w, 2) * w0 * Math.Pow(w2, 2) / (w1 * w3);
             var fenmu = (Math.Pow(w, 2) + Math.Pow(w0, 2)) * (Math.Pow(w, 2) + Math.Pow(w2, 2));
-            var A_part = ganzi / fenmu;
-            var gamma_ganzi = w * w0 * Math.Pow(w2, 2) + w * Math.Pow(w0, 2) * w2 + Math.Pow(w, 3) * w0 * w2 / w1 +
+            var A_part = fenzi / fenmu;
+            var gamma_fenzi = w * w0 * Math.Pow(w2, 2) + w * Math.Pow(w0, 2) * w2 + Math.Pow(w, 3) * w0 * w2 / w1 +
                               Math.Pow(w, 3) * w0 * w2 / w3 - w * Math.Pow(w0, 2) * Math.Pow(w2, 2) / w3 -
                               w * Math.Pow(w0, 2) * Math.Pow(w2, 2) / w1 -
                               Math.Pow(w, 3) * w0 * Math.Pow(w2, 2) / (w1 * w3) -
                               Math.Pow(w, 3) * Math.Pow(w0, 2) * w2 / (w1 * w3);
             var gamma_fenmu = (Math.Pow(w, 2) + Math.Pow(w0, 2)) * (Math.Pow(w, 2) + Math.Pow(w2, 2));
-            var gamma = gamma_ganzi / gamma_fenmu;
+            var gamma = gamma_fenzi / gamma_fenmu;
             var amplitude = 20 * Math.Log10(Math.Sqrt(Math.Pow(A_part, 2) + Math.Pow(gamma, 2)));
             return amplitude;
         }
@@ -285,23 +284,23 @@ namespace CurveTesst
             var pointX4 = myPane.GeneralTransform(_poleZeroW3, 0, CoordType.AxisXYScale).X;
 
             var pointXs = new[] { pointX1, pointX2, pointX3, pointX4 };
-            float[] pointX = { Math.Abs(pointX1 - p.X), Math.Abs(pointX2 - p.X), Math.Abs(pointX3 - p.X), Math.Abs(pointX4 - p.X) };
-            var indexs = new List<int>();
-            for (var i = 0; i < pointX.Length; i++)
+            float[] distances = { Math.Abs(pointX1 - p.X), Math.Abs(pointX2 - p.X), Math.Abs(pointX3 - p.X), Math.Abs(pointX4 - p.X) };
+            var indexes = new List<int>();
+            for (var i = 0; i < distances.Length; i++)
             {
-                if (pointX[i] == Min(pointX))
-                    indexs.Add(i);
+                if (distances[i] == Min(distances))
+                    indexes.Add(i);
             }
-            if (indexs.Count == 2)
+            if (indexes.Count == 2)
             {
-                if (p.X <= pointXs[indexs[0]])
-                    _movingIndex = indexs[0];
+                if (p.X <= pointXs[indexes[0]])
+                    _movingIndex = indexes[0];
                 else
-                    _movingIndex = indexs[1];
+                    _movingIndex = indexes[1];
             }
             else
             {
-                _movingIndex = indexs[0];
+                _movingIndex = indexes[0];
             }
 
             return _movingIndex;
