@@ -40,15 +40,15 @@ namespace ServoMechanicalProperties
             
             // The notch controls are enabled only if every enable parameter and every frequency
             // parameter exists in the drive's parameter table.
-            bool constainFlag = _notchFilter.TrueForAll(o => InteractiveInterface.IsExistParam(o)) 
+            bool paramsExist = _notchFilter.TrueForAll(o => InteractiveInterface.IsExistParam(o)) 
                                 && _notchFilterFre.TrueForAll(o => InteractiveInterface.IsExistParam(o));
-            btnWrite.Enabled = constainFlag;
-            cbxNotchfilter.Enabled = constainFlag;
-            txtFreq.Enabled = constainFlag;
-            btnErase.Enabled = constainFlag;
-            btnPoleZero.Enabled = constainFlag;
+            btnWrite.Enabled = paramsExist;
+            cbxNotchfilter.Enabled = paramsExist;
+            txtFreq.Enabled = paramsExist;
+            btnErase.Enabled = paramsExist;
+            btnPoleZero.Enabled = paramsExist;
             // Offline, the combo box is left empty, so nothing is read from the drive at start-up.
-            if (!constainFlag || !InteractiveInterface.IsSerialPortOpen()) return; 
+            if (!paramsExist || !InteractiveInterface.IsSerialPortOpen()) return; 
             InitComboBox();
         }
         #endregion
@@ -67,7 +67,7 @@ namespace ServoMechanicalProperties
         private MechanicalProConfig _mConfig;
         private ZedGraphControl _zed;
         private byte _slaveAdd;
-        private Utility.ServoDataStructure.RealParaItem _r = new Utility.ServoDataStructure.RealParaItem();
+        private RealParaItem _paramInfo = new RealParaItem();
         private List<PointF> _mouseClick = new List<PointF>();
         /// <summary>
         /// Initialize graph
@@ -418,25 +418,25 @@ namespace ServoMechanicalProperties
                     return;
                 }
                 int index = Util.GetCombBoxItemValue(cbxNotchfilter, cbxNotchfilter.Text);//index：取值0~4，代表5个陷波器
-                _r = InteractiveInterface.GetParamInfo(_notchFilterFre[index]);
+                _paramInfo = InteractiveInterface.GetParamInfo(_notchFilterFre[index]);
                 int notchFilterFre;
                 // Both bounds are inclusive and come from the drive's parameter table for the
                 // selected filter. Text that is not an int counts as out of range.
-                if (!int.TryParse(txtFreq.Text, out notchFilterFre) || notchFilterFre > _r.Max || notchFilterFre < _r.Min)
+                if (!int.TryParse(txtFreq.Text, out notchFilterFre) || notchFilterFre > _paramInfo.Max || notchFilterFre < _paramInfo.Min)
                 {
                     Util.ShowErrMsg(Lang.Tr("陷波频率设置值超出范围！！！"));
                     return;
                 }
-                _r = InteractiveInterface.GetParamInfo(_notchAttenuation[index]);
+                _paramInfo = InteractiveInterface.GetParamInfo(_notchAttenuation[index]);
                 int damping;
-                if (!int.TryParse(txtDamping.Text, out damping) || damping > _r.Max || damping < _r.Min)
+                if (!int.TryParse(txtDamping.Text, out damping) || damping > _paramInfo.Max || damping < _paramInfo.Min)
                 {
                     Util.ShowErrMsg(Lang.Tr("陷波衰减设置值超出范围！！！"));
                     return;
                 }
-                _r = InteractiveInterface.GetParamInfo(_notchBandwidth[index]);
+                _paramInfo = InteractiveInterface.GetParamInfo(_notchBandwidth[index]);
                 int bandwidth;
-                if (!int.TryParse(txtBandwidth.Text, out bandwidth) || bandwidth > _r.Max || bandwidth < _r.Min)
+                if (!int.TryParse(txtBandwidth.Text, out bandwidth) || bandwidth > _paramInfo.Max || bandwidth < _paramInfo.Min)
                 {
                     Util.ShowErrMsg(Lang.Tr("陷波带宽设置值超出范围！！！"));
                     return;
@@ -527,7 +527,7 @@ namespace ServoMechanicalProperties
                 // Each value is read from the drive. On a failure the fields are emptied, so no
                 // value of the previous filter can be written to this one.
                 int index = Util.GetCombBoxItemValue(cbxNotchfilter, cbxNotchfilter.Text); //index：取值0~4，代表5个陷波器
-                _r = InteractiveInterface.GetParamInfo(_notchFilterFre[index]);
+                _paramInfo = InteractiveInterface.GetParamInfo(_notchFilterFre[index]);
                 ServoParaVal freqPara = new ServoParaVal(_notchFilterFre[index], 0); //fre(notch filter frequency)
                 freqPara = InteractiveInterface.ReadSingleParam(_slaveAdd, freqPara);
                 txtFreq.Text = freqPara.Value.ToString();
@@ -872,9 +872,9 @@ namespace ServoMechanicalProperties
                 {
                     if (_mConfig.SamplingData.Frequence[k] <= x && x <= _mConfig.SamplingData.Frequence[k + 1])
                     {
-                        var flag = x < (_mConfig.SamplingData.Frequence[k + 1] + _mConfig.SamplingData.Frequence[k]) / 2;
-                        x = (flag) ? _mConfig.SamplingData.Frequence[k] : _mConfig.SamplingData.Frequence[k + 1];
-                        index = (flag) ? k : k + 1;
+                        var nearerLower = x < (_mConfig.SamplingData.Frequence[k + 1] + _mConfig.SamplingData.Frequence[k]) / 2;
+                        x = (nearerLower) ? _mConfig.SamplingData.Frequence[k] : _mConfig.SamplingData.Frequence[k + 1];
+                        index = (nearerLower) ? k : k + 1;
                     }
                 }
                 datas.Add(x);
@@ -900,9 +900,9 @@ namespace ServoMechanicalProperties
                 {
                     if (_mConfig.LastSamplingData.Frequence[k] <= x && x <= _mConfig.LastSamplingData.Frequence[k + 1])
                     {
-                        var flag = x < (_mConfig.LastSamplingData.Frequence[k + 1] + _mConfig.LastSamplingData.Frequence[k]) / 2;
-                        x = (flag) ? _mConfig.LastSamplingData.Frequence[k] : _mConfig.LastSamplingData.Frequence[k + 1];
-                        index = (flag) ? k : k + 1;
+                        var nearerLower = x < (_mConfig.LastSamplingData.Frequence[k + 1] + _mConfig.LastSamplingData.Frequence[k]) / 2;
+                        x = (nearerLower) ? _mConfig.LastSamplingData.Frequence[k] : _mConfig.LastSamplingData.Frequence[k + 1];
+                        index = (nearerLower) ? k : k + 1;
                     }
                 }
                 datas.Add(x);
