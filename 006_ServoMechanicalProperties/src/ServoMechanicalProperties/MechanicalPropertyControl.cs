@@ -87,9 +87,9 @@ namespace ServoMechanicalProperties
             myPane.Chart.Fill = new Fill(Color.WhiteSmoke); //The background color of the coordinate system area
             myPane.Title.IsVisible = false; //If it's invisible, it cannot be viewed through the drop-down menu of the right-click mouse
             myPane.Legend.IsVisible = false; //If it's invisible, it cannot be viewed through the drop-down menu of the right-click mouse
-            ((ZedGraph.Label)myPane.XAxis.Title).Text = "[hz]"; //X axis unit
+            myPane.XAxis.Title.Text = "[hz]"; //X axis unit
             myPane.XAxis.Scale.FontSpec.Size = 13;
-            ((ZedGraph.Label)myPane.XAxis.Title).FontSpec.Size = 13;
+            myPane.XAxis.Title.FontSpec.Size = 13;
             myPane.Legend.FontSpec.Size = 13;
             myPane.YAxis.Scale.FontSpec.Size = 13;
             z.ContextMenuBuilder += zed_ContextMenuBuilder;
@@ -565,14 +565,14 @@ namespace ServoMechanicalProperties
             myPane.YAxis.IsVisible = true;
             myPane.XAxis.Scale.IsUseTenPower = false; //Is it a power of ten for the abscissa value
             myPane.XAxis.Scale.FontSpec.Size = 13;
-            ((ZedGraph.Label)myPane.XAxis.Title).FontSpec.Size = 13;
+            myPane.XAxis.Title.FontSpec.Size = 13;
             myPane.XAxis.MajorGrid.IsVisible = true; //Grid
             myPane.XAxis.MinorGrid.DashOn = myPane.XAxis.MajorGrid.DashOn;
             myPane.XAxis.MinorGrid.DashOff = myPane.XAxis.MajorGrid.DashOff;
             myPane.XAxis.MinorGrid.IsVisible = true;
             myPane.Legend.FontSpec.Size = 13;
             //Add Y-axis scale label
-            ((ZedGraph.Label)myPane.YAxis.Title).Text = data.Names[index].Replace("|", "");
+            myPane.YAxis.Title.Text = data.Names[index].Replace("|", "");
             List<PointPairList> mlist = new List<PointPairList>();
             PointPairList list1 = new PointPairList();
 
@@ -611,14 +611,14 @@ namespace ServoMechanicalProperties
             myPane.YAxis.IsVisible = true;
             myPane.XAxis.Scale.IsUseTenPower = false; //Is it a power of ten for the abscissa value
             myPane.XAxis.Scale.FontSpec.Size = 13;
-            ((ZedGraph.Label)myPane.XAxis.Title).FontSpec.Size = 13;
+            myPane.XAxis.Title.FontSpec.Size = 13;
             myPane.XAxis.MajorGrid.IsVisible = true; //Grid
             myPane.XAxis.MinorGrid.DashOn = myPane.XAxis.MajorGrid.DashOn;
             myPane.XAxis.MinorGrid.DashOff = myPane.XAxis.MajorGrid.DashOff;
             myPane.XAxis.MinorGrid.IsVisible = true;
             myPane.Legend.FontSpec.Size = 13;
             //Add Y-axis scale label
-            ((ZedGraph.Label)myPane.YAxis.Title).Text = data.Names[index].Replace("|", "");
+            myPane.YAxis.Title.Text = data.Names[index].Replace("|", "");
             List<PointPairList> mlist = new List<PointPairList>();
             PointPairList list1 = new PointPairList();
 
@@ -785,8 +785,8 @@ namespace ServoMechanicalProperties
             AchieveVals(z, out datas, out indexes);
             // Index 0 is the gain graph and index 1 the phase graph, both snapped to sample
             // frequencies.
-            freqtbx.Text = datas[0].ToString(CultureInfo.CurrentCulture).ToString();
-            textBox1.Text = datas[1].ToString(CultureInfo.CurrentCulture).ToString();
+            freqtbx.Text = datas[0].ToString(CultureInfo.CurrentCulture);
+            textBox1.Text = datas[1].ToString(CultureInfo.CurrentCulture);
             // The filter is rerun with the current smoothing, so the values shown match the
             // plotted curves.
             List<List<double>> gainPhaseBuff = _mConfig.MeanFilter(_mConfig.SamplingData.DataSampled,(int)smoothNumer.Value * 2 - 1);
@@ -802,8 +802,8 @@ namespace ServoMechanicalProperties
                 List<double> lastDatas;
                 List<int> lastIndexes;
                 LastAchieveVals(z, out lastDatas, out lastIndexes);
-                lastFreqtbx.Text = lastDatas[0].ToString(CultureInfo.CurrentCulture).ToString();
-                lastFreq.Text = lastDatas[1].ToString(CultureInfo.CurrentCulture).ToString();
+                lastFreqtbx.Text = lastDatas[0].ToString(CultureInfo.CurrentCulture);
+                lastFreq.Text = lastDatas[1].ToString(CultureInfo.CurrentCulture);
                 List<List<double>> lastGainPhaseBuff = _mConfig.MeanFilter(_mConfig.LastSamplingData.DataSampled,(int)smoothNumer.Value * 2 - 1);
                 double lastGainValue;
                 // The previous measurement may have fewer points than the current one. An index
