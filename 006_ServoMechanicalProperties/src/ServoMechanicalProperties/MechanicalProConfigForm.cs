@@ -308,8 +308,8 @@ namespace ServoMechanicalProperties
             // cbxSignalUnit_SelectedIndexChanged, DataToUi and GetVal.
             var items = new[]
             {
-                new ItemStruct(Lang.Tr("电流(%)"), 5),
-                new ItemStruct(Lang.Tr("速度(rpm)"), 3)
+                new ItemStruct(Lang.Tr("电流(%)"), (int)MechanicalProConfig.MeasureUnit.Current),
+                new ItemStruct(Lang.Tr("速度(rpm)"), (int)MechanicalProConfig.MeasureUnit.Velocity)
             };
             cbxSingnalUnit.InitCombox(items);
             cbxSingnalUnit.SelectedIndex = 1;
@@ -401,7 +401,7 @@ namespace ServoMechanicalProperties
 
         private void cbxSignalUnit_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (Util.GetCombBoxItemValue(cbxSingnalUnit, cbxSingnalUnit.Text) == 3) //选择速度指令
+            if (Util.GetCombBoxItemValue(cbxSingnalUnit, cbxSingnalUnit.Text) == (int)MechanicalProConfig.MeasureUnit.Velocity) //选择速度指令
             {
                 nudAmplitudeOne.Visible = true;
                 nudAmplitudeTwo.Visible = false;
@@ -628,15 +628,15 @@ namespace ServoMechanicalProperties
 
             // Only the radio pair for the active signal unit is updated. Mode 2 or 3 applies to
             // current, and 4 or 5 to speed.
-            if (Config.SignalUnit == 5)
+            if (Config.SignalUnit == (short)MechanicalProConfig.MeasureUnit.Current)
             {
-                rdoCurrentOrderOne.Checked = Config.Mode == 2;
-                rdoCurrentOrderTwo.Checked = !(Config.Mode == 2);
+                rdoCurrentOrderOne.Checked = Config.Mode == (short)MechanicalProConfig.MeasureMode.FCODE_CHIRP_INIT_ICMD_IFB;
+                rdoCurrentOrderTwo.Checked = !(Config.Mode == (short)MechanicalProConfig.MeasureMode.FCODE_CHIRP_INIT_ICMD_IFB);
             }
             else
             {
-                rdoSpeedOrderOne.Checked = Config.Mode == 4;
-                rdoSpeedOrderTwo.Checked = !(Config.Mode == 4);
+                rdoSpeedOrderOne.Checked = Config.Mode == (short)MechanicalProConfig.MeasureMode.FCODE_CHIRP_INIT_VCMD_IFB;
+                rdoSpeedOrderTwo.Checked = !(Config.Mode == (short)MechanicalProConfig.MeasureMode.FCODE_CHIRP_INIT_VCMD_IFB);
             }
 
             Util.SetUIControl(nudStopFreq, Config.StopFreq);
@@ -661,10 +661,10 @@ namespace ServoMechanicalProperties
         {
             // The first channel is always the command. The second and its name follow the selected
             // radio button. Names use the "text|[unit]" form.
-            if (Util.GetCombBoxItemValue(cbxSingnalUnit, cbxSingnalUnit.Text) == 3)
+            if (Util.GetCombBoxItemValue(cbxSingnalUnit, cbxSingnalUnit.Text) == (int)MechanicalProConfig.MeasureUnit.Velocity)
             {
                 config.Amplitude = (short)nudAmplitudeOne.Value;
-                config.Mode = rdoSpeedOrderOne.Checked ? (short) 4 : (short) 5;
+                config.Mode = rdoSpeedOrderOne.Checked ? (short)MechanicalProConfig.MeasureMode.FCODE_CHIRP_INIT_VCMD_IFB : (short)MechanicalProConfig.MeasureMode.FCODE_CHIRP_INIT_VCMD_VFB;
                 config.SamplingData.SampleChannel = rdoSpeedOrderOne.Checked ? new List<short> {1595, 517} : new List<short> {1595, 1576};
                 config.SamplingData.Names[0] = Lang.Tr("速度指令|[rpm]");
                 config.SamplingData.Names[1] = rdoSpeedOrderOne.Checked ? Lang.Tr("电流反馈|[%]") : Lang.Tr("速度反馈|[rpm]");
@@ -672,7 +672,7 @@ namespace ServoMechanicalProperties
             else
             {
                 config.Amplitude = (short)nudAmplitudeTwo.Value;
-                config.Mode = rdoCurrentOrderOne.Checked ? (short)2 : (short)3;
+                config.Mode = rdoCurrentOrderOne.Checked ? (short)MechanicalProConfig.MeasureMode.FCODE_CHIRP_INIT_ICMD_IFB : (short)MechanicalProConfig.MeasureMode.FCODE_CHIRP_INIT_ICMD_VFB;
                 config.SamplingData.SampleChannel = rdoCurrentOrderOne.Checked ? new List<short> { 515, 517 } : new List<short> { 515, 1576 };
                 config.SamplingData.Names[0] = Lang.Tr("电流指令|[%]");
                 config.SamplingData.Names[1] = rdoCurrentOrderOne.Checked ? Lang.Tr("电流反馈|[%]") : Lang.Tr("速度反馈|[rpm]");
