@@ -59,7 +59,7 @@ namespace ServoMechanicalProperties
 
         private int _beforeSampPercent;
 
-        private ServoParaVal _p = new ServoParaVal("P8-23", 100);
+        private ServoParaVal _sampPercentPara = new ServoParaVal("P8-23", 100);
 
         private List<ServoParaVal> _historyConfig=new List<ServoParaVal>();
 
@@ -383,8 +383,8 @@ namespace ServoMechanicalProperties
             }
 
             InteractiveInterface.WriteMultParam(SlaveAdd, _historyConfig);
-            _p.Value = _beforeSampPercent;
-            InteractiveInterface.WriteSingleParam(SlaveAdd, _p);
+            _sampPercentPara.Value = _beforeSampPercent;
+            InteractiveInterface.WriteSingleParam(SlaveAdd, _sampPercentPara);
         }
 
         private void cbxAxis_SelectedIndexChanged(object sender, EventArgs e)
@@ -456,10 +456,10 @@ namespace ServoMechanicalProperties
 
                 // P8-23 is read and kept before it is forced to 100, so closing the dialog can
                 // write the earlier value back.
-                _p = InteractiveInterface.ReadSingleParam(SlaveAdd, _p);
-                _beforeSampPercent = _p.Value;
-                _p.Value = 100;
-                InteractiveInterface.WriteSingleParam(SlaveAdd, _p);
+                _sampPercentPara = InteractiveInterface.ReadSingleParam(SlaveAdd, _sampPercentPara);
+                _beforeSampPercent = _sampPercentPara.Value;
+                _sampPercentPara.Value = 100;
+                InteractiveInterface.WriteSingleParam(SlaveAdd, _sampPercentPara);
 
                 #region    升级设置
                 //速度模式下设置陷波器处于单段模式
@@ -491,8 +491,8 @@ namespace ServoMechanicalProperties
                 // The axis gets its saved parameters back, so the next Enable or another axis
                 // starts from them.
                 InteractiveInterface.WriteMultParam(SlaveAdd, _historyConfig);
-                _p.Value = _beforeSampPercent;
-                InteractiveInterface.WriteSingleParam(SlaveAdd, _p);
+                _sampPercentPara.Value = _beforeSampPercent;
+                InteractiveInterface.WriteSingleParam(SlaveAdd, _sampPercentPara);
             }
         }
 
@@ -687,9 +687,8 @@ namespace ServoMechanicalProperties
             }
             // The list is replaced by the values read from the drive for the selected axis, which
             // are what FormClosing writes back. It is read again when the axis changes.
-            var readValue = InteractiveInterface.ReadMultParam(SlaveAdd, _historyConfig);
-            _historyConfig = readValue;
-            _beforeSampPercent = InteractiveInterface.ReadSingleParam(SlaveAdd, _p).Value;
+            _historyConfig = InteractiveInterface.ReadMultParam(SlaveAdd, _historyConfig);
+            _beforeSampPercent = InteractiveInterface.ReadSingleParam(SlaveAdd, _sampPercentPara).Value;
         }
         #endregion
     }
