@@ -32,18 +32,7 @@ namespace ServoMechanicalProperties
         /// The axis list is read once, when the form is built. Axes connected later are not seen
         /// until a new instance is made.
         /// </summary>
-        private List<byte> _SlaveAdds = Utility.InteractiveInterface.GetAxisCount.Invoke();
-
-        private List<byte> _slaveAdds {
-            get
-            { 
-                return _SlaveAdds;
-            } 
-            set
-            { 
-                _SlaveAdds = value;
-            }
-        }
+        private List<byte> _slaveAdds = Utility.InteractiveInterface.GetAxisCount.Invoke();
 
         private readonly List<MechanicalPropertyControl> _mechanicalProperty;
         public MechanicalPropertyForm()
@@ -58,7 +47,7 @@ namespace ServoMechanicalProperties
             // There is one config per axis in the same order, so _mechanicalPro[i] belongs to
             // _slaveAdds[i].
             _mechanicalPro =new List<MechanicalProConfig>();
-            _slaveAdds.ForEach(slaveAdds => _mechanicalPro.Add(new MechanicalProConfig(slaveAdds)));
+            _slaveAdds.ForEach(slaveAdd => _mechanicalPro.Add(new MechanicalProConfig(slaveAdd)));
             // Loaded file data is used only when both delegates are set and a file is open.
             // Otherwise each connected axis gets an empty tab.
             if (Utility.InteractiveInterface.IsOpenFile != null && MachPropertiesComm.GetMechSampData != null && Utility.InteractiveInterface.IsOpenFile.Invoke())
@@ -153,7 +142,7 @@ namespace ServoMechanicalProperties
                         // every control.
                         _mechanicalPro[i].DataProcess(true);
                         InitFormShow(_mechanicalPro, _slaveAdds);
-                        _mechanicalProperty.ForEach(obj => obj.SmoothNumer());
+                        _mechanicalProperty.ForEach(control => control.SmoothNumer());
                     }
                 }
                 configForm.Dispose();
@@ -208,7 +197,7 @@ namespace ServoMechanicalProperties
                 }
             }
             InitFormShow(configs, slaveAddrs);
-            _mechanicalProperty.ForEach(obj => obj.SmoothNumer());
+            _mechanicalProperty.ForEach(control => control.SmoothNumer());
         }
     }
 
@@ -236,7 +225,7 @@ namespace ServoMechanicalProperties
            data = tmpData;
             return true;
         }
-        public static bool OpenSingelFile(string filepath, out SampData data)
+        public static bool OpenSingleFile(string filepath, out SampData data)
         {
             data = new SampData();
             object tmpData = new SampData();
