@@ -183,7 +183,7 @@ namespace ServoMechanicalProperties
             // count is taken from the unpadded length, so the output covers Length/2 bins of the
             // padded spectrum. For example, 3000 samples give 1500 bins of a 4096 FFT.
             int count = data1.Length / 2; //求二进制位数
-            int N = (int)Math.Floor(Math.Log((double)data1.Length, 2));
+            int N = (int)Math.Floor(Math.Log(data1.Length, 2));
             //FFT算法
             if ((int)Math.Pow(2.0, N) < data1.Length)
             {

@@ -232,8 +232,7 @@ namespace ServoMechanicalProperties
             var dataList = data.DataSampled;
             for (int i = 0; i < data.SampleChannel.Count; i++)
             {
-                var chartPanels = new List<double>();
-                dataList.Add(chartPanels);
+                dataList.Add(new List<double>());
             }
 
             var channelByteLength = new int[data.SampleChannel.Count];
@@ -315,10 +314,10 @@ namespace ServoMechanicalProperties
         /// <summary>
         /// 文件读取数据（Pb04，Pb09）
         /// </summary>
-        public void DataProcess(bool isCaleFrequence)
+        public void DataProcess(bool isCalcFrequence)
         {
             DataProcessByFft();
-            if (isCaleFrequence)
+            if (isCalcFrequence)
             {
                 var deviceInfo = MachPropertiesComm.GetDeviceInfo();
                 // Sample rate is NaturalFrequency/SampleInterval, and SampleInterval must be
