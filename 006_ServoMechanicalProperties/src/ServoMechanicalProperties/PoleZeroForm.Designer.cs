@@ -63,8 +63,6 @@ namespace ServoMechanicalProperties
 
         #endregion
 
-        private CurveTesst.PoleZeroDiagram poleZeroDiagram1;
-        private CurveTesst.PoleZeroDiagram poleZeroDiagram2;
         private System.Windows.Forms.TableLayoutPanel tabPanel;
         private CurveTesst.PoleZeroDiagram pol;
     }

@@ -60,10 +60,10 @@ namespace ServoMechanicalProperties
 
         private void PoleZeroForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            double[] tmp = pol.GetPoleZero();
-            if (null != tmp)
+            double[] poleZero = pol.GetPoleZero();
+            if (null != poleZero)
             {
-                MechanicalPropertyControl._poleZero = tmp;
+                MechanicalPropertyControl._poleZero = poleZero;
             }
         }
     }
