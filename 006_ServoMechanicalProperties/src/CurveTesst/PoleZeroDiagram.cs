@@ -2,14 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using System.IO.Ports;
 using Utility;
 using ZedGraph;
 using ServoMechanicalProperties;
 using ServoDataStructure = Utility.ServoDataStructure;
-using Control = System.Windows.Forms.Control;
-using Hashtable = System.Collections.Hashtable;
-using Point = System.Drawing.Point;
 
 namespace CurveTesst
 {
