@@ -112,7 +112,7 @@ namespace ServoMechanicalProperties
             });
             myPane.XAxis.Scale.MaxAuto = false;
             myPane.XAxis.Scale.MinAuto = false;
-            AdjustYxisScaleRange(myPane);
+            AdjustYAxisScaleRange(myPane);
             _zed.AxisChange();
             _zed.Refresh();
         }
@@ -596,7 +596,7 @@ namespace ServoMechanicalProperties
             string tName = dps[0] + dps[1];
             LineItem curve1 = myPane.AddCurve(tName, list1, ColorTranslator.FromHtml( data.Colors[index]), SymbolType.Circle);
 
-            AdjustYxisScaleRange(myPane); //Make the longitudinal display area suitable
+            AdjustYAxisScaleRange(myPane); //Make the longitudinal display area suitable
             curve1.Symbol.Fill = new Fill(Color.White);
             z.AxisChange();
             z.Refresh();
@@ -650,7 +650,7 @@ namespace ServoMechanicalProperties
             // Setting Checked from code does not raise Click, so lastCheckBox_Click does not run
             // here. The overlay simply starts visible after every redraw with previous data.
             lastCheckBox.Checked = true;
-            AdjustYxisScaleRange(myPane); //Make the longitudinal display area suitable
+            AdjustYAxisScaleRange(myPane); //Make the longitudinal display area suitable
             curve1.Symbol.Fill = new Fill(Color.White);
             curve2.Symbol.Fill = new Fill(Color.Red);
             z.AxisChange();
@@ -661,14 +661,14 @@ namespace ServoMechanicalProperties
         /// Adjust Y-axis scaling
         /// </summary>
         /// <param name="myPane"></param>
-        private void AdjustYxisScaleRange(GraphPane myPane)
+        private void AdjustYAxisScaleRange(GraphPane myPane)
         {
             // With no curves, the Y axis keeps its previous range.
             if (myPane.CurveList.Count == 0) return;
             double max, min;
             int mag;
             List<CurveItem> curves = myPane.CurveList;
-            GetYxisRange(curves, out max, out min, out mag);
+            GetYAxisRange(curves, out max, out min, out mag);
             myPane.YAxis.Scale.Max = max;
             myPane.YAxis.Scale.Min = min;
         }
@@ -679,7 +679,7 @@ namespace ServoMechanicalProperties
         /// <param name="tMax"></param>
         /// <param name="tMin"></param>
         /// <param name="mag"></param>
-        private void GetYxisRange(List<CurveItem> curves, out double tMax, out double tMin, out int mag)
+        private void GetYAxisRange(List<CurveItem> curves, out double tMax, out double tMin, out int mag)
         {
             mag = -1;
             tMin = 0;
@@ -692,7 +692,7 @@ namespace ServoMechanicalProperties
             {
                 if (curves[i].Points.Count == 0) continue; //Deal with empty curves
                 double max, min;
-                GetCurveYxisRange(curves[i], out max, out min);
+                GetCurveYAxisRange(curves[i], out max, out min);
                 if (index++ == 0)
                 {
                     tMax = max;
@@ -717,7 +717,7 @@ namespace ServoMechanicalProperties
         /// <param name="c"></param>
         /// <param name="max"></param>
         /// <param name="min"></param>
-        private void GetCurveYxisRange(CurveItem c, out double max, out double min)
+        private void GetCurveYAxisRange(CurveItem c, out double max, out double min)
         {
             max = c.Points[0].Y;
             min = c.Points[0].Y;
