@@ -155,7 +155,7 @@ namespace Tests
             Assert.Equal(new[] { true, false }, new[] { 0, 1 }.Select(paras.GetItemChecked));
 
             Click("tsbtnAllDel");
-            Assert.Equal(0, FreeMonitorManager.FreeMonitor.MonitorLint().Count);
+            Assert.Equal(0, FreeMonitorManager.FreeMonitor.MonitorList().Count);
             Assert.Equal(0, Grid.RowCount);
             Click("tsbtnDel");
             Assert.Equal(0, Grid.RowCount);
@@ -184,7 +184,7 @@ namespace Tests
             Pick(1, "U0-00");
             FreeMonitorManager.FreeMonitor.Add(new ServoParaVal("U0-00", 0, 1));
             Assert.Equal(new[] { "U0-00" }, Column(1));
-            Assert.Equal(1, FreeMonitorManager.FreeMonitor.MonitorLint().Count);
+            Assert.Equal(1, FreeMonitorManager.FreeMonitor.MonitorList().Count);
         }
 
         [Fact]

@@ -77,7 +77,7 @@ namespace ServoMonitor.FreeMonitor
         {
             InitDataGridView();
             // 赋值
-            editMonitorControl1.GetMonitorParaFunc = FreeMonitorManager.FreeMonitor.MonitorLint;
+            editMonitorControl1.GetMonitorParaFunc = FreeMonitorManager.FreeMonitor.MonitorList;
             editMonitorControl1.Init();
             // 初始化主动刷新
             tsbtnMonitor.Checked = true;

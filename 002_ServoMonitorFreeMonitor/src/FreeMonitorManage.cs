@@ -22,7 +22,7 @@ namespace ServoMonitor.FreeMonitor
         /// <summary>
         /// 获取参数
         /// </summary>
-        internal ThreadSafeList<ServoDataStructure.ServoParaVal> MonitorLint() { return _paraItems; }
+        internal ThreadSafeList<ServoDataStructure.ServoParaVal> MonitorList() { return _paraItems; }
         /// <summary>
         /// 增加监控参数
         /// </summary>
