@@ -108,7 +108,7 @@ namespace ServoMonitor.FreeMonitor
         }
         #endregion
 
-        #region Monitor Methed
+        #region Monitor Method
         /// <summary>
         /// 开始监控
         /// </summary>
