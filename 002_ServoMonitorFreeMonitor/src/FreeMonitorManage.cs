@@ -114,7 +114,7 @@ namespace ServoMonitor.FreeMonitor
         /// </summary>
         internal void StartMonitor()
         {
-            _threadFlag = true;
+            _monitoring = true;
             ThreadPool.QueueUserWorkItem(ReadMonitorVal, ++_generation);
         }
         /// <summary>
@@ -124,7 +124,7 @@ namespace ServoMonitor.FreeMonitor
         {
             // The worker checks the flag once per 400 ms pass, so a read already in progress can
             // still finish after this returns.
-            _threadFlag = false;
+            _monitoring = false;
             Thread.Sleep(200);
         }
         /// <summary>
@@ -132,7 +132,7 @@ namespace ServoMonitor.FreeMonitor
         /// </summary>
         private void ReadMonitorVal(Object o)
         {
-            while (_threadFlag && (int)o == _generation)
+            while (_monitoring && (int)o == _generation)
             {
                 // Sleeping first spaces reads 400 ms apart. A closed port skips the read but keeps
                 // the loop running until the flag is cleared; a worker replaced by a later start ends.
@@ -271,7 +271,7 @@ namespace ServoMonitor.FreeMonitor
         #endregion
 
         #region 属性
-        private bool _threadFlag;
+        private bool _monitoring;
         private int _generation;
         /// <summary>
         /// 自由监视器窗体
