@@ -130,14 +130,14 @@ namespace ServoMonitor.FreeMonitor
         /// <summary>
         /// 获取监控值
         /// </summary>
-        private void ReadMonitorVal(Object o)
+        private void ReadMonitorVal(Object generation)
         {
-            while (_monitoring && (int)o == _generation)
+            while (_monitoring && (int)generation == _generation)
             {
                 // Sleeping first spaces reads 400 ms apart. A closed port skips the read but keeps
                 // the loop running until the flag is cleared; a worker replaced by a later start ends.
                 Thread.Sleep(400);
-                if ((int)o != _generation || InteractiveInterface.IsSerialPortOpen() == false)
+                if ((int)generation != _generation || InteractiveInterface.IsSerialPortOpen() == false)
                     continue;
                 // A failed read drops this round's results and keeps the previous snapshot. The
                 // loop retries on the next pass.
