@@ -143,20 +143,20 @@ namespace ServoMonitor.FreeMonitor
                 // loop retries on the next pass.
                 try
                 {
-                    List<ServoDataStructure.ServoParaVal> tmp = new List<ServoDataStructure.ServoParaVal>();
+                    List<ServoDataStructure.ServoParaVal> polled = new List<ServoDataStructure.ServoParaVal>();
                     // Parameters are read per axis, so the result holds each axis's block in the
                     // order GetAxisCount returns, not in grid order.
                     InteractiveInterface.GetAxisCount().ForEach(slave =>
                         {
-                            var temp = _paraItems.FindAll(item => item.AxisNum == slave).
+                            var axisItems = _paraItems.FindAll(item => item.AxisNum == slave).
                                 ConvertAll(obj => obj);
-                            tmp.AddRange(InteractiveInterface.ReadMultParam(slave, temp));
+                            polled.AddRange(InteractiveInterface.ReadMultParam(slave, axisItems));
                         });
                     lock (_locker)
                     {
                         // Readers see either the previous or the new complete list, never one
                         // still being filled.
-                        _paraVals = tmp;
+                        _paraVals = polled;
                     }
                 }
                 catch (Exception)
