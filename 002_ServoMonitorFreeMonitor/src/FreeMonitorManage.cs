@@ -177,25 +177,25 @@ namespace ServoMonitor.FreeMonitor
             {
                 // The value stays empty until the poll has produced a reading for this entry.
                 string value = "";
-                ServoDataStructure.RealParaItem r = InteractiveInterface.GetParamInfo(_paraItems[i].SerialNumber);
+                ServoDataStructure.RealParaItem paraInfo = InteractiveInterface.GetParamInfo(_paraItems[i].SerialNumber);
                 lock (_locker)
                 {
                     int index = _paraVals.FindIndex(obj => obj.SerialNumber == _paraItems[i].SerialNumber && obj.AxisNum == _paraItems[i].AxisNum);
                     if (index != -1)
-                        value = GetShowVal(index, r);
+                        value = GetShowVal(index, paraInfo);
                 }
                 FreeMonitorClass monitorClass = new FreeMonitorClass();
                 // AxisNum is zero-based, so AxisNum 0 is shown as Axis-1.
                 monitorClass.Axis = string.Format("Axis-{0}", _paraItems[i].AxisNum + 1);
                 monitorClass.SerialNumber = _paraItems[i].SerialNumber;
-                monitorClass.Name = r.Name;
-                monitorClass.Unit = r.Unit;
+                monitorClass.Name = paraInfo.Name;
+                monitorClass.Unit = paraInfo.Unit;
                 monitorClass.Val = value;
                 items.Add(monitorClass);
             }
             return items;
         }
-        private string GetShowVal(int index, ServoDataStructure.RealParaItem r)
+        private string GetShowVal(int index, ServoDataStructure.RealParaItem paraInfo)
         {
             long value = 0;
             ServoDataStructure.ServoParaVal item = _paraVals[index];
@@ -225,7 +225,7 @@ namespace ServoMonitor.FreeMonitor
             // least five characters.
             if (item.SerialNumber.Substring(0, 5) == "U0-57" || item.SerialNumber.Substring(0, 5) == "U0-94")
                 return value.ToString();
-            return r.GetValue(item.Value);
+            return paraInfo.GetValue(item.Value);
         }
         /// <summary>
         /// 显示参数
@@ -242,13 +242,13 @@ namespace ServoMonitor.FreeMonitor
                     // them together with the entry before them.
                     if (string.IsNullOrEmpty(_paraVals[i].SerialNumber))
                         continue;
-                    ServoDataStructure.RealParaItem r = InteractiveInterface.GetParamInfo(_paraVals[i].SerialNumber);
-                    string val = GetShowVal(i, r);
+                    ServoDataStructure.RealParaItem paraInfo = InteractiveInterface.GetParamInfo(_paraVals[i].SerialNumber);
+                    string val = GetShowVal(i, paraInfo);
                     FreeMonitorClass monitorClass = new FreeMonitorClass();
                     monitorClass.Axis = string.Format("Axis-{0}", _paraVals[i].AxisNum + 1);
                     monitorClass.SerialNumber = _paraVals[i].SerialNumber;
-                    monitorClass.Name = r.Name;
-                    monitorClass.Unit = r.Unit;
+                    monitorClass.Name = paraInfo.Name;
+                    monitorClass.Unit = paraInfo.Unit;
                     monitorClass.Val = val;
                     items.Add(monitorClass);
                 }
