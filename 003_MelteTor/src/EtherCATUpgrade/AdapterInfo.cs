@@ -15,7 +15,7 @@ namespace MelteTor.EtherCATUpgrade
     /// One row per scanned slave, holding its station index, identity, version and the raw native
     /// info.
     /// </summary>
-    public class AdapaterInfo
+    public class AdapterInfo
     {
         private bool _inNodeCheck;
         public ushort NodeIndex; //site
