@@ -17,7 +17,7 @@ namespace MelteTor.EtherCATUpgrade
     /// </summary>
     public class AdapterInfo
     {
-        private bool _inNodeCheck;
+        private bool _isNodeCheck;
         public ushort NodeIndex; //site
         public uint VendorID;
         public uint ProductCode;
@@ -29,8 +29,8 @@ namespace MelteTor.EtherCATUpgrade
 
         public bool IsNodeCheck
         {
-            get { return _inNodeCheck; }
-            set { _inNodeCheck = value; }
+            get { return _isNodeCheck; }
+            set { _isNodeCheck = value; }
         }
     }
 }
