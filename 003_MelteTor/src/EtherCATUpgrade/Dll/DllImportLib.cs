@@ -78,7 +78,7 @@ namespace MelteTor.EtherCATUpgrade.Dll
         public static extern int ECT_SlaveCount();
 
         /// <summary>
-        /// 获取slvae基本信息
+        /// 获取slave基本信息
         /// </summary>
         /// <param name="slaveStation"></param>
         /// <returns></returns>
@@ -127,7 +127,7 @@ namespace MelteTor.EtherCATUpgrade.Dll
         /// Returns 0 on success, -1 for an empty id or a failed adapter open, and -2 when no slave
         /// answers on the link.
         /// </summary>
-        public static int SOEM_InitAdapterAndScanSalve(string netWorkId)
+        public static int SOEM_InitAdapterAndScanSlave(string netWorkId)
         {
             // Null or empty id is rejected before any native call, so nothing is opened.
             if (string.IsNullOrEmpty(netWorkId))
