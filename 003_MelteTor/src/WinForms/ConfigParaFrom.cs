@@ -350,12 +350,12 @@ namespace MelteTor.WinForms
             DialogResult result = ethernetInfoForm.ShowDialog();
             if (result == DialogResult.OK)
             {
-                if (ethernetInfoForm.GetSelectDevive() != null)
+                if (ethernetInfoForm.GetSelectedDevice() != null)
                 {
                     // Tag holds the picked device so that LocalIP can return the adapter address.
                     // Typing an address by hand does not change Tag.
-                    ipAddrTxt.Tag = ethernetInfoForm.GetSelectDevive();
-                    ipAddrTxt.Text = ethernetInfoForm.GetSelectDevive().DevIp;
+                    ipAddrTxt.Tag = ethernetInfoForm.GetSelectedDevice();
+                    ipAddrTxt.Text = ethernetInfoForm.GetSelectedDevice().DevIp;
                 }
             }
             ethernetInfoForm.Dispose();

@@ -51,7 +51,7 @@ namespace MelteTor.WinForms
             StartPosition = FormStartPosition.CenterParent;
         }
 
-        public DeviceInfo GetSelectDevive()
+        public DeviceInfo GetSelectedDevice()
         {
             return lbxDev.SelectedIndex < 0 ? null : _devList[lbxDev.SelectedIndex];
         }
