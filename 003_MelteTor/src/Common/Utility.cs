@@ -15,7 +15,7 @@ namespace MelteTor.Common
         /// <summary>
         /// Value of the item shown as name; 0 when no item has that name.
         /// </summary>
-        internal static object GetComboxValue(ComboBox cbx, string name)
+        internal static object GetComboBoxValue(ComboBox cbx, string name)
         {
             foreach (ItemStruct item in cbx.Items)
             {
@@ -28,7 +28,7 @@ namespace MelteTor.Common
         /// <summary>
         /// Fills the box and leaves nothing selected.
         /// </summary>
-        internal static void InitCombbox(ComboBox cbx, List<ItemStruct> items)
+        internal static void InitComboBox(ComboBox cbx, List<ItemStruct> items)
         {
             cbx.Items.Clear();
             foreach (ItemStruct item in items)

@@ -30,7 +30,7 @@ namespace MelteTor.WinForms
             {
                 // The number comes from the selected combo item's value, not the shown text, so
                 // "1M" yields 1000000.
-                return (int)Utility.GetComboxValue(baudRateCbx, baudRateCbx.Text);
+                return (int)Utility.GetComboBoxValue(baudRateCbx, baudRateCbx.Text);
             }
         }
 
@@ -233,7 +233,7 @@ namespace MelteTor.WinForms
 
         private void RefreshBaudRate(int value)
         {
-            Utility.InitCombbox(baudRateCbx, GetBaudList());
+            Utility.InitComboBox(baudRateCbx, GetBaudList());
             Utility.SetUIControl(baudRateCbx, value);
         }
 
@@ -270,7 +270,7 @@ namespace MelteTor.WinForms
         private void RefreshComport()
         {
             string comPort = commPortCbx.Text;
-            Utility.InitCombbox(commPortCbx, GetComList());
+            Utility.InitComboBox(commPortCbx, GetComList());
             // After a device change the list is rebuilt and the port chosen before is selected
             // again, when it is still there.
             Utility.SetUIControl(commPortCbx, comPort);
@@ -278,7 +278,7 @@ namespace MelteTor.WinForms
 
         private void RefreshComport(string comPort)
         {
-            Utility.InitCombbox(commPortCbx, GetComList());
+            Utility.InitComboBox(commPortCbx, GetComList());
             Utility.SetUIControl(commPortCbx, comPort);
         }
 
