@@ -104,7 +104,7 @@ namespace Tests
         {
             File.WriteAllText(Utility.ConfigIniPath, "[AppConfig]\r\nTool=Download\r\nLogMode=1\r\n[Download]\r\nFile=" + PlcFile(0, 1, 2, 3)
                 + "\r\n[PLC]\r\nPort=Eth\r\nBaudrate=19200\r\nRemoteIP=127.0.0.2\r\nSecDescription=0:Boot,1:Firmware,2:Program,3:Data\r\n");
-            When<ConfigParaFrom>(f =>
+            When<ConfigParaForm>(f =>
             {
                 Assert.Equal("Eth", Find<ComboBox>(f, "commPortCbx").Text);
                 Assert.Equal("127.0.0.2", Find<IPTextBox>(f, "ipAddrTxt").Text);
@@ -142,7 +142,7 @@ namespace Tests
         [InlineData(E_ProgressType.LD, false)]
         public void PortList_SortedSerialPortsThenEth_EthSwapsBaudForIp_KeptOnDeviceChange(E_ProgressType type, bool serial)
         {
-            When<ConfigParaFrom>(f =>
+            When<ConfigParaForm>(f =>
             {
                 ComboBox port = Find<ComboBox>(f, "commPortCbx");
                 List<string> names = port.Items.Cast<object>().Select(i => i.ToString()).ToList();
@@ -162,7 +162,7 @@ namespace Tests
                 Assert.Equal(UpdateNotify.IPTxt, Find<Label>(f, "commParaLab").Text);
                 Find<Button>(f, "btnCancel").PerformClick();
             });
-            Run(new ConfigParaFrom(type, "", 0, "", 1));
+            Run(new ConfigParaForm(type, "", 0, "", 1));
         }
 
         [Theory]
@@ -177,8 +177,8 @@ namespace Tests
         [InlineData(E_ProgressType.AllInOneServo, 23, "3M", 3000000, true)]
         public void BaudListAndStationNo_PerDeviceType(E_ProgressType type, int count, string name, int value, bool station)
         {
-            ConfigParaFrom form = new ConfigParaFrom(type, "", value, "", 7);
-            When<ConfigParaFrom>(f =>
+            ConfigParaForm form = new ConfigParaForm(type, "", value, "", 7);
+            When<ConfigParaForm>(f =>
             {
                 ComboBox baud = Find<ComboBox>(f, "baudRateCbx");
                 Assert.Equal(count, baud.Items.Count);
@@ -197,13 +197,13 @@ namespace Tests
         {
             using (new ScanDevice("127.0.0.1", new byte[] { 0x12, 0x34 }, "设备A"))
             {
-                ConfigParaFrom form = new ConfigParaFrom(E_ProgressType.PLC, "Eth", 0, "", 1);
+                ConfigParaForm form = new ConfigParaForm(E_ProgressType.PLC, "Eth", 0, "", 1);
                 When<EthernetInfoForm>(f =>
                 {
                     Assert.StartsWith("设备A  127.0.0.1  3412", Find<ListBox>(f, "lbxDev").Items[0].ToString());
                     Find<Button>(f, "btnOK").PerformClick();
                 });
-                When<ConfigParaFrom>(f =>
+                When<ConfigParaForm>(f =>
                 {
                     Find<Button>(f, "btnScan").PerformClick();
                     Find<Button>(f, "btnOK").PerformClick();
@@ -219,11 +219,11 @@ namespace Tests
         [InlineData(E_ProgressType.PLC, "Eth", "300.1.2.3", UpdateNotify.ConfigIPAddr)]
         public void Ok_WithBadInput_ShowsRedMessage_AndStaysOpen(E_ProgressType type, string port, string ip, string message)
         {
-            When<ConfigParaFrom>(f =>
+            When<ConfigParaForm>(f =>
             {
                 Find<Label>(f, "errInfoLab").Text = "";
                 Find<Button>(f, "btnOK").PerformClick();
-                When<ConfigParaFrom>(g =>
+                When<ConfigParaForm>(g =>
                 {
                     Label err = Find<Label>(g, "errInfoLab");
                     Assert.Equal(message, err.Text);
@@ -231,7 +231,7 @@ namespace Tests
                     Find<Button>(g, "btnCancel").PerformClick();
                 });
             });
-            Assert.Equal(DialogResult.Cancel, Run(new ConfigParaFrom(type, port, 0, ip, 1)));
+            Assert.Equal(DialogResult.Cancel, Run(new ConfigParaForm(type, port, 0, ip, 1)));
         }
 
         [Fact]

@@ -56,7 +56,7 @@ namespace MelteTor
 
         private static bool Edit(E_ProgressType type, ref string port, ref int baudRate, ref string ip, ref int stationNo)
         {
-            using (ConfigParaFrom form = new ConfigParaFrom(type, port, baudRate, ip, stationNo))
+            using (ConfigParaForm form = new ConfigParaForm(type, port, baudRate, ip, stationNo))
             {
                 if (form.ShowDialog() != DialogResult.OK)
                     return false;

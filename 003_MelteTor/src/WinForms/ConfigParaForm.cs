@@ -14,7 +14,7 @@ using System.Net;
 
 namespace MelteTor.WinForms
 {
-    public partial class ConfigParaFrom : Form
+    public partial class ConfigParaForm : Form
     {
         public string CommPortName
         {
@@ -70,7 +70,7 @@ namespace MelteTor.WinForms
         /// <summary>
         /// Values are only stored here; the controls are filled in DataToUI when the form loads.
         /// </summary>
-        public ConfigParaFrom(E_ProgressType progressType,string portName,int baudRate, string ip, int stationNo)
+        public ConfigParaForm(E_ProgressType progressType,string portName,int baudRate, string ip, int stationNo)
         {
             InitializeComponent();
             _progressType = progressType;
@@ -398,7 +398,7 @@ namespace MelteTor.WinForms
             CheckInput(out errInfo);
             this.errInfoLab.Text = errInfo;
         }
-        private void ConfigParaFrom_FormClosing(object sender, FormClosingEventArgs e)
+        private void ConfigParaForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Only an OK close is validated, so Cancel or the close box always closes the dialog.
             // Setting e.Cancel keeps the dialog open with the error shown.
@@ -455,7 +455,7 @@ namespace MelteTor.WinForms
             return true;
         }
 
-        private void ConfigParaFrom_Load(object sender, EventArgs e)
+        private void ConfigParaForm_Load(object sender, EventArgs e)
         {
             DataToUI();
             this.Refresh();

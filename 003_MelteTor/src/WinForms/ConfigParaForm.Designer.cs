@@ -1,6 +1,6 @@
 namespace MelteTor.WinForms
 {
-    partial class ConfigParaFrom
+    partial class ConfigParaForm
     {
         private System.ComponentModel.IContainer components = null;
 
@@ -15,7 +15,7 @@ namespace MelteTor.WinForms
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ConfigParaFrom));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ConfigParaForm));
             this.commParaGbx = new System.Windows.Forms.GroupBox();
             this.commParaTlp = new System.Windows.Forms.TableLayoutPanel();
             this.baudRateCbx = new System.Windows.Forms.ComboBox();
@@ -146,7 +146,7 @@ namespace MelteTor.WinForms
             this.errInfoLab.ForeColor = System.Drawing.Color.Red;
             this.errInfoLab.Name = "errInfoLab";
             // 
-            // ConfigParaFrom
+            // ConfigParaForm
             // 
             this.AcceptButton = this.btnOK;
             resources.ApplyResources(this, "$this");
@@ -156,10 +156,10 @@ namespace MelteTor.WinForms
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "ConfigParaFrom";
+            this.Name = "ConfigParaForm";
             this.ShowInTaskbar = false;
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ConfigParaFrom_FormClosing);
-            this.Load += new System.EventHandler(this.ConfigParaFrom_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ConfigParaForm_FormClosing);
+            this.Load += new System.EventHandler(this.ConfigParaForm_Load);
             this.commParaGbx.ResumeLayout(false);
             this.commParaGbx.PerformLayout();
             this.commParaTlp.ResumeLayout(false);
