@@ -54,11 +54,11 @@ namespace MelteTor.WinForms
             get
             {
                 // Returns an empty string when no scanned device has been picked.
-                var obj = ipAddrTxt.Tag as DeviceInfo;
-                if (obj == null)
+                var device = ipAddrTxt.Tag as DeviceInfo;
+                if (device == null)
                 { return ""; }
                 else
-                { return obj.LocalIp; }
+                { return device.LocalIp; }
             }
         }
 
@@ -94,13 +94,13 @@ namespace MelteTor.WinForms
                 lblStationNo.Visible = _progressType == E_ProgressType.AllInOneServo;
                 // Setting Value throws if _stationNo lies outside the control's range; the
                 // designer sets the maximum to 255.
-                nudStationNo.Value = (decimal)_stationNo;
+                nudStationNo.Value = _stationNo;
             }
             else if (_progressType == E_ProgressType.ServoMotor)
             {
                 nudStationNo.Visible = _progressType == E_ProgressType.ServoMotor;
                 lblStationNo.Visible = _progressType == E_ProgressType.ServoMotor;
-                nudStationNo.Value = (decimal)_stationNo;
+                nudStationNo.Value = _stationNo;
             }
             // An empty port list leaves the baud, IP and label controls as the designer set them.
             if (string.IsNullOrEmpty(this.CommPortName))
