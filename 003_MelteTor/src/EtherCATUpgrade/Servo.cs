@@ -358,8 +358,8 @@ namespace MelteTor.EtherCATUpgrade
         {
             // Operate word is the command base plus the word count, e.g. Read with 6 words gives
             // 0x0306.
-            var address = BitConverter.GetBytes((ushort)(operateWord + count));
-            var operateWordPtr = BytesToIntPtr(address);
+            var bytes = BitConverter.GetBytes((ushort)(operateWord + count));
+            var operateWordPtr = BytesToIntPtr(bytes);
             int bufSize = 2;
             int result = DllImportLib.SdoWrite(slaveNo, ServoDataAccessObject,
                 (byte)ServoDataAccessSubIndex.OperateWord, false, bufSize,
