@@ -5,7 +5,7 @@ namespace MelteTor.Common
     class ServoCRC
     {
         //Seed value for CRC
-        private const ushort CRC_DS_SEED = (ushort)0xffff;
+        private const ushort CRC_DS_SEED = 0xffff;
         
         /// <summary>
         /// size must not exceed data.Length.
