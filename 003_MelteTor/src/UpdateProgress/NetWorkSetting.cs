@@ -100,7 +100,7 @@ namespace MelteTor.UpdateProgress
         {
             if (string.IsNullOrEmpty(_currentIP))
                 return;
-            // Restores DHCP or the captured static address. needWaite is false, so this returns
+            // Restores DHCP or the captured static address. needWait is false, so this returns
             // right after netsh runs.
             SetNetWorkConfig(m_SrcNetWorkConfig, false);
             _currentIP = m_SrcNetWorkConfig.IP;
@@ -180,7 +180,7 @@ namespace MelteTor.UpdateProgress
             }
         }
 
-        private static void SetNetWorkConfig(NetWorkConfig config, bool needWaite)
+        private static void SetNetWorkConfig(NetWorkConfig config, bool needWait)
         {
             if (config.DHCP)
             {
@@ -192,7 +192,7 @@ namespace MelteTor.UpdateProgress
                 string args = string.Format(  "interface ip set address name=\"{0}\" source=static addr={1} mask={2} gateway={3}", config.AdapterName, config.IP, config.SubNetMask, config.GateWay == null ? "" : config.GateWay);
                 CmdProcess(args);
 
-                if (!needWaite)
+                if (!needWait)
                     return;
 
                 if (Appconfig.LogMode == 1)
