@@ -264,10 +264,10 @@ namespace MelteTor.UpdateProgress.AllInOneServoUpdate
         {
             // The table is a uint32 count followed by 12-byte records of FileAddr, MemAddr and
             // SecLen. A count of 0 gives an empty list.
-            uint segmenCount = BitConverter.ToUInt32(m_buffer, (int)segmentOffsetAddr);
+            uint segmentCount = BitConverter.ToUInt32(m_buffer, (int)segmentOffsetAddr);
             List<SecInfo_Basic> secInfoLst = new List<SecInfo_Basic>();
             int offsetAddr = (int)segmentOffsetAddr + 4;
-            for (int i = 0; i < segmenCount; i++)
+            for (int i = 0; i < segmentCount; i++)
             {
                 SecInfo_Basic item = new SecInfo_Basic
                 {
