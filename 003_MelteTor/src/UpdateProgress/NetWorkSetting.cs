@@ -163,8 +163,7 @@ namespace MelteTor.UpdateProgress
                         string[] gates = MO["DefaultIPGateway"] as string[];
                         if (gates != null && gates.Length > 0)
                             nc.GateWay = gates[0];
-                        string[] dnss = MO["DNSServerSearchOrder"] as string[];
-                        nc.DNS = dnss;
+                        nc.DNS = MO["DNSServerSearchOrder"] as string[];
 
                         foreach(var item in dict.Values)
                         {
